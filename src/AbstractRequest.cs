@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace obneto.game
+{
+	public class AbstractRequest : AsObject
+	{
+		public AbstractRequest()
+		{
+		}
+	}
+}

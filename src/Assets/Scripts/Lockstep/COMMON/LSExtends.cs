@@ -1,0 +1,15 @@
+namespace obneto.game.ls {
+	using Lockstep;
+	using UnityEngine;
+
+	public static class LSExtends {
+
+		public static int ToFrame(this long f1) {
+			return Lockstep.FixedMath.ToInt(Lockstep.FixedMath.Mul(f1, 15));
+		}
+
+		public static int ToFrame(this int f1) {
+			return f1 * 15;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace obneto.game
+{
+    public class UIRegister
+    {
+    }
+}

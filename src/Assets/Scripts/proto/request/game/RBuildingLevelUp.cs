@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RBuildingLevelUp : obneto.game.RBuilding
+    {
+        #region FIELD
+        public RBuildingLevelUp()
+        {
+        }
+        #endregion
+    }
+}

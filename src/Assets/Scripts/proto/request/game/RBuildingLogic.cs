@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RBuildingLogic : AbstractRequest
+    {
+        #region FIELD
+        public RBuildingLogic()
+        {
+        }
+        #endregion
+    }
+}

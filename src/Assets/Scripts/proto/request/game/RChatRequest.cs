@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RChatRequest : obneto.game.RItemBasic
+    {
+        #region FIELD
+        public RChatRequest()
+        {
+        }
+        #endregion
+    }
+}

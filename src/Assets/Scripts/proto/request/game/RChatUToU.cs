@@ -1,0 +1,13 @@
+namespace obneto.game
+{
+    public class RChatUToU : AbstractRequest
+    {
+        #region FIELD
+        public RChatUToU()
+        {
+                userId = string.Empty;
+        }
+        public string userId { get; set; }
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace obneto.game
+{
+    public class RCreateBattleRoom : AbstractRequest
+    {
+        #region FIELD
+        public RCreateBattleRoom()
+        {
+                roomId = string.Empty;
+        }
+        public string roomId { get; set; }
+        #endregion
+    }
+}

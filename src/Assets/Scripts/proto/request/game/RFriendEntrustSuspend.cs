@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RFriendEntrustSuspend : obneto.game.RItemBasic
+    {
+        #region FIELD
+        public RFriendEntrustSuspend()
+        {
+        }
+        #endregion
+    }
+}

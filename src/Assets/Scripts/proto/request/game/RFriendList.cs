@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RFriendList : AbstractRequest
+    {
+        #region FIELD
+        public RFriendList()
+        {
+        }
+        #endregion
+    }
+}

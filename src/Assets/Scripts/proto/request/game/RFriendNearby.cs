@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RFriendNearby : obneto.game.RFriendFindBasic
+    {
+        #region FIELD
+        public RFriendNearby()
+        {
+        }
+        #endregion
+    }
+}

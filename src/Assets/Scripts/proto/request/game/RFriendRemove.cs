@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RFriendRemove : obneto.game.RItemBasic
+    {
+        #region FIELD
+        public RFriendRemove()
+        {
+        }
+        #endregion
+    }
+}

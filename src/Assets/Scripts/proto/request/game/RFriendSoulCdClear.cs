@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RFriendSoulCdClear : obneto.game.RItemBasic
+    {
+        #region FIELD
+        public RFriendSoulCdClear()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RItemBoxOpen : obneto.game.RItemBasic
+    {
+        #region FIELD
+        public RItemBoxOpen()
+        {
+        }
+        #endregion
+    }
+}

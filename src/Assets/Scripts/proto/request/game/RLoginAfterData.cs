@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RLoginAfterData : AbstractRequest
+    {
+        #region FIELD
+        public RLoginAfterData()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RMailList : obneto.game.RItemBasic
+    {
+        #region FIELD
+        public RMailList()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RNoticeRequest : AbstractRequest
+    {
+        #region FIELD
+        public RNoticeRequest()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RPrizeBasic : AbstractRequest
+    {
+        #region FIELD
+        public RPrizeBasic()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RSignPrize : AbstractRequest
+    {
+        #region FIELD
+        public RSignPrize()
+        {
+        }
+        #endregion
+    }
+}

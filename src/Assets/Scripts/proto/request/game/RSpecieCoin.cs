@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RSpecieCoin : AbstractRequest
+    {
+        #region FIELD
+        public RSpecieCoin()
+        {
+        }
+        #endregion
+    }
+}

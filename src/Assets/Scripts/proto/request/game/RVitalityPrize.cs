@@ -1,0 +1,11 @@
+namespace obneto.game
+{
+    public class RVitalityPrize : obneto.game.RItemBasic
+    {
+        #region FIELD
+        public RVitalityPrize()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,63 @@
+using ProtoBuf;
+using System;
+
+namespace msgmodel
+{
+  [Serializable, ProtoContract(Name="SCChangeSkin")]
+  public class SCChangeSkin : IExtensible, IProtoObject
+  {
+    private ResponseCode _code;
+    private IExtension extensionObject;
+    public static Type p_cacheType = typeof (SCChangeSkin);
+
+    [ProtoMember(1, IsRequired=true, Name="code", DataFormat=DataFormat.TwosComplement)]
+    public ResponseCode code
+    {
+      get
+      {
+        return this._code;
+      }
+      set
+      {
+        this._code = value;
+      }
+    }
+
+    public uint p_msgId
+    {
+      get
+      {
+        return 2339762429;
+      }
+    }
+
+    public ProtoType p_protoType
+    {
+      get
+      {
+        return ProtoType.SC;
+      }
+    }
+
+    public string p_typeName
+    {
+      get
+      {
+        return "SCChangeSkin";
+      }
+    }
+
+    public System.Type p_type
+    {
+      get
+      {
+        return SCChangeSkin.p_cacheType;
+      }
+    }
+
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+    {
+      return Extensible.GetExtensionObject(ref this.extensionObject, createIfMissing);
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace obneto.game{
+	public class GBuildingDefinition : AbstractDefinition{
+		public  GBuildingDefinition(){
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace obneto.game
+{
+    public class JudgeAttr
+    {
+        public int left;
+        public int right;
+        public JudgeSymbol symbol;
+    }
+}

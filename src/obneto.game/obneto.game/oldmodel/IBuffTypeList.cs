@@ -1,0 +1,10 @@
+namespace obneto.game.oldmodel
+{
+    public class IBuffTypeList : AbstractIItem
+    {
+        public IBuffTypeList()
+        {
+            base.ownerProperty = "pBuffTypeLists";
+        }
+    }
+}

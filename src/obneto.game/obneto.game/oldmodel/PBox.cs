@@ -1,0 +1,10 @@
+namespace obneto.game
+{
+    public class PBox : PItem
+    {
+        public PBox()
+        {
+            base.ownerProperty = "pBoxs";
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace obneto.game
+{
+    public class UICoverLoadingNode : MonoBehaviour
+    {
+        public Animation anim;
+        public GameObject[] hideList;
+        
+    }
+}

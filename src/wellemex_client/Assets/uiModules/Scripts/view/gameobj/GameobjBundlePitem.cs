@@ -1,0 +1,11 @@
+using obneto.game.tcp.pro;
+using UnityEngine;
+using msgmodel;
+
+namespace obneto.game
+{
+	public class GameobjBundlePitem:MonoBehaviour
+	{
+		public ulong pitemuid;
+	}
+}
