@@ -1,0 +1,157 @@
+// Stands in for the Unity engine (stubs/UnityEngine): animation, audio, particles and colliders. They keep
+// their values and play nothing. The clips are missing assets: every clip asked for is a placeholder of
+// length 0, so Animation.Play marks a clip playing for its length, i.e. not at all.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class TrackedReference
+	{
+	}
+
+	public class Motion : Object
+	{
+	}
+
+	public sealed class AnimationClip : Motion
+	{
+		internal AnimationClip() { }
+
+		public float length { get { return 0f; } }
+	}
+
+	public sealed class AnimationState : TrackedReference
+	{
+		internal float end = -1f;
+
+		public AnimationClip clip { get; internal set; }
+		public float time { get; set; }
+
+		public float normalizedTime
+		{
+			get { return clip.length > 0f ? time / clip.length : 0f; }
+			set { time = value * clip.length; }
+		}
+	}
+
+	public sealed class Animation : Behaviour
+	{
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		AnimationClip _clip;
+
+		public bool playAutomatically { get; set; } = true;
+		public AnimationClip clip { get { return _clip ?? (_clip = new AnimationClip { name = name }); } }
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState state;
+				if (!states.TryGetValue(name, out state))
+					states[name] = state = new AnimationState { clip = new AnimationClip { name = name } };
+				return state;
+			}
+		}
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (var s in states.Values)
+					if (s.end > Time.time) return true;
+				return false;
+			}
+		}
+
+		public bool IsPlaying(string name) { return this[name].end > Time.time; }
+
+		public bool Play() { return Play(clip.name); }
+
+		public bool Play(string animation)
+		{
+			Stop();
+			Blend(animation);
+			return true;
+		}
+
+		public void Blend(string animation)
+		{
+			var state = this[animation];
+			state.time = 0f;
+			state.end = Time.time + state.clip.length;
+		}
+
+		public void Stop()
+		{
+			foreach (var s in states.Values) s.end = -1f;
+		}
+
+		public void Stop(string name) { this[name].end = -1f; }
+
+		public void Sample() { }
+	}
+
+	public sealed class AudioClip : Object
+	{
+	}
+
+	public sealed class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public bool isPlaying { get { return false; } }
+	}
+
+	public sealed class ParticleSystem : Component
+	{
+		float _duration = 5f;
+		bool _playOnAwake = true;
+
+		public MainModule main { get { return new MainModule(this); } }
+
+		// No particle is ever emitted.
+		public bool IsAlive(bool withChildren) { return false; }
+
+		public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) { }
+
+		public struct MainModule
+		{
+			readonly ParticleSystem system;
+
+			internal MainModule(ParticleSystem system) { this.system = system; }
+
+			public float duration { get { return system._duration; } set { system._duration = value; } }
+			public bool playOnAwake { get { return system._playOnAwake; } set { system._playOnAwake = value; } }
+			public MinMaxCurve startLifetime { set { } }
+			public MinMaxGradient startColor { set { } }
+		}
+
+		public struct MinMaxCurve
+		{
+		}
+
+		public struct MinMaxGradient
+		{
+		}
+	}
+
+	public sealed class ParticleSystemRenderer : Renderer
+	{
+	}
+
+	public enum ParticleSystemStopBehavior
+	{
+		StopEmitting = 1,
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled { get; set; } = true;
+		public bool isTrigger { get; set; }
+	}
+
+	public sealed class BoxCollider : Collider
+	{
+		public Vector3 size { get; set; } = Vector3.one;
+	}
+}

@@ -1,0 +1,126 @@
+// Stands in for the Unity engine (stubs/UnityEngine): asset loading. The game's assets (prefabs, scenes,
+// textures, sounds, bundles) are not in the repository, so every load gives a blank placeholder:
+// AssetBundle.LoadFromFile(path) is the one way for game code to get one (a bundle for any path); its
+// LoadAsset(name) gives a placeholder GameObject named after the asset, which makes on demand any child
+// and component asked of it (see GameObject); LoadAllAssets gives none, since which assets a missing
+// bundle held is not known. WWW does a real HTTP GET/POST (System.Net.Http) or reads a file:// URL.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class AsyncOperation : YieldInstruction
+	{
+		internal volatile bool done;
+
+		public bool isDone { get { return done; } }
+		public float progress { get { return done ? 1f : 0f; } }
+	}
+
+	public sealed class AssetBundleRequest : AsyncOperation
+	{
+		internal Object[] assets;
+
+		public Object asset { get { return assets.Length > 0 ? assets[0] : null; } }
+		public Object[] allAssets { get { return assets; } }
+	}
+
+	public sealed class AssetBundle : Object
+	{
+		public static AssetBundle LoadFromFile(string path) { return new AssetBundle { name = path }; }
+
+		public Object LoadAsset(string name)
+		{
+			var go = new GameObject(Path.GetFileNameWithoutExtension(name));
+			go.placeholder = true;
+			return go;
+		}
+
+		public AssetBundleRequest LoadAssetAsync(string name)
+		{
+			return new AssetBundleRequest { assets = new[] { LoadAsset(name) }, done = true };
+		}
+
+		public Object[] LoadAllAssets() { return new Object[0]; }
+
+		public AssetBundleRequest LoadAllAssetsAsync() { return new AssetBundleRequest { assets = LoadAllAssets(), done = true }; }
+	}
+
+	public static class Resources
+	{
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
+	}
+
+	public sealed class WWWForm
+	{
+		readonly StringBuilder fields = new StringBuilder();
+
+		public void AddField(string fieldName, string value)
+		{
+			if (fields.Length > 0) fields.Append('&');
+			fields.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
+		}
+
+		internal byte[] data { get { return Encoding.UTF8.GetBytes(fields.ToString()); } }
+	}
+
+	// Yields until done; error is null on success, else the failure or the HTTP status ("404 Not Found").
+	public sealed class WWW : CustomYieldInstruction, IDisposable
+	{
+		static readonly HttpClient client = new HttpClient();
+		volatile bool done;
+		byte[] _bytes;
+		string _error;
+
+		public WWW(string url) : this(url, (byte[])null) { }
+
+		public WWW(string url, WWWForm form) : this(url, form.data) { }
+
+		public WWW(string url, byte[] postData)
+		{
+			Task.Run(async () =>
+			{
+				try
+				{
+					if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+						_bytes = File.ReadAllBytes(new Uri(url).LocalPath);
+					else
+					{
+						HttpResponseMessage response;
+						if (postData == null) response = await client.GetAsync(url);
+						else
+						{
+							var content = new ByteArrayContent(postData);
+							content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+							response = await client.PostAsync(url, content);
+						}
+						_bytes = await response.Content.ReadAsByteArrayAsync();
+						if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
+					}
+				}
+				catch (Exception e)
+				{
+					_error = e.Message;
+					_bytes = new byte[0];
+				}
+				done = true;
+			});
+		}
+
+		public override bool keepWaiting { get { return !done; } }
+		public bool isDone { get { return done; } }
+		public string error { get { return done ? _error : null; } }
+		public byte[] bytes { get { return done ? _bytes : new byte[0]; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+
+		// The image is not decoded: a blank texture stands for it.
+		public Texture2D texture { get { return done && _error == null ? new Texture2D() : null; } }
+		public Texture2D textureNonReadable { get { return texture; } }
+
+		public void Dispose() { }
+	}
+}

@@ -1,0 +1,206 @@
+// Stands in for the Unity engine (stubs/UnityEngine): GameObject, a named node with a Transform and components,
+// active state, layer and tag. A placeholder (a loaded asset that is not in the repository, see
+// AssetBundle.LoadFromFile) makes on demand any child asked by Transform.Find and any component asked by
+// GetComponent<T>/GetComponentInChildren<T>; objects made by `new GameObject` keep Unity's rules (null).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool active = true, keep, placeholder;
+		readonly Transform _transform;
+
+		public GameObject() : this("New Game Object") { }
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			tag = "Untagged";
+			_transform = new Transform();
+			_transform.go = this;
+			components.Add(_transform);
+			PlayerLoop.gameObjects.Add(this);
+		}
+
+		public Transform transform { get { return _transform; } }
+		public GameObject gameObject { get { return this; } }
+		public int layer { get; set; }
+		public string tag { get; set; }
+		public bool activeSelf { get { return active; } }
+
+		public bool activeInHierarchy
+		{
+			get { return active && !destroyed && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); }
+		}
+
+		public void SetActive(bool value)
+		{
+			if (value == active) return;
+			bool was = activeInHierarchy;
+			active = value;
+			if (was != activeInHierarchy) Changed(was);
+		}
+
+		internal void Changed(bool wasActive)
+		{
+			if (wasActive) Deactivate(); else Activate();
+		}
+
+		// Awake/OnEnable for the behaviours of every object of this tree now active in the hierarchy.
+		internal void Activate()
+		{
+			if (!activeInHierarchy) return;
+			foreach (var c in components.ToArray())
+			{
+				var mb = c as MonoBehaviour;
+				if (mb != null && activeInHierarchy) mb.Activate();
+			}
+			foreach (var child in _transform.children.ToArray()) child.gameObject.Activate();
+		}
+
+		internal void Deactivate()
+		{
+			foreach (var c in components.ToArray())
+			{
+				var mb = c as MonoBehaviour;
+				if (mb != null) mb.Deactivate(true);
+			}
+			foreach (var child in _transform.children.ToArray()) child.gameObject.Deactivate();
+		}
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+		public Component AddComponent(Type componentType) { return AddComponent(componentType, true); }
+
+		internal Component AddComponent(Type type, bool activate)
+		{
+			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (require.type != null && Get(require.type) == null) AddComponent(require.type, activate);
+			var c = (Component)Activator.CreateInstance(type, true);
+			c.go = this;
+			components.Add(c);
+			var mb = c as MonoBehaviour;
+			if (mb != null)
+			{
+				PlayerLoop.behaviours.Add(mb);
+				if (activate && activeInHierarchy) mb.Activate();
+			}
+			return c;
+		}
+
+		internal Component Get(Type type)
+		{
+			foreach (var c in components)
+				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+
+		// A placeholder makes the component asked of it.
+		internal Component GetOrMake(Type type)
+		{
+			var c = Get(type);
+			if (c == null && placeholder && !type.IsAbstract && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type);
+			return c;
+		}
+
+		internal void Collect<T>(List<T> list, bool children, bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy) return;
+			foreach (var c in components)
+				if (!c.destroyed && c is T) list.Add((T)(object)c);
+			if (children)
+				foreach (var child in _transform.children) child.gameObject.Collect(list, true, includeInactive);
+		}
+
+		internal Component InChildren(Type type, bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy) return null;
+			var c = Get(type);
+			if (c != null) return c;
+			foreach (var child in _transform.children)
+			{
+				c = child.gameObject.InChildren(type, includeInactive);
+				if (c != null) return c;
+			}
+			return null;
+		}
+
+		public T GetComponent<T>() { return (T)(object)GetOrMake(typeof(T)); }
+
+		public T[] GetComponents<T>()
+		{
+			var list = new List<T>();
+			Collect(list, false, true);
+			return list.ToArray();
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			var c = InChildren(typeof(T), false);
+			if (c == null && placeholder) c = GetOrMake(typeof(T));
+			return (T)(object)c;
+		}
+
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			var list = new List<T>();
+			Collect(list, true, includeInactive);
+			return list.ToArray();
+		}
+
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+		{
+			results.Clear();
+			Collect(results, true, includeInactive);
+		}
+
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			if (activeInHierarchy)
+				foreach (var c in components.ToArray())
+					if (c is MonoBehaviour && !c.destroyed) received |= Messages.Send(c, methodName, value);
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+
+		// An active object by name, or by path a/b/c from a root.
+		public static GameObject Find(string name)
+		{
+			foreach (var go in PlayerLoop.gameObjects.ToArray())
+			{
+				if (!go.activeInHierarchy) continue;
+				if (name.IndexOf('/') < 0)
+				{
+					if (go.name == name) return go;
+				}
+				else if (go.transform.parent == null)
+				{
+					var path = name.TrimStart('/');
+					int slash = path.IndexOf('/');
+					if (slash < 0 || go.name != path.Substring(0, slash)) continue;
+					var t = go.transform.FindPath(path.Substring(slash + 1), false);
+					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				}
+			}
+			return null;
+		}
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver = 0,
+		DontRequireReceiver = 1,
+	}
+}
