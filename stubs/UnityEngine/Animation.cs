@@ -128,10 +128,12 @@ namespace UnityEngine
 
 		public struct MinMaxCurve
 		{
+			public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(); }
 		}
 
 		public struct MinMaxGradient
 		{
+			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(); }
 		}
 	}
 

@@ -16,14 +16,14 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInChildren<T>() { return (T)(object)go.InChildrenOrMake(typeof(T)); }
+		public T[] GetComponentsInChildren<T>() { return go.InChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.InChildren<T>(includeInactive); }
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { go.GetComponentsInChildren(includeInactive, result); }
 
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
+		public void SendMessage(string methodName) { go.Send(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { go.Send(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { go.Send(methodName, null, options); }
 	}
 
 	public class Behaviour : Component

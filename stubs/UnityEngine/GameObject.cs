@@ -13,8 +13,6 @@ namespace UnityEngine
 		internal bool active = true, keep, placeholder;
 		readonly Transform _transform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -137,21 +135,20 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
+		// The first in this object or its active children, depth first; a placeholder makes one.
+		internal Component InChildrenOrMake(Type type)
 		{
-			var c = InChildren(typeof(T), false);
-			if (c == null && placeholder) c = GetOrMake(typeof(T));
-			return (T)(object)c;
+			return InChildren(type, false) ?? (placeholder ? GetOrMake(type) : null);
 		}
 
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		internal T[] InChildren<T>(bool includeInactive)
 		{
 			var list = new List<T>();
 			Collect(list, true, includeInactive);
 			return list.ToArray();
 		}
+
+		public T[] GetComponentsInChildren<T>() { return InChildren<T>(false); }
 
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
@@ -159,13 +156,10 @@ namespace UnityEngine
 			Collect(results, true, includeInactive);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName) { Send(methodName, null, SendMessageOptions.RequireReceiver); }
 
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		// To every behaviour of an active object that has the method (no argument, or one that value fits).
+		internal void Send(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
 			if (activeInHierarchy)

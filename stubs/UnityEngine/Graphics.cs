@@ -61,7 +61,6 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return _material ?? (_material = new Material(Shader.Find("Standard"))); }
-			set { _material = value; }
 		}
 	}
 

@@ -79,7 +79,7 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-		public static Quaternion operator *(Quaternion a, Quaternion b)
+		internal static Quaternion Multiply(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -88,7 +88,7 @@ namespace UnityEngine
 				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 		}
 
-		public static Vector3 operator *(Quaternion q, Vector3 v)
+		internal static Vector3 Rotate(Quaternion q, Vector3 v)
 		{
 			var u = new Vector3(q.x, q.y, q.z);
 			var t = Cross(u, v) * 2f;
@@ -111,7 +111,7 @@ namespace UnityEngine
 		}
 
 		// Unity's order: about z, then x, then y.
-		internal static Quaternion Euler(Vector3 e) { return Axis(e.y, 0f, 1f, 0f) * Axis(e.x, 1f, 0f, 0f) * Axis(e.z, 0f, 0f, 1f); }
+		internal static Quaternion Euler(Vector3 e) { return Multiply(Multiply(Axis(e.y, 0f, 1f, 0f), Axis(e.x, 1f, 0f, 0f)), Axis(e.z, 0f, 0f, 1f)); }
 
 		internal Vector3 eulerAngles
 		{

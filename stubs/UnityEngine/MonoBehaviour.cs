@@ -2,7 +2,8 @@
 // Messages (Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, SendMessage's) are
 // found by reflection, public or private; an exception in one is logged and the frame goes on, as in Unity.
 // Coroutines step in PlayerLoop.RunFrame and honour null, WaitForSeconds, WaitForEndOfFrame,
-// WaitForFixedUpdate, a nested Coroutine or IEnumerator, AsyncOperation and CustomYieldInstruction.
+// WaitForFixedUpdate, a nested Coroutine or IEnumerator, AsyncOperation and CustomYieldInstruction
+// (the base for a yieldable class of the game: it waits while keepWaiting).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,20 +57,16 @@ namespace UnityEngine
 				if (co.owner == this && co.routine == routine) co.done = true;
 		}
 
-		public void StopAllCoroutines()
+		internal void StopAllCoroutines()
 		{
 			foreach (var co in PlayerLoop.coroutines)
 				if (co.owner == this) co.done = true;
 		}
 
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		public void Invoke(string methodName, float time)
 		{
-			PlayerLoop.invokes.Add(new Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
+			PlayerLoop.invokes.Add(new Invocation { owner = this, method = methodName, at = Time.time + time });
 		}
-
-		public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => i.owner == this); }
 
 		public void CancelInvoke(string methodName) { PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 	}
@@ -78,7 +75,7 @@ namespace UnityEngine
 	{
 		public MonoBehaviour owner;
 		public string method;
-		public float at, repeat;
+		public float at;
 	}
 
 	static class Messages

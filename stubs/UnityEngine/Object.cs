@@ -50,12 +50,9 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (IsNull(obj)) return;
-			PlayerLoop.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+			if (!IsNull(obj)) PlayerLoop.destroyQueue.Add(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -85,7 +82,11 @@ namespace UnityEngine
 		{
 			var clone = Clone(original, null, false, false);
 			var t = Transform.Of(clone);
-			if (t != null) { t.position = position; t.rotation = rotation; }
+			if (t != null)
+			{
+				t.position = position;
+				t.rotation = rotation;
+			}
 			Activate(clone);
 			return clone;
 		}
@@ -156,11 +157,13 @@ namespace UnityEngine
 
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
-			for (var type = from.GetType(); type != typeof(Component); type = type.BaseType)
+			var behaviour = from as Behaviour;
+			if (behaviour != null) ((Behaviour)to).enabled = behaviour.enabled;
+			for (var type = from.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
 			{
 				foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}

@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
-		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+		internal static readonly List<Object> destroyQueue = new List<Object>();
 
 		public static bool quitRequested { get; internal set; }
 
@@ -40,18 +40,15 @@ namespace UnityEngine
 				if (i.owner.destroyed) invokes.Remove(i);
 				else if (Time.time >= i.at)
 				{
-					if (i.repeat > 0f) i.at += i.repeat; else invokes.Remove(i);
+					invokes.Remove(i);
 					Messages.Send(i.owner, i.method, null);
 				}
 			}
 			Call("LateUpdate");
 			StepCoroutines(Coroutine.EndOfFrame);
-			foreach (var d in destroyQueue.ToArray())
-			{
-				if (d.Value > Time.time) continue;
-				destroyQueue.Remove(d);
-				DestroyNow(d.Key);
-			}
+			var due = destroyQueue.ToArray();
+			destroyQueue.Clear();
+			foreach (var o in due) DestroyNow(o);
 		}
 
 		// Start (once, before the first Update), then the message, for every enabled behaviour of an active object.

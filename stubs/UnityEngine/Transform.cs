@@ -39,10 +39,10 @@ namespace UnityEngine
 			set { _localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
 		}
 
-		public Quaternion rotation
+		internal Quaternion rotation
 		{
-			get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
-			set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+			get { return _parent == null ? _localRotation : Quaternion.Multiply(_parent.rotation, _localRotation); }
+			set { _localRotation = _parent == null ? value : Quaternion.Multiply(Quaternion.Inverse(_parent.rotation), value); }
 		}
 
 		public Vector3 eulerAngles
@@ -58,13 +58,13 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
-			var v = _localRotation * Vector3.Scale(_localScale, p) + _localPosition;
+			var v = Quaternion.Rotate(_localRotation, Vector3.Scale(_localScale, p)) + _localPosition;
 			return _parent == null ? v : _parent.TransformPoint(v);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			var v = Quaternion.Inverse(_localRotation) * ((_parent == null ? p : _parent.InverseTransformPoint(p)) - _localPosition);
+			var v = Quaternion.Rotate(Quaternion.Inverse(_localRotation), (_parent == null ? p : _parent.InverseTransformPoint(p)) - _localPosition);
 			return new Vector3(Divide(v.x, _localScale.x), Divide(v.y, _localScale.y), Divide(v.z, _localScale.z));
 		}
 
