@@ -30,8 +30,9 @@ namespace UnityEngine.SceneManagement
 
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
+			if (pending == null) operation = new AsyncOperation();
 			pending = sceneName;
-			return operation = new AsyncOperation();
+			return operation;
 		}
 
 		internal static void LoadPending()
