@@ -37,8 +37,8 @@ namespace UnityEngine
 
 	public sealed class Animation : Behaviour
 	{
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		AnimationClip _clip;
+		[NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		[NonSerialized] AnimationClip _clip;
 
 		public bool playAutomatically { get; set; } = true;
 		public AnimationClip clip { get { return _clip ?? (_clip = new AnimationClip { name = name }); } }

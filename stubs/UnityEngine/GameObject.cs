@@ -71,12 +71,14 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public Component AddComponent(Type componentType) { return AddComponent(componentType, true); }
+		public Component AddComponent(Type componentType) { return AddComponent(componentType, false); }
 
-		internal Component AddComponent(Type type, bool activate)
+		// A clone's components come with their tree: no required ones added, no messages until it is whole.
+		internal Component AddComponent(Type type, bool clone)
 		{
-			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (require.type != null && Get(require.type) == null) AddComponent(require.type, activate);
+			if (!clone)
+				foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+					if (require.type != null && Get(require.type) == null) AddComponent(require.type, false);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			components.Add(c);
@@ -84,7 +86,7 @@ namespace UnityEngine
 			if (mb != null)
 			{
 				PlayerLoop.behaviours.Add(mb);
-				if (activate && activeInHierarchy) mb.Activate();
+				if (!clone && activeInHierarchy) mb.Activate();
 			}
 			return c;
 		}

@@ -12,7 +12,7 @@ namespace UnityEngine
 	public class Object
 	{
 		static int lastId;
-		readonly int id = --lastId;
+		int id = --lastId;
 		internal bool destroyed;
 		string _name;
 
@@ -112,11 +112,11 @@ namespace UnityEngine
 			if (source == null)
 			{
 				var copy = (Object)original.MemberwiseClone();
-				typeof(Object).GetField("id", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(copy, --lastId);
+				copy.id = --lastId;
 				copy.name = original.name + "(Clone)";
 				return (T)copy;
 			}
-			var map = new Dictionary<Object, Object>();
+			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			var root = CloneTree(source.gameObject, map);
 			foreach (var pair in map)
 			{
@@ -124,7 +124,16 @@ namespace UnityEngine
 				if (c != null && !(c is Transform)) CopyFields((Component)pair.Key, c, map);
 			}
 			root.name = source.gameObject.name + "(Clone)";
-			if (useParent && parent != null) root.transform.SetParent(parent, worldStays);
+			// Without a parent, or kept in world space, the clone starts where the original is in the world.
+			var rt = root.transform;
+			if (useParent && parent != null && !worldStays) rt.SetParent(parent, false);
+			else
+			{
+				rt.localPosition = source.position;
+				rt.localRotation = source.rotation;
+				rt.localScale = source.lossyScale;
+				if (useParent && parent != null) rt.SetParent(parent, true);
+			}
 			return (T)map[original];
 		}
 
@@ -144,7 +153,7 @@ namespace UnityEngine
 			foreach (var c in source.components)
 			{
 				if (c is Transform) continue;
-				var copy = go.AddComponent(c.GetType(), false);
+				var copy = go.AddComponent(c.GetType(), true);
 				map[c] = copy;
 			}
 			foreach (var child in st.children)
