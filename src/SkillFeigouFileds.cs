@@ -1,6 +1,5 @@
 namespace obneto.game.ls
 {
-    using ent;
     using UnityEngine;
 
     public class SkillFeigouFileds : MonoBehaviour

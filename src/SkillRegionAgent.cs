@@ -1,10 +1,8 @@
 namespace obneto.game.ls
 {
     using System;
-    using ent;
     using game.model;
     using Lockstep;
-    using log4;
     using UnityEngine;
 
     /// <summary>

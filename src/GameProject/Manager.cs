@@ -4,7 +4,6 @@ using System.Collections;
 using obneto.game.tcp.pro;
 using obneto.game.model;
 using msgmodel;
-using obneto.game.net;
 
 namespace obneto.game
 {

@@ -11,13 +11,9 @@ using System.IO;
 
 using UnityEngine.UI;
 
-using msgmodel.activity;
-using ralratec.tcp.inner;
 using ralratec.ls;
 
 using UnityEngine.Networking;
-using GameBattle.BattleModel;
-using zxing.common;
 
 namespace ralratec
 {

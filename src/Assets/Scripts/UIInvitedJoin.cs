@@ -7,7 +7,6 @@ namespace obneto.game
     using obneto.game.model;
     using obneto.game.tcp.pro;
     using obneto.game.ls;
-    using obneto.game.fsm;
 
     public class UIInvitedJoin : UICtrl
     {

@@ -1,7 +1,6 @@
 using obneto.game.tcp.pro;
 using UnityEngine;
 using System.Collections.Generic;
-using game.main;
 using obneto.game;
 using System;
 

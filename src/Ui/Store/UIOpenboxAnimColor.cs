@@ -7,7 +7,6 @@ namespace obneto.game
 	using obneto.game;
 	using obneto.game.model;
 	using obneto.game.tcp.pro;
-	using msgmodel.rs;
 
 	public class UIOpenboxAnimColor : UICtrl
 	{

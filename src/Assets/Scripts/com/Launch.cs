@@ -1,5 +1,4 @@
 using obneto.game;
-using bradarix.gameui;
 using UnityEngine;
 using System;
 

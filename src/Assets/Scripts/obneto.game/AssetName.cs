@@ -1,4 +1,3 @@
-using bradarix.core;
 using UnityEngine;
 
 namespace obneto.game

@@ -1,5 +1,4 @@
 using System;
-using bradarix.core;
 
 namespace obneto.game{
 	public class MailAction : HttpAction

@@ -1,6 +1,5 @@
 using System.Collections;
 using msgmodel;
-using PureMVC.Patterns;
 using UnityEngine;
 
 namespace obneto.game.ls

@@ -1,8 +1,6 @@
 using Lockstep;
-using PureMVC.Patterns;
 using UnityEngine;
 using Debugger = Lockstep.Debugger;
-using msg;
 
 namespace obneto.game.ls
 {

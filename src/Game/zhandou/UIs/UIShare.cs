@@ -1,4 +1,3 @@
-using Data;
 using obneto.game.model;
 using obneto.game.tcp.pro;
 using obneto.game.tcp.pub;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using msgmodel;
 using UnityEngine;
-using DataProto;
 
 namespace obneto.game.tcp.pro
 {

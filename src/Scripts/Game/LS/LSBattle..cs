@@ -1,4 +1,3 @@
-using obneto.game.log;
 using msgmodel;
 using System;
 using UnityEngine;

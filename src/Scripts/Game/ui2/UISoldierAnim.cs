@@ -4,7 +4,6 @@ using UnityEngine;
 using obneto.game.tcp.pro;
 using obneto.game.ls;
 using obneto.game.model;
-using presentation;
 
 namespace obneto.game
 {

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Collections.Generic;
 using Lockstep;
-using Collections;
 
 namespace obneto.game.ls
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Runtime.CompilerServices;
 using Lockstep;
 
-using Collections;
 
 namespace obneto.game.ls
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Debugger;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
-using ZXing;
 using msgmodel;
 
 namespace obneto.game

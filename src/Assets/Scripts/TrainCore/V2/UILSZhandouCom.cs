@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using obneto.game.model;
 using obneto.game.tcp.pro;
-using strings;
 using UnityEngine;
 using Lockstep;
 using msgmodel;

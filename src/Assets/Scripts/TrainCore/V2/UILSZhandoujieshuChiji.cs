@@ -1,7 +1,6 @@
 using obneto.game.model;
 using obneto.game.tcp.pro;
 using msgmodel;
-using strings;
 using System.Collections;
 using UnityEngine;
 using Lockstep;

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime;
-using com.adjust.sdk;
 using UnityEngine;
 using System.Net.Sockets;
 using ProtoBuf;

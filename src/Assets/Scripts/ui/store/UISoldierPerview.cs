@@ -3,7 +3,6 @@ using System;
 using msgdefine;
 using msgmodel;
 using Lockstep;
-using Lockstep.BattleEngine.Logic;
 using Debugger = Lockstep.Debugger;
 using obneto.game.model;
 using obneto.game.tcp.pro;

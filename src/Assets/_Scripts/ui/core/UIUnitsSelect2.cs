@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using obneto.game.cfg;
 using obneto.game.ls;
 using obneto.game.model;
 using obneto.game.tcp.pro;

@@ -1,4 +1,3 @@
-using obneto.core;
 using obneto.game.model;
 using UnityEngine;
 

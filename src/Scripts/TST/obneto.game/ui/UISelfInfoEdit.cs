@@ -1,6 +1,4 @@
 using System;
-using fastJSON;
-using obneto.game.Net;
 using obneto.game.tcp.pro;
 using obneto.game.model;
 using msgmodel;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using Lockstep;
-using obneto.game.events;
-using Lockstep.Collision2D;
-using Pathfinding;
 
 namespace obneto.game.ls {
     public class HunAgent : Agent {

@@ -1,4 +1,3 @@
-using LS;
 using UnityEngine;
 using Lockstep;
 using BehaviorDesigner.Runtime;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using obneto;
-using obneto.game.assets;
 using obneto.game.model;
 using obneto.game.tcp.pro;
 using msgmodel;

@@ -3,7 +3,6 @@ using Lockstep;
 using UnityEngine;
 using obneto.game.ls.bt;
 using obneto.game.model;
-using obneto.model;
 
 namespace obneto.game.ls
 {

@@ -4,7 +4,6 @@ using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
 using UnityEngine.Profiling;
 using Lockstep;
-using Lockstep.Math;
 
 namespace obneto.game.ls.bt
 {

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Profiling;
 using obneto.game.ls.bt;
-using pureCore;
 
 namespace obneto.game.ls
 {
