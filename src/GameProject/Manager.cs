@@ -109,7 +109,7 @@ namespace obneto.game
 
         public static void QuitGame()
         {
-            if (SDKDefine.SDK_Type != SDKType.NULL)
+            if (SDKDefine.SDK_Type != VerfiyType.NOSDK)
             {
                 G6SDKManage.LogoutLJ(SDKDefine.SDK_Type, DoQuit);
             }
