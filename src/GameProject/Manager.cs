@@ -4,7 +4,6 @@ using System.Collections;
 using obneto.game.tcp.pro;
 using obneto.game.model;
 using msgmodel;
-using obneto.game.net;
 
 namespace obneto.game
 {
@@ -110,7 +109,7 @@ namespace obneto.game
 
         public static void QuitGame()
         {
-            if (SDKDefine.SDK_Type != SDKType.NULL)
+            if (SDKDefine.SDK_Type != VerfiyType.NOSDK)
             {
                 G6SDKManage.LogoutLJ(SDKDefine.SDK_Type, DoQuit);
             }
