@@ -1,5 +1,4 @@
 using System;
-using obneto.rsp;
 using System.Collections.Generic;
 using obneto.game.tcp.pro;
 using UnityEngine;

@@ -304,7 +304,7 @@ namespace obneto.game.model
                 num = medal;
                 icon = TopResoures.GetIconStr(RewardType.RewardCup);
             }
-            else if (type == (int)RewardType.RewardCardchip)
+            else if (type == (int)RewardType.RewardItem)
             {
                 num = chipNum;
                 var iitem = ProtoItemManager.getIItem<IItem>(this.GetChipid());
