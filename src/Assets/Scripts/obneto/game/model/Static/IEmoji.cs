@@ -22,7 +22,6 @@ namespace obneto.game.model
         private int _medal;
         private string _chipItem;
         private int _chipNum;
-        private string _prefab;
         private IExtension extensionObject;
         
         [ProtoBuf.ProtoMember(1, IsRequired=true, Name="id", DataFormat=ProtoBuf.DataFormat.Default)]
@@ -152,19 +151,6 @@ namespace obneto.game.model
             set
             {
                 this._chipNum = value;
-            }
-        }
-        
-        [ProtoBuf.ProtoMember(11, IsRequired=true, Name="prefab", DataFormat=ProtoBuf.DataFormat.Default)]
-        public string prefab
-        {
-            get
-            {
-                return this._prefab;
-            }
-            set
-            {
-                this._prefab = value;
             }
         }
         

@@ -12,7 +12,6 @@ namespace obneto.game.model
         
         private string _id;
         private int _shortId;
-        private string _name;
         private int _type;
         private string _prefab;
         private string _mapView;
@@ -83,20 +82,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(3, IsRequired=true, Name="name", DataFormat=ProtoBuf.DataFormat.Default)]
-        public string name
-        {
-            get
-            {
-                return this._name;
-            }
-            set
-            {
-                this._name = value;
-            }
-        }
-        
-        [ProtoBuf.ProtoMember(4, IsRequired=true, Name="type", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(3, IsRequired=true, Name="type", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int type
         {
             get
@@ -109,7 +95,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(5, IsRequired=true, Name="prefab", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(4, IsRequired=true, Name="prefab", DataFormat=ProtoBuf.DataFormat.Default)]
         public string prefab
         {
             get
@@ -122,7 +108,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(6, IsRequired=true, Name="mapView", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(5, IsRequired=true, Name="mapView", DataFormat=ProtoBuf.DataFormat.Default)]
         public string mapView
         {
             get
@@ -135,7 +121,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(7, IsRequired=true, Name="mapWidth", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(6, IsRequired=true, Name="mapWidth", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long mapWidth
         {
             get
@@ -148,7 +134,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(8, IsRequired=true, Name="battleTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(7, IsRequired=true, Name="battleTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int battleTime
         {
             get
@@ -161,7 +147,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(9, IsRequired=true, Name="openTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(8, IsRequired=true, Name="openTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long openTime
         {
             get
@@ -174,7 +160,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(10, IsRequired=true, Name="playerMax", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(9, IsRequired=true, Name="playerMax", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int playerMax
         {
             get
@@ -187,7 +173,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(11, IsRequired=true, Name="unitMax", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(10, IsRequired=true, Name="unitMax", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int unitMax
         {
             get
@@ -200,7 +186,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(12, IsRequired=true, Name="winType", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(11, IsRequired=true, Name="winType", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int winType
         {
             get
@@ -213,7 +199,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(13, IsRequired=true, Name="winParam", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(12, IsRequired=true, Name="winParam", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int winParam
         {
             get
@@ -226,7 +212,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(14, IsRequired=true, Name="soulMaxCount", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(13, IsRequired=true, Name="soulMaxCount", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int soulMaxCount
         {
             get
@@ -239,7 +225,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(15, IsRequired=true, Name="soulScoreAdd", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(14, IsRequired=true, Name="soulScoreAdd", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int soulScoreAdd
         {
             get
@@ -252,7 +238,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(16, IsRequired=true, Name="isSpawnSoul", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(15, IsRequired=true, Name="isSpawnSoul", DataFormat=ProtoBuf.DataFormat.Default)]
         public bool isSpawnSoul
         {
             get
@@ -265,7 +251,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(17, IsRequired=true, Name="boxMaxCount", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(16, IsRequired=true, Name="boxMaxCount", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int boxMaxCount
         {
             get
@@ -278,7 +264,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(18, IsRequired=true, Name="isShowBox", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(17, IsRequired=true, Name="isShowBox", DataFormat=ProtoBuf.DataFormat.Default)]
         public bool isShowBox
         {
             get
@@ -291,7 +277,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(19, IsRequired=true, Name="isShowKing", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(18, IsRequired=true, Name="isShowKing", DataFormat=ProtoBuf.DataFormat.Default)]
         public bool isShowKing
         {
             get
@@ -304,7 +290,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(20, IsRequired=true, Name="showFirstEffectScoreMin", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(19, IsRequired=true, Name="showFirstEffectScoreMin", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int showFirstEffectScoreMin
         {
             get
@@ -317,7 +303,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(21, IsRequired=true, Name="deathAddScoreType", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(20, IsRequired=true, Name="deathAddScoreType", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int deathAddScoreType
         {
             get
@@ -330,7 +316,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(22, IsRequired=true, Name="dropRate", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(21, IsRequired=true, Name="dropRate", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long dropRate
         {
             get
@@ -343,7 +329,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(23, IsRequired=true, Name="isUnitLevelup", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(22, IsRequired=true, Name="isUnitLevelup", DataFormat=ProtoBuf.DataFormat.Default)]
         public bool isUnitLevelup
         {
             get
@@ -356,7 +342,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(24, IsRequired=true, Name="isUnitRecovery", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(23, IsRequired=true, Name="isUnitRecovery", DataFormat=ProtoBuf.DataFormat.Default)]
         public bool isUnitRecovery
         {
             get
@@ -369,7 +355,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(25, IsRequired=true, Name="levelDownTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(24, IsRequired=true, Name="levelDownTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int levelDownTime
         {
             get
@@ -382,7 +368,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(26, IsRequired=true, Name="levelDownTimeStep", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(25, IsRequired=true, Name="levelDownTimeStep", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int levelDownTimeStep
         {
             get
@@ -395,7 +381,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(27, IsRequired=true, Name="levelDownLevelStep", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(26, IsRequired=true, Name="levelDownLevelStep", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int levelDownLevelStep
         {
             get
@@ -408,7 +394,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(28, IsRequired=true, Name="leftTimeAllSpeedUp", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(27, IsRequired=true, Name="leftTimeAllSpeedUp", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long leftTimeAllSpeedUp
         {
             get
@@ -421,7 +407,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(29, IsRequired=true, Name="valueSpeedUp", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(28, IsRequired=true, Name="valueSpeedUp", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long valueSpeedUp
         {
             get
@@ -434,7 +420,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(30, Name="noticeTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(29, Name="noticeTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public List<long> noticeTime
         {
             get
@@ -443,7 +429,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(31, Name="noticeContent", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(30, Name="noticeContent", DataFormat=ProtoBuf.DataFormat.Default)]
         public List<string> noticeContent
         {
             get
@@ -452,7 +438,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(32, IsRequired=true, Name="isHaveFog", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(31, IsRequired=true, Name="isHaveFog", DataFormat=ProtoBuf.DataFormat.Default)]
         public bool isHaveFog
         {
             get
@@ -465,7 +451,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(33, IsRequired=true, Name="fogLeftX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(32, IsRequired=true, Name="fogLeftX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogLeftX
         {
             get
@@ -478,7 +464,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(34, IsRequired=true, Name="fogRightX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(33, IsRequired=true, Name="fogRightX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogRightX
         {
             get
@@ -491,7 +477,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(35, IsRequired=true, Name="fogTopY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(34, IsRequired=true, Name="fogTopY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogTopY
         {
             get
@@ -504,7 +490,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(36, IsRequired=true, Name="fogDownY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(35, IsRequired=true, Name="fogDownY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogDownY
         {
             get
@@ -517,7 +503,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(37, IsRequired=true, Name="fogMoveX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(36, IsRequired=true, Name="fogMoveX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogMoveX
         {
             get
@@ -530,7 +516,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(38, IsRequired=true, Name="fogMoveY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(37, IsRequired=true, Name="fogMoveY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogMoveY
         {
             get
@@ -543,7 +529,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(39, IsRequired=true, Name="fogSpeedUpTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(38, IsRequired=true, Name="fogSpeedUpTime", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogSpeedUpTime
         {
             get
@@ -556,7 +542,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(40, IsRequired=true, Name="fogDamage", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(39, IsRequired=true, Name="fogDamage", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogDamage
         {
             get
@@ -569,7 +555,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(41, IsRequired=true, Name="fogDamageP", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(40, IsRequired=true, Name="fogDamageP", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long fogDamageP
         {
             get
@@ -582,7 +568,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(42, IsRequired=true, Name="aiLeftEdgeX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(41, IsRequired=true, Name="aiLeftEdgeX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long aiLeftEdgeX
         {
             get
@@ -595,7 +581,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(43, IsRequired=true, Name="aiRightEdgeX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(42, IsRequired=true, Name="aiRightEdgeX", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long aiRightEdgeX
         {
             get
@@ -608,7 +594,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(44, IsRequired=true, Name="aiTopEdgeY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(43, IsRequired=true, Name="aiTopEdgeY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long aiTopEdgeY
         {
             get
@@ -621,7 +607,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(45, IsRequired=true, Name="aiDownEdgeY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(44, IsRequired=true, Name="aiDownEdgeY", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public long aiDownEdgeY
         {
             get

@@ -12,7 +12,6 @@ namespace obneto.game.model
         
         private string _id;
         private int _shortId;
-        private string _name;
         private int _coinReward;
         private int _diamondReward;
         private int _medalReward;
@@ -48,20 +47,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(3, IsRequired=true, Name="name", DataFormat=ProtoBuf.DataFormat.Default)]
-        public string name
-        {
-            get
-            {
-                return this._name;
-            }
-            set
-            {
-                this._name = value;
-            }
-        }
-        
-        [ProtoBuf.ProtoMember(4, IsRequired=true, Name="coinReward", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(3, IsRequired=true, Name="coinReward", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int coinReward
         {
             get
@@ -74,7 +60,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(5, IsRequired=true, Name="diamondReward", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(4, IsRequired=true, Name="diamondReward", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int diamondReward
         {
             get
@@ -87,7 +73,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(6, IsRequired=true, Name="medalReward", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(5, IsRequired=true, Name="medalReward", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int medalReward
         {
             get
@@ -100,7 +86,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(7, IsRequired=true, Name="itemReward", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(6, IsRequired=true, Name="itemReward", DataFormat=ProtoBuf.DataFormat.Default)]
         public string itemReward
         {
             get
@@ -113,7 +99,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(8, IsRequired=true, Name="itemNum", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(7, IsRequired=true, Name="itemNum", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int itemNum
         {
             get
@@ -126,7 +112,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(9, IsRequired=true, Name="boxListReward", DataFormat=ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMember(8, IsRequired=true, Name="boxListReward", DataFormat=ProtoBuf.DataFormat.Default)]
         public string boxListReward
         {
             get
@@ -139,7 +125,7 @@ namespace obneto.game.model
             }
         }
         
-        [ProtoBuf.ProtoMember(10, IsRequired=true, Name="boxListNum", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
+        [ProtoBuf.ProtoMember(9, IsRequired=true, Name="boxListNum", DataFormat=ProtoBuf.DataFormat.TwosComplement)]
         public int boxListNum
         {
             get
