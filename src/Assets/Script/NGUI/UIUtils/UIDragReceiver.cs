@@ -1,6 +1,6 @@
 // The game's own NGUI helper (missing from the first commit, written from its caller, UIMain's "修正滚动事件"):
-// drags that start on the colliders under a transform are passed on to the receiver's GameObject, so that the
-// drag listeners there (the main screen's page scroll) get them too.
+// the start and end of drags on the colliders under a transform are passed on to the receiver's GameObject, so
+// that the drag listeners there (the main screen's page scroll) get them too.
 using UnityEngine;
 
 namespace ralratec
@@ -21,13 +21,12 @@ namespace ralratec
     {
         public GameObject receiver;
 
-        void OnDragStart() { Send("OnDragStart", null); }
-        void OnDrag(Vector2 delta) { Send("OnDrag", delta); }
-        void OnDragEnd() { Send("OnDragEnd", null); }
+        void OnDragStart() { Send("OnDragStart"); }
+        void OnDragEnd() { Send("OnDragEnd"); }
 
-        void Send(string message, object value)
+        void Send(string message)
         {
-            if (receiver != null) receiver.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+            if (receiver != null) receiver.transform.SendMessage(message, SendMessageOptions.DontRequireReceiver);
         }
     }
 }
