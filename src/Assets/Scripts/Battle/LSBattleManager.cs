@@ -1769,8 +1769,9 @@ public class LSBattleManager : BehaviourHelper
     #endregion
 
     #region Proto
-    protected override void OnExecute(msgmodel.Command com)
+    protected override void OnExecute(object command)
     {
+        msgmodel.Command com = (msgmodel.Command)command;
         if (LSSetting.DebugLog && com.code != Command.Type.Pos) {
             Debugger.Log(LockstepManager.FrameCount + ": receive " + com.code);
         }
