@@ -12,7 +12,7 @@ namespace UnityEngine
 	public class Object
 	{
 		static int lastId;
-		readonly int id = --lastId;
+		int id = --lastId;
 		internal bool destroyed;
 		string _name;
 
@@ -50,12 +50,9 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (IsNull(obj)) return;
-			PlayerLoop.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+			if (!IsNull(obj)) PlayerLoop.destroyQueue.Add(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -85,7 +82,11 @@ namespace UnityEngine
 		{
 			var clone = Clone(original, null, false, false);
 			var t = Transform.Of(clone);
-			if (t != null) { t.position = position; t.rotation = rotation; }
+			if (t != null)
+			{
+				t.position = position;
+				t.rotation = rotation;
+			}
 			Activate(clone);
 			return clone;
 		}
@@ -111,11 +112,11 @@ namespace UnityEngine
 			if (source == null)
 			{
 				var copy = (Object)original.MemberwiseClone();
-				typeof(Object).GetField("id", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(copy, --lastId);
+				copy.id = --lastId;
 				copy.name = original.name + "(Clone)";
 				return (T)copy;
 			}
-			var map = new Dictionary<Object, Object>();
+			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			var root = CloneTree(source.gameObject, map);
 			foreach (var pair in map)
 			{
@@ -123,7 +124,16 @@ namespace UnityEngine
 				if (c != null && !(c is Transform)) CopyFields((Component)pair.Key, c, map);
 			}
 			root.name = source.gameObject.name + "(Clone)";
-			if (useParent && parent != null) root.transform.SetParent(parent, worldStays);
+			// Without a parent, or kept in world space, the clone starts where the original is in the world.
+			var rt = root.transform;
+			if (useParent && parent != null && !worldStays) rt.SetParent(parent, false);
+			else
+			{
+				rt.localPosition = source.position;
+				rt.localRotation = source.rotation;
+				rt.localScale = source.lossyScale;
+				if (useParent && parent != null) rt.SetParent(parent, true);
+			}
 			return (T)map[original];
 		}
 
@@ -143,7 +153,7 @@ namespace UnityEngine
 			foreach (var c in source.components)
 			{
 				if (c is Transform) continue;
-				var copy = go.AddComponent(c.GetType(), false);
+				var copy = go.AddComponent(c.GetType(), true);
 				map[c] = copy;
 			}
 			foreach (var child in st.children)
@@ -156,11 +166,13 @@ namespace UnityEngine
 
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
-			for (var type = from.GetType(); type != typeof(Component); type = type.BaseType)
+			var behaviour = from as Behaviour;
+			if (behaviour != null) ((Behaviour)to).enabled = behaviour.enabled;
+			for (var type = from.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
 			{
 				foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
