@@ -7,7 +7,7 @@ namespace Lockstep
 {
 	public static class FixedMath
 	{
-		public const int SHIFT_AMOUNT = 16;
+		internal const int SHIFT_AMOUNT = 16;
 		public const long One = 1L << SHIFT_AMOUNT;
 
 		public static long Create(this long integer) { return integer << SHIFT_AMOUNT; }

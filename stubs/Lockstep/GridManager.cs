@@ -10,17 +10,16 @@ namespace Lockstep
 	{
 		public int Width { get; private set; }
 		public int Height { get; private set; }
-		public long XOffset { get; private set; }
-		public long YOffset { get; private set; }
-		public bool UseDiagonalConnections { get; private set; }
+		internal long XOffset { get; private set; }
+		internal long YOffset { get; private set; }
 
+		// useDiagonalConnections: for pathfinding, which this replacement does not do.
 		public GridSettings(int width, int height, long xOffset, long yOffset, bool useDiagonalConnections)
 		{
 			Width = width;
 			Height = height;
 			XOffset = xOffset;
 			YOffset = yOffset;
-			UseDiagonalConnections = useDiagonalConnections;
 		}
 	}
 

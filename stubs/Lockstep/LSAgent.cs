@@ -104,7 +104,7 @@ namespace Lockstep
 	// A part of an agent simulated with it.
 	public abstract class Ability : MonoBehaviour
 	{
-		public LSAgent Agent { get; private set; }
+		internal LSAgent Agent { get; private set; }
 
 		internal void Setup(LSAgent agent) { Agent = agent; }
 		internal virtual void Initialize() { }

@@ -16,16 +16,7 @@ namespace Lockstep
 	[AttributeUsage(AttributeTargets.Field)]
 	public class FixedNumberAttribute : UnityEngine.PropertyAttribute
 	{
-		public readonly bool timescaled, angle;
-		public readonly long min, max;
-
-		public FixedNumberAttribute(bool timescaled, bool angle, long min, long max)
-		{
-			this.timescaled = timescaled;
-			this.angle = angle;
-			this.min = min;
-			this.max = max;
-		}
+		public FixedNumberAttribute(bool timescaled, bool angle, long min, long max) { }
 	}
 
 	public static class LSVariableManager

@@ -12,7 +12,7 @@ namespace Lockstep
 {
 	public static class LockstepManager
 	{
-		public const int FrameRate = 15;
+		internal const int FrameRate = 15;
 
 		public static int FrameCount { get; private set; }
 		public static bool GameStarted { get; private set; }

@@ -13,7 +13,7 @@ namespace Lockstep
 	public class Move : Ability
 	{
 		[Lockstep] public long Speed { get; set; } = FixedMath.One;
-		[Lockstep] public Vector2d Destination { get; private set; }
+		[Lockstep] internal Vector2d Destination { get; private set; }
 		[Lockstep] public bool IsMoving { get; private set; }
 		[Lockstep] public bool Arrived { get; private set; }
 		[Lockstep] public bool MoveOnGroupProcessed { get; private set; }

@@ -19,16 +19,16 @@ namespace Lockstep
 		[ProtoMember(2)] public uint seed;
 		[ProtoMember(3)] public int iSceneId;
 		[ProtoMember(4)] public int fightType;
-		[ProtoMember(5)] public int frameCount;
-		[ProtoMember(6)] public string commandType;
-		[ProtoMember(7)] public List<ReplayCommand> commands = new List<ReplayCommand>();
+		[ProtoMember(5)] internal int frameCount;
+		[ProtoMember(6)] internal string commandType;
+		[ProtoMember(7)] internal List<ReplayCommand> commands = new List<ReplayCommand>();
 	}
 
 	[ProtoContract]
-	public class ReplayCommand
+	class ReplayCommand
 	{
-		[ProtoMember(1)] public int frame;
-		[ProtoMember(2)] public byte[] data;
+		[ProtoMember(1)] internal int frame;
+		[ProtoMember(2)] internal byte[] data;
 	}
 
 	public static class ReplayManager

@@ -87,10 +87,8 @@ namespace Lockstep
 
 		public static Vector2d operator +(Vector2d a, Vector2d b) { return new Vector2d(a.x + b.x, a.y + b.y); }
 		public static Vector2d operator -(Vector2d a, Vector2d b) { return new Vector2d(a.x - b.x, a.y - b.y); }
-		public static Vector2d operator -(Vector2d a) { return new Vector2d(-a.x, -a.y); }
 		public static Vector2d operator *(Vector2d a, long f) { return new Vector2d(FixedMath.Mul(a.x, f), FixedMath.Mul(a.y, f)); }
 		public static Vector2d operator *(Vector2d a, int f) { return new Vector2d(a.x * f, a.y * f); }
-		public static Vector2d operator /(Vector2d a, long f) { return new Vector2d(FixedMath.Div(a.x, f), FixedMath.Div(a.y, f)); }
 		public static Vector2d operator /(Vector2d a, int f) { return new Vector2d(a.x / f, a.y / f); }
 		public static bool operator ==(Vector2d a, Vector2d b) { return a.x == b.x && a.y == b.y; }
 		public static bool operator !=(Vector2d a, Vector2d b) { return !(a == b); }
@@ -107,7 +105,7 @@ namespace Lockstep
 		public long y;
 		public long z;
 
-		public Vector3d(long x, long y, long z)
+		internal Vector3d(long x, long y, long z)
 		{
 			this.x = x;
 			this.y = y;
