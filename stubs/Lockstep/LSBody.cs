@@ -104,7 +104,7 @@ namespace Lockstep
 		static readonly HashSet<long> _contacts = new HashSet<long>();   // pairs whose enter was raised
 		static readonly List<LSBody> _sweep = new List<LSBody>();
 		static readonly List<long> _overlaps = new List<long>();
-		static int _nextId;
+		static int _nextId;   // never restarts: a body left over from an earlier battle keeps an id of its own
 
 		static PhysicsManager() { Initialize(); }
 
@@ -114,7 +114,6 @@ namespace Lockstep
 			_staticObjects = new FastBucket<LSBody>();
 			_byId.Clear();
 			_contacts.Clear();
-			_nextId = 0;
 		}
 
 		internal static void Add(LSBody body)
@@ -128,7 +127,7 @@ namespace Lockstep
 		internal static void Remove(LSBody body)
 		{
 			body.active = false;
-			(body.isStatic ? _staticObjects : DynamicSimObjects).RemoveAt(body.slot);
+			(body.isStatic ? _staticObjects : DynamicSimObjects).SafeRemoveAt(body.slot, body);
 			_byId.Remove(body.id);
 			foreach (long pair in Sorted(_contacts))
 				if (First(pair) == body.id || Second(pair) == body.id)
