@@ -104,7 +104,6 @@ namespace obneto.game{
 			platformName = AppUtils.GetPlatformName ();
 
 			patchDir = "obneto-" + platform + "-patch";
-			loadStreamingOnly = LuaManager.loadStreamingOnly;
 
 		}
 

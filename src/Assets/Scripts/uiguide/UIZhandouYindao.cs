@@ -1,6 +1,6 @@
 using Lockstep;
 using UnityEngine;
-using Debugger = Lockstep.Debugger;
+using Debugger = obneto.Debugger;
 
 namespace obneto.game.ls
 {

@@ -5,7 +5,6 @@ using ProtoBuf;
 using obneto.game.model;
 using obneto.game.ui;
 using obneto.game.tcp.pro;
-using Debugger;
 
 
 namespace obneto.game

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debugger;
 using System.Collections.Generic;
 using msgmodel;
 

@@ -3,7 +3,7 @@ using System;
 using msgdefine;
 using msgmodel;
 using Lockstep;
-using Debugger = Lockstep.Debugger;
+using Debugger = obneto.Debugger;
 using obneto.game.model;
 using obneto.game.tcp.pro;
 using obneto.game.ls;

@@ -4,7 +4,7 @@ using Lockstep;
 using PathologicalGames;
 using UnityEngine;
 using obneto.game.model;
-using Debug = Lockstep.Debugger;
+using Debug = obneto.Debugger;
 
 namespace obneto.game.model
 {

@@ -4,7 +4,6 @@ using Lockstep;
 using obneto.game.tcp.pro;
 using obneto.game.ls;
 using msgmodel;
-using Debugger;
 using System.Text;
 
 namespace obneto.game
