@@ -11,7 +11,7 @@ namespace obneto.game.tcp.pro
     /// 静态表管理: 每张表一个文件 Model/I名s.bytes (protobuf 容器 I名s { repeated I名 list = 1 }),
     /// 行按 id 和 shortId 查找, 表按容器名分组 ("ILadders")
     /// </summary>
-    public static class ProtoItemManager
+    public static partial class ProtoItemManager
     {
         #region 静态变量
         private static bool _init = false;
@@ -24,9 +24,6 @@ namespace obneto.game.tcp.pro
         private const string localPath = "Model";
         private const string onlinePath = "obneto-model";
         private const string CLS_NAMESPACE = "obneto.game.model.";
-        // CDN: cdnCheckURL + cdnCheckFile 是 {"ILadders.bytes":"md5",...}, 表在 cdnResURL + onlinePath + "/" + 文件名
-        private const string cdnCheckFile = "obneto-model.json";
-        private const string cdnSaveKey = "iu_items_cdn";
         #endregion
 
         public static IEnumerator InitLocal()
@@ -97,52 +94,6 @@ namespace obneto.game.tcp.pro
             return files;
         }
 
-        /// <summary>
-        /// 从 CDN 更新表: 比较 md5, 下载有变化的表到 GetOnlineSavePath() 再 InitOnline; 检查或下载失败用本地表
-        /// </summary>
-        public static IEnumerator LoadItemsOnCDN()
-        {
-            Gateway gateway = GatewayUtil.GetGateway();
-            WWW check = new WWW(gateway.cdnCheckURL + cdnCheckFile);
-            yield return check;
-            Dictionary<string, object> md5Map = null;
-            if (string.IsNullOrEmpty(check.error))
-            {
-                md5Map = MiniJSON.Deserialize(check.text) as Dictionary<string, object>;
-            }
-            if (md5Map == null)
-            {
-                Debug.LogError("cdn check error " + check.error + ", url = " + gateway.cdnCheckURL + cdnCheckFile);
-                yield return InitLocal();
-                yield break;
-            }
-
-            Dictionary<string, object> savedMap = MiniJSON.Deserialize(Save.GetString(cdnSaveKey, "{}")) as Dictionary<string, object>;
-            string savePath = GetOnlineSavePath();
-            Directory.CreateDirectory(savePath);
-            foreach (KeyValuePair<string, object> kv in md5Map)
-            {
-                string filePath = savePath + "/" + kv.Key;
-                object savedMd5;
-                if (kv.Key != Path.GetFileName(kv.Key)
-                    || (savedMap.TryGetValue(kv.Key, out savedMd5) && savedMd5.Equals(kv.Value) && File.Exists(filePath)))
-                {
-                    continue;
-                }
-                WWW res = new WWW(gateway.cdnResURL + onlinePath + "/" + kv.Key);
-                yield return res;
-                if (!string.IsNullOrEmpty(res.error))
-                {
-                    Debug.LogError("cdn item error " + res.error + ", name = " + kv.Key);
-                    yield return InitLocal();
-                    yield break;
-                }
-                File.WriteAllBytes(filePath, res.bytes);
-                savedMap[kv.Key] = kv.Value;
-            }
-            Save.SetString(cdnSaveKey, MiniJSON.Serialize(savedMap));
-            InitOnline();
-        }
         #endregion
 
         #region 解析protobuf
