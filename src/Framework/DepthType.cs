@@ -9,10 +9,4 @@ namespace obneto.game
 		public const int Waiting = UICtrl.Waiting;
 		public const int Message = UICtrl.Message;
 	}
-
-	// 物理层
-	public enum PhysicsLayer
-	{
-		UI = 5,
-	}
 }

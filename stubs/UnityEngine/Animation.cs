@@ -99,7 +99,11 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
+		public bool loop { get; set; }
+		// Nothing is heard: Play and Stop do nothing and isPlaying stays false.
 		public bool isPlaying { get { return false; } }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public sealed class ParticleSystem : Component
