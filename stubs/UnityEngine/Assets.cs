@@ -33,11 +33,17 @@ namespace UnityEngine
 	{
 		public static AssetBundle LoadFromFile(string path) { return new AssetBundle { name = path }; }
 
+		readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		// The same asset each time it is asked of this bundle, as in Unity; an asset outlives scene loads.
 		public Object LoadAsset(string name)
 		{
+			Object asset;
+			if (loaded.TryGetValue(name, out asset)) return asset;
 			var go = new GameObject(Path.GetFileNameWithoutExtension(name));
 			go.placeholder = true;
-			return go;
+			DontDestroyOnLoad(go);
+			return loaded[name] = go;
 		}
 
 		public AssetBundleRequest LoadAssetAsync(string name)
