@@ -4,6 +4,7 @@ using obneto.game.model;
 using obneto.game.ls;
 using obneto.game.tcp.pro;
 using msgmodel;
+using Lockstep;
 
 namespace obneto.game
 {

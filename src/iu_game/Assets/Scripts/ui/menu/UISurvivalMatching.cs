@@ -56,7 +56,7 @@ namespace obneto.game
 		public override void OnCtor (string path)
 		{
 			base.OnCtor (path);
-			this.depthType = UICtrlManager.UIDepthType.Notice;
+			this.depthType = DepthType.Notice;
 			this.swallowTouch = false;
 		}
 		public override void ViewDidLoad ()
