@@ -114,7 +114,7 @@ namespace obneto.game
 
 		public void _handleActionData(IDictionary<string, object> actionData)
 		{
-			int code = (int)actionData["code"];
+			int code = Convert.ToInt32(actionData["code"]);
 			string message = (string)actionData["message"];
 			object data = actionData["data"];
 			

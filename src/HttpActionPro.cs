@@ -13,7 +13,7 @@ namespace obneto.game
 			String cname =  typeof(T).Name;
 			name = cname.Substring(1, cname.Length - 1) + "Action";
 			request = (T) new T();
-			param = (IDictionary<string, object>) request;
+			param = (IDictionary<string, object>) request.getJsonObj();
 		}
 		
 		public override void _appendActionParams(IDictionary<string,object> param)
@@ -29,7 +29,7 @@ namespace obneto.game
 				return null;
 			}
 
-			name = "R" + name.Substring(name.Length - 6, 6);
+			name = "R" + name.Substring(0, name.Length - 6);
 			System.Type type = System.Type.GetType(name);
 			
 			if (type == null)

@@ -77,8 +77,8 @@ namespace obneto.game
 		{
 			String id = rem.id;
 			
-			List<HttpAction> batch = _batches[id];
-			if(batch == null)
+			List<HttpAction> batch;
+			if(!_batches.TryGetValue(id, out batch))
 			{
 				Functions.PrintError(string.Format("no exist batch. id = {0}", id ));
 			}
@@ -141,7 +141,7 @@ namespace obneto.game
 				}
 			}
 			
-			_batches[id] = null;
+			_batches.Remove(id);
 		}
 		
 	}

@@ -581,7 +581,7 @@ namespace ralratec
 
         private void ButtonBreakconnectClick(GameObject go)
         {
-            GTCPMessage csender = GTCPMessage.CreatMsg(new CSReqShutDownSocket(), new CSReqShutDownSocket(), true, (scMsg) => { }, null);
+            GTCPMessage csender = GTCPMessage.CreatMsg(new CSReqShutDownSocket(), null, true, (scMsg) => { }, null);
             csender.SendMessage();
         }
 
@@ -619,7 +619,12 @@ namespace ralratec
             {
                 return;
             }
-            UILegion legion = (UILegion)MainView.MainViewDic["juntuan"];
+            MainView view;
+            if (!MainView.MainViewDic.TryGetValue("juntuan", out view))
+            {
+                return;
+            }
+            UILegion legion = (UILegion)view;
             legion.InitLegionData();
         }
 
@@ -628,7 +633,7 @@ namespace ralratec
             Debug.Log("请求全部广播");
             var csmsg = new CSLoadChatBroadcast();
             csmsg.player_guid = UserManager.GetUserProfile().player_guid;
-            var sender = GTCPMessage.CreatMsg(csmsg, null, false, (scmsg) =>
+            var sender = GTCPMessage.CreatMsg(csmsg, new SCLoadChatBroadcast(), false, (scmsg) =>
             {
                 var msg = scmsg.GetSCProtoB() as SCLoadChatBroadcast;
                 ChatManager.AddClientChat(msg.chats);
@@ -649,7 +654,7 @@ namespace ralratec
 
             var csmsg = new CSLoadMail();
             csmsg.player_guid = UserManager.GetUserProfile().player_guid;
-            var sender = GTCPMessage.CreatMsg(csmsg, null, false, (scMsg) =>
+            var sender = GTCPMessage.CreatMsg(csmsg, new SCLoadMail(), false, (scMsg) =>
             {
                 var msg = scMsg.GetSCProtoB() as SCLoadMail;
                 string tip = string.Empty;
@@ -839,7 +844,7 @@ namespace ralratec
         {
             if (isLoadFrienddata)
             {
-                yield return null;
+                yield break;
             }
 
             yield return new WaitForSeconds(0.3f);

@@ -112,6 +112,10 @@ namespace UnityEngine
 	public sealed class Texture2D : Texture
 	{
 		internal Texture2D() { }
+		public Texture2D(int width, int height) { }
+
+		// The image is not decoded: the texture stays blank.
+		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 
 		public static Texture2D whiteTexture { get; } = new Texture2D { name = "white" };
 		public static Texture2D blackTexture { get; } = new Texture2D { name = "black" };

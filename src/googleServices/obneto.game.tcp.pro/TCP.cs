@@ -17,6 +17,7 @@ namespace obneto.game.tcp.pro
 		static TcpConnectClient client;
 		static BytesStream _unpackStream = new BytesStream();
 		public static Action onReconnect;
+		static Action _onConnectSuccess; //连接成功回调(含success)，失败重连时沿用
 
 		public static bool isConnected
 		{
@@ -63,6 +64,12 @@ namespace obneto.game.tcp.pro
 				SCMessageGen.Init();  //必须先实例化Client，里面初始化了其他静态类
 			}
 
+			_onConnectSuccess = OnConnectSuccess;
+			if (success != null)
+			{
+				_onConnectSuccess = () => { success(); OnConnectSuccess(); };
+			}
+
 			if (client.isConnected)
 			{
 				client.Disconnect(() =>
@@ -80,7 +87,7 @@ namespace obneto.game.tcp.pro
 			else
 			{
 
-				client.Connect(ip, port, OnConnectSuccess, OnConnectFail);
+				client.Connect(ip, port, _onConnectSuccess, OnConnectFail);
 
 			}
 		}
@@ -100,7 +107,7 @@ namespace obneto.game.tcp.pro
 		{
 			Scheduler.CallWait(ReconnectWaitTime, () => 
 				{
-					client.Connect(OnConnectSuccess, OnConnectFail);
+					client.Connect(_onConnectSuccess, OnConnectFail);
 				});
 		}
 
@@ -172,7 +179,7 @@ namespace obneto.game.tcp.pro
 			float sinceTime = Time.realtimeSinceStartup;
 
 			//1) 执行GCMessage的网络响应超时逻辑
-			foreach (var pair in _waitMessages)
+			foreach (var pair in new List<KeyValuePair<uint, FastBucket<GTCPMessage>>>(_waitMessages))
 			{
 				var msgs = pair.Value;
 				if (msgs._Count > 0)
@@ -185,8 +192,8 @@ namespace obneto.game.tcp.pro
 
 							if (sinceTime > msg._timeoutTime)
 							{
-								msg.OnTimeout();
 								msgs.RemoveAt(i);
+								msg.OnTimeout();
 							}
 						}
 					}
@@ -200,7 +207,7 @@ namespace obneto.game.tcp.pro
 		static void Clear()
 		{
 			//1) 清除GCMessage的网络响应超时逻辑
-			foreach (var pair in _waitMessages)
+			foreach (var pair in new List<KeyValuePair<uint, FastBucket<GTCPMessage>>>(_waitMessages))
 			{
 				var msgs = pair.Value;
 				if (msgs._Count > 0)
@@ -211,8 +218,8 @@ namespace obneto.game.tcp.pro
 						{
 							var msg = msgs[i];
 
-							msgs[i].OnTimeout();
 							msgs.RemoveAt(i);
+							msg.OnTimeout();
 						}
 					}
 				}
@@ -270,7 +277,7 @@ namespace obneto.game.tcp.pro
 			_unpackStream.Reset(buffer, offset, length);
 			try
 			{
-				return (IProtoObject)Serializer.Merge(_unpackStream, src, type);
+				return (IProtoObject)ProtoBuf.Meta.RuntimeTypeModel.Default.Deserialize(_unpackStream, src, type);
 			}
 			catch (Exception e)
 			{

@@ -493,7 +493,7 @@ namespace obneto.game.tcp.pro
 			bytes[head + 10] = 0;
 			bytes[head + 11] = 0;
 			//head, head+1代表整个IProtoObject对象长度
-			//				即包头和包体长度, 不包含head本身2byte
+			//				即包头和包体长度, 包含head本身2byte
 			//head+2, head+3, head+4, head+5为IProtoObject对象中的type
 			//head+6, head+7为Head对象的长度.也就是Message对象的长度。(IProtoObject对象长度 - 2)
 			//head+8, head+9, head+10, head+11; 预留

@@ -1585,7 +1585,7 @@ public class LSBattleManager : BehaviourHelper
             
             if (response == null || response.code != 0) {
                 string tips = string.Empty;
-                ResponseCodeUtil.ResponseCodeMes(null, response.code, out tips);
+                ResponseCodeUtil.ResponseCodeMes(null, response != null ? response.code : ResponseCode.fail, out tips);
                 Manager.ShowNewmessage(tips);
             }
             else {
@@ -1733,6 +1733,9 @@ public class LSBattleManager : BehaviourHelper
     //to battle scene
     public static void LoadLevel(LSBattleParam param)
     {
+        if (param == null) {
+            return;
+        }
         SetParam(param);
         Manager.LoadLevel(SceneType.BATTLELS, param.iScene.prefabPath);
     }

@@ -44,7 +44,7 @@ namespace obneto.game{
 		void _hideWaiting(){
 			if (waittingGo != null)
             {
-				waittingGo.SetActive(true);
+				waittingGo.SetActive(false);
             }
 			else if (showWaiting)
 			{

@@ -35,7 +35,7 @@ namespace obneto.game.tcp.pro
                 case DSCPItemArray.PItemOP.Update:
                     OPUserPItem.DoChangePitemsBefor(pro.type);
                     
-                    for (int i = 0; i < pro.values.Count; i++)
+                    for (int i = 0; i < System.Math.Min(pro.values.Count, pro.opUids.Count); i++)
                     {
 					
                         OPUserPItem.DoUpdatePitem(pro.type, pro.opUids[i], pro.values[i]);

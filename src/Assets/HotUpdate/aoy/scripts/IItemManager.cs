@@ -101,7 +101,7 @@ namespace obneto.game
                 {
                     Dictionary<string, object> json_item = arr[i] as Dictionary<string, object>;
                     string id = json_item["id"].ToString();
-                    int shortId = (int)json_item["shortId"];
+                    int shortId = Convert.ToInt32(json_item["shortId"]);
                     AbstractIItem iItem = (AbstractIItem)Activator.CreateInstance(type);
                     iItem.parseJsonObj(json_item);
 

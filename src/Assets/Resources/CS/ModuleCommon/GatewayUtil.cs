@@ -51,6 +51,7 @@ namespace obneto.game
             obneto.game.tcp.pro.TCPConfig.SetGateWayAccount(gateWay);
 
             HttpConfig.SetGatewayGame(_gateway.gmURL);
+            HttpConfig.SetGateWayAccount(_gateway.gmURL);
         }
 
         public static Gateway GetGateway()
@@ -146,8 +147,26 @@ namespace obneto.game
                         cdnResURL = "https://update.cdn-res.example/xbdld/cdn/"
 					}
 				};
+                //GAME_SERVER_HOST: 所有网关的 ip 和 URL 的主机都指向这台机器
+                string host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
+                if (!string.IsNullOrEmpty(host))
+                {
+                    foreach (Gateway gateWay in _gateWays)
+                    {
+                        gateWay.ip = host;
+                        gateWay.gmURL = ReplaceHost(gateWay.gmURL, host);
+                        gateWay.cdnCheckURL = ReplaceHost(gateWay.cdnCheckURL, host);
+                        gateWay.cdnResURL = ReplaceHost(gateWay.cdnResURL, host);
+                        gateWay.pingURLs = gateWay.pingURLs == null ? null : Array.ConvertAll(gateWay.pingURLs, url => ReplaceHost(url, host));
+                    }
+                }
             }
             return _gateWays;
+        }
+
+        static string ReplaceHost(string url, string host)
+        {
+            return string.IsNullOrEmpty(url) ? url : new UriBuilder(url) { Host = host }.Uri.AbsoluteUri;
         }
     }
 }

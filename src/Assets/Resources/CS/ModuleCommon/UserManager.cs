@@ -62,6 +62,7 @@ namespace obneto.game
             if (_userProfile == null)
             {
                 SetUser(value);
+                return;
             }
             MemoryStream temp = new MemoryStream();
             Serializer.Serialize(temp, value);

@@ -105,8 +105,8 @@ namespace obneto.game.tcp.pro
             if (timeoutCallback != null)
             {
                 _ls_timeoutCallback = timeoutCallback;
-                TCP.AddWaitDSCMessage(this);
                 __timeoutTime = UnityEngine.Time.realtimeSinceStartup + this._timeOut;
+                TCP.AddWaitDSCMessage(this);
             }
         }
 

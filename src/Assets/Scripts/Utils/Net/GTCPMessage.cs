@@ -106,6 +106,18 @@ namespace obneto.game.tcp.pro
             return msg;
         }
 
+        //不等回复的协议
+        public static GTCPMessage CreatMsg(IProtoObject cs)
+        {
+            return CreatMsg(cs, null, false, null);
+        }
+
+        public static GTCPMessage CreatMsg<TCS, TSC>(TCS cs, TSC sc, bool isWattingUI, Action<GTCPMessage> successCallback, Action timeoutCB = null)
+            where TCS : IProtoObject where TSC : IProtoObject
+        {
+            return CreatMsg((IProtoObject)cs, (IProtoObject)sc, isWattingUI, successCallback, timeoutCB);
+        }
+
         public void SetSCCallback(Action<GTCPMessage> sccallback)
         {
             callback = sccallback;

@@ -1,0 +1,38 @@
+// The game server stand-in (not the game's server): the command line.
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+	static class Program
+	{
+		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION]";
+
+		static int Main(string[] args)
+		{
+			int port = 6666, httpPort = 8080;
+			var options = new ServerOptions { Log = Console.WriteLine };
+			for (int i = 0; i + 1 < args.Length; i += 2)
+			{
+				switch (args[i])
+				{
+					case "--port": port = int.Parse(args[i + 1]); break;
+					case "--http": httpPort = int.Parse(args[i + 1]); break;
+					case "--profile": options.ProfileFile = args[i + 1]; break;
+					case "--notices": options.NoticesFile = args[i + 1]; break;
+					case "--mails": options.MailsFile = args[i + 1]; break;
+					case "--version": options.Version = args[i + 1]; break;
+					default: Console.Error.WriteLine(Usage); return 2;
+				}
+			}
+			if (args.Length % 2 != 0)
+			{
+				Console.Error.WriteLine(Usage);
+				return 2;
+			}
+			new Server().Start(port, httpPort, options);
+			Thread.Sleep(Timeout.Infinite);
+			return 0;
+		}
+	}
+}

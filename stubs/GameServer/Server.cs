@@ -1,0 +1,204 @@
+// The game server stand-in (not the game's server): the TCP side, the accounts and profiles of this run.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using msgmodel;
+using ProtoBuf;
+
+namespace GameServer
+{
+	public class ServerOptions
+	{
+		public string ProfileFile;   // template profile of a new account: JSON of msgmodel.User
+		public string NoticesFile;   // cover notices: JSON list of msgmodel.Notice
+		public string MailsFile;     // mails a new account finds: JSON list of msgmodel.Mail
+		public string Version;       // required client version; CSLogin with another one gets version_err
+		public Action<string> Log = line => { };
+	}
+
+	public class Server
+	{
+		public int Port { get; private set; }
+		public int HttpPort { get; private set; }
+
+		ServerOptions _options;
+		TcpListener _listener;
+		HttpSide _http;
+		User _template;
+		List<Mail> _mails;
+		readonly List<TcpClient> _clients = new List<TcpClient>();
+		readonly Dictionary<string, ulong> _accounts = new Dictionary<string, ulong>();
+		readonly Dictionary<ulong, User> _profiles = new Dictionary<ulong, User>();
+
+		// Listens on 127.0.0.1: TCP on port, HTTP on httpPort (0: a free port each).
+		public void Start(int port, int httpPort, ServerOptions options)
+		{
+			_options = options;
+			_template = Messages.Load<User>(options.ProfileFile);
+			_mails = Messages.Load<List<Mail>>(options.MailsFile);
+			Messages.Find("CSLogin"); // the message table now, before a client in this process fills SCMessageGen's
+			_listener = new TcpListener(IPAddress.Loopback, port);
+			_listener.Start();
+			Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
+			_http = new HttpSide(Messages.Load<List<Notice>>(options.NoticesFile), options.Log);
+			HttpPort = _http.Start(httpPort);
+			new Thread(Accept) { IsBackground = true }.Start();
+			options.Log("game server stand-in: tcp 127.0.0.1:" + Port + ", http 127.0.0.1:" + HttpPort);
+		}
+
+		public void Stop()
+		{
+			_listener.Stop();
+			_http.Stop();
+			lock (_clients)
+			{
+				foreach (TcpClient c in _clients) c.Close();
+			}
+		}
+
+		void Accept()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient c = _listener.AcceptTcpClient();
+					lock (_clients) _clients.Add(c);
+					new Thread(() => Serve(c)) { IsBackground = true }.Start();
+				}
+			}
+			catch (SocketException) { }
+			catch (ObjectDisposedException) { }
+		}
+
+		// Client frames: [u16 length incl. itself][u32 msgId][u16 length-2][4 reserved][protobuf body].
+		void Serve(TcpClient c)
+		{
+			var session = new Session { stream = c.GetStream(), address = (IPEndPoint)c.Client.LocalEndPoint };
+			var head = new byte[2];
+			try
+			{
+				while (ReadAll(session.stream, head))
+				{
+					var frame = new byte[BitConverter.ToUInt16(head, 0) - 2];
+					if (frame.Length < 10 || !ReadAll(session.stream, frame)) break;
+					uint id = BitConverter.ToUInt32(frame, 0);
+					IProtoObject request = Messages.Read(id, frame, 10, frame.Length - 10);
+					_options.Log("<- " + (request == null ? "unknown " + id : request.p_typeName));
+					if (request != null) Handle(session, request);
+				}
+			}
+			catch (IOException) { }
+			catch (ObjectDisposedException) { }
+			lock (_clients) _clients.Remove(c);
+			c.Close();
+		}
+
+		static bool ReadAll(Stream stream, byte[] buffer)
+		{
+			for (int got = 0, n; got < buffer.Length; got += n)
+			{
+				n = stream.Read(buffer, got, buffer.Length - got);
+				if (n <= 0) return false;
+			}
+			return true;
+		}
+
+		void Handle(Session session, IProtoObject request)
+		{
+			if (request is CSLogin)
+			{
+				var login = (CSLogin)request;
+				bool old = _options.Version != null && _options.Version != login.version;
+				session.Send(new SCLogin { code = old ? ResponseCode.version_err : ResponseCode.success }, _options.Log);
+			}
+			else if (request is CSLoginVerify)
+			{
+				var verify = (CSLoginVerify)request;
+				session.Send(new SCLoginVerify
+				{
+					code = ResponseCode.success,
+					gateway_ip = session.address.Address.ToString(),
+					gateway_port = session.address.Port,
+					player_guid = Account(verify.account),
+				}, _options.Log);
+			}
+			else if (request is CSLoadPlayerData)
+			{
+				var load = (CSLoadPlayerData)request;
+				bool created;
+				User user = Profile(load.player_guid, load.lang, out created);
+				session.Send(new SCLoadPlayerData { user_data = user, type = created ? 0 : 1 }, _options.Log);
+			}
+			else
+			{
+				string name = request.p_typeName.StartsWith("CS") ? request.p_typeName.Substring(2) : null;
+				Type answer = name == null ? null : Messages.Find("SC" + name) ?? Messages.Find("DSC" + name);
+				if (answer != null) session.Send(Messages.Answer(answer, request), _options.Log);
+			}
+			if (request is CSEnterGame)
+			{
+				var enter = (CSEnterGame)request;
+				session.Send(new DSCClientCookie { cookie = enter.player_guid }, _options.Log);
+				session.Send(new DSCPushServerTime { serverTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }, _options.Log);
+				session.Send(new DSCGClientParameter { client = Messages.ClientDefaults() }, _options.Log);
+			}
+		}
+
+		// The player of an account: a new account gets the next one.
+		ulong Account(string account)
+		{
+			lock (_profiles)
+			{
+				ulong guid;
+				if (!_accounts.TryGetValue(account ?? string.Empty, out guid))
+				{
+					guid = 10001 + (ulong)_accounts.Count;
+					_accounts.Add(account ?? string.Empty, guid);
+				}
+				return guid;
+			}
+		}
+
+		// The profile of a player, kept for the run: a new one is the template's, with the mails of the mails file.
+		User Profile(ulong guid, GMLanguageType lang, out bool created)
+		{
+			lock (_profiles)
+			{
+				User user;
+				created = !_profiles.TryGetValue(guid, out user);
+				if (created)
+				{
+					user = Messages.Copy(_template);
+					user.player_guid = guid;
+					user.lang = lang;
+					foreach (Mail mail in _mails) user.mails.Add(Messages.Copy(mail));
+					_profiles.Add(guid, user);
+				}
+				return user;
+			}
+		}
+
+		class Session
+		{
+			public NetworkStream stream;
+			public IPEndPoint address;
+
+			// Server frames: [u16 length incl. itself][u8 compressed = 0][u32 msgId][6 zero][protobuf body].
+			public void Send(IProtoObject message, Action<string> log)
+			{
+				byte[] body = Messages.Bytes(message);
+				var frame = new byte[13 + body.Length];
+				if (frame.Length > ushort.MaxValue) throw new InvalidOperationException(message.p_typeName + " too long for a frame");
+				BitConverter.GetBytes((ushort)frame.Length).CopyTo(frame, 0);
+				BitConverter.GetBytes(message.p_msgId).CopyTo(frame, 3);
+				body.CopyTo(frame, 13);
+				lock (this) stream.Write(frame, 0, frame.Length);
+				log("-> " + message.p_typeName);
+			}
+		}
+	}
+}
