@@ -49,7 +49,7 @@ namespace obneto.game
 		internal static void PrintError(object type, object code, string message)
 		{
 			UnityEngine.Debug.LogError(String.Format("http failed [type={0}, code={1}, message={2}]", type, code, message));
-			Refrence.ShowMessage(message);
+			Manager.ShowMessage(message);
 		}
 
 		public static void SetConfig(string key, string value)
@@ -87,7 +87,7 @@ namespace obneto.game
 		public static void PostError(string type, int code, string message)
 		{
 			Functions.PrintError(String.Format("http failed [type={0}, code={1}, message={2}]", type, code, message));
-			Refrence.ShowMessage(message);
+			Manager.ShowMessage(message);
 		}
 		
 	}

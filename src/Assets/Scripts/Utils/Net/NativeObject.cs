@@ -1,0 +1,26 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace obneto.game
+{
+    /// <summary>
+    /// 原生层(Android/iOS SDK、网络状态)回调的登记处：按 key 登记，原生消息到达时按 key 调用
+    /// (回调参数为消息的 json 内容)
+    /// </summary>
+    public static class NativeObject
+    {
+        static readonly Dictionary<string, Action<IDictionary>> _callbacks = new Dictionary<string, Action<IDictionary>>();
+
+        public static void RegisterCallback(string key, Action<IDictionary> callback)
+        {
+            _callbacks[key] = callback;
+        }
+
+        //不带内容的通知(如 "unreachable" 网络不可达)
+        public static void RegisterIdCallback(string id, Action callback)
+        {
+            _callbacks[id] = json => callback();
+        }
+    }
+}
