@@ -48,7 +48,20 @@ namespace GameServer
 		{
 			try
 			{
-				while (true) Answer(_listener.GetContext());
+				while (true)
+				{
+					HttpListenerContext context = _listener.GetContext();
+					try
+					{
+						Answer(context);
+					}
+					catch (Exception e)
+					{
+						_log("http: " + e.Message);
+						context.Response.StatusCode = 500;
+						context.Response.Close();
+					}
+				}
 			}
 			catch (HttpListenerException) { }
 			catch (ObjectDisposedException) { }

@@ -83,16 +83,19 @@ namespace GameServer
 			{
 				while (ReadAll(session.stream, head))
 				{
-					var frame = new byte[BitConverter.ToUInt16(head, 0) - 2];
-					if (frame.Length < 10 || !ReadAll(session.stream, frame)) break;
+					int length = BitConverter.ToUInt16(head, 0);
+					var frame = new byte[Math.Max(length - 2, 0)];
+					if (length < 12 || !ReadAll(session.stream, frame)) break;
 					uint id = BitConverter.ToUInt32(frame, 0);
 					IProtoObject request = Messages.Read(id, frame, 10, frame.Length - 10);
 					_options.Log("<- " + (request == null ? "unknown " + id : request.p_typeName));
 					if (request != null) Handle(session, request);
 				}
 			}
-			catch (IOException) { }
-			catch (ObjectDisposedException) { }
+			catch (Exception e)
+			{
+				_options.Log("connection closed: " + e.Message);
+			}
 			lock (_clients) _clients.Remove(c);
 			c.Close();
 		}
