@@ -3,19 +3,19 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using System;
-using ralratec.model;
-using ralratec.tcp.pro;
+using obneto.game.model;
+using obneto.game.tcp.pro;
 using msgmodel;
 
 using System.IO;
 
 using UnityEngine.UI;
 
-using ralratec.ls;
+using obneto.game.ls;
 
 using UnityEngine.Networking;
 
-namespace ralratec
+namespace obneto.game
 {
     /// <summary>
     /// 主场景UI
@@ -370,7 +370,7 @@ namespace ralratec
         /// </summary>
         /// <param name="op">显示格子界面、打开点击界面或返回</param>
         /// <param name="showClickMV">要打开的点击界面</param>
-        public void UpdateCenterShow(CenterOP op, MainView showClickMV)
+        public void UpdateCenterShow(CenterOP op, MainView showClickMV = null)
         {
 
             GameObject gridsGO = center.transform.Find("grids").gameObject;
@@ -726,7 +726,7 @@ namespace ralratec
                 for (int i = 0; i < user.mails.Count; i++)
                 {
                     Mail mail = user.mails[i];
-                    if (mail.stat == Mail.MailStat.unread)
+                    if (mail.stat == Mail.MailStat.Unread)
                     {
                         go = _uimain.righttop.transform.Find("anniu_youjian").gameObject;
                         SetBottomRpShow(go, true);

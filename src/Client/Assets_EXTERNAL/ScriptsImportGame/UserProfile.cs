@@ -5,9 +5,9 @@ using UnityEngine;
 using ProtoBuf;
 using System.IO;
 using System;
-using ralratec;
-using ralratec.model;
-using ralratec.tcp.pro;
+using obneto.game;
+using obneto.game.model;
+using obneto.game.tcp.pro;
 
 namespace msgmodel
 {

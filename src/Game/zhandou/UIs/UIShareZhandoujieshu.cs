@@ -105,7 +105,7 @@ namespace obneto.game.ls
 					Transform chengjiu=i==0?
 						_info.chengjiuPrefab.transform
 						:Pools.InstantiateUI(_info.chengjiuPrefab.transform,_info.chengjiuPrefab.transform.parent);
-                    chengjralratecObject.SetActive(true);
+                    chengjiu.gameObject.SetActive(true);
 					chengjiu.GetComponent<UISprite>().spriteName=honor.icon;
 				}
 				_info.chengjiuGrid.Reposition();

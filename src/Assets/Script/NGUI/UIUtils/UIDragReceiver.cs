@@ -3,7 +3,7 @@
 // that the drag listeners there (the main screen's page scroll) get them too.
 using UnityEngine;
 
-namespace ralratec
+namespace obneto.game
 {
     public class UIDragReceiver : MonoBehaviour
     {

@@ -559,7 +559,7 @@ namespace obneto.game.ls
 				}
 			}
 
-			_info.gridChengjralratecObject.SetActive(true);
+			_info.gridChengjiu.gameObject.SetActive(true);
 			var count = myrewards.Count;
 			var rewards = new List<SCBattleResult.HonorReward>(count);
 			for (int i = 0; i < count; i++)
