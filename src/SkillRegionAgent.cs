@@ -265,7 +265,7 @@ namespace obneto.game.ls
         }
         protected void OnContact(Lockstep.LSBody other)
         {
-            if (_type == Type.Dilei && _state == State.Waiting && other.Layer == (int)ColliderLayer.Hero)
+            if (_type == Type.Dilei && _state == State.Waiting && other.Layer == (int)LayerType.Hero)
             {
                 var heroAgent = (HeroAgent)other.Agent;
                 if (IsActive && heroAgent.IsActive)

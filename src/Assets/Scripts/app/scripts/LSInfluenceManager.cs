@@ -13,7 +13,7 @@ namespace obneto.game.ls {
 		/// <param name="hero">Hero.</param>
 		/// <param name="radius">Radius.</param>
 		public static HunAgent ScanHun(HeroAgent hero, long radius) {
-			return (HunAgent)ScanEat(hero, radius, _filterHun, null, (int)LayerType.Hun);
+			return (HunAgent)ScanEat(hero, radius, _filterHun, null, 1 << (int)LayerType.Hun);
 		}
 		
 		private static bool FilterHun(Agent eat, object param) {

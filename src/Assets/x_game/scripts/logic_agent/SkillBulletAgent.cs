@@ -162,7 +162,7 @@ namespace obneto.game.ls
 
         protected void OnContactEnter(LSBody other)
         {
-            if (other.Layer == GameLayer.hero)
+            if (other.Layer == (int)LayerType.Hero)
             {
                 var agent = (HeroAgent)other.Agent;
                 if (IsActive && agent.IsActive)

@@ -163,7 +163,7 @@ namespace obneto.game.ls
             if (_state != State.Forward)
                 return;
 
-            if (other.Layer == GameLayer.hero)
+            if (other.Layer == (int)LayerType.Hero)
             {
                 var target = (HeroAgent)other.Agent;
                 if (IsActive && target.IsActive && _heroData.isActive)

@@ -81,7 +81,7 @@ namespace obneto.game.ls
         public bool inControl;
 
         protected IAi _iAi;
-        protected ls.bt.Ai _ai;
+        protected Ai _ai;
         protected GroupLineup _lineup;
         public bool hasAi { get { return _iAi != null; } }
 

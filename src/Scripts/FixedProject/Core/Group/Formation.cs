@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Lockstep;
 using UnityEngine;
 using obneto.game.model;
+using obneto.game.ls;
 using System.Text;
 
 

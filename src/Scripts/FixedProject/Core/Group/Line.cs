@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lockstep;
+using obneto.game.ls;
 using PathologicalGames;
 using UnityEngine;
 using obneto.game.model;

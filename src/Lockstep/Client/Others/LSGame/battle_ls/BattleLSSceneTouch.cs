@@ -251,10 +251,10 @@ namespace obneto.game.ls
                     if (!hasHit && (layer & (int)LSLayerType.空气墙) != 0)
                     {
                         Vector2d vec = new Vector2d(point);
-                        obneto.game.ls.bt.GroupCtrl group = LSBattleManager.instance.groupCtrlInCtrl;
+                        obneto.game.ls.GroupCtrl group = LSBattleManager.instance.groupCtrlInCtrl;
                         if (group != null)
                         {
-                            FastList<HeroAgent> enemys = EnemyInRange.FindEnemys(group, ValidTarget.ToGroudAndAir, vec, BaseMask.HeroAll);
+                            FastList<HeroAgent> enemys = EnemyInRange.FindEnemys(group, ValidTarget.ToGroudAndAir, vec, 0);
                             for (int i = 0; i < enemys.Count; i++)
                             {
                                 HeroAgent h = enemys[i];

@@ -603,14 +603,14 @@ namespace obneto.game.ls
         }
         void OnContactEnter(LSBody other)
         {
-            if (this._main && other.Layer == (int)BattleV5LayerDefine.Hero)
+            if (this._main && other.Layer == (int)LayerType.Hero)
             {
                 this._main.OnContactEnterRepeat((HeroAgent)other.Agent);
             }
         }
         void OnContackExit(LSBody other)
         {
-            if (this._main && other.Layer == (int)BattleV5LayerDefine.Hero)
+            if (this._main && other.Layer == (int)LayerType.Hero)
             {
                 this._main.OnContackExitRepeat((HeroAgent)other.Agent);
             }
@@ -690,7 +690,7 @@ namespace obneto.game.ls
             }
             if (type == BlockType.机关_树丛)
             {
-                obneto.game.ls.bt.GroupCtrl ctrl = LSBattleManager.instance.groupCtrlInCtrl;
+                obneto.game.ls.GroupCtrl ctrl = LSBattleManager.instance.groupCtrlInCtrl;
                 if (ctrl != null && ctrl.isActive)
                 {
                     ShowTip(ctrl.captain.transform.position, this._block);

@@ -209,7 +209,7 @@ namespace obneto.game.ls
 			// 非NGUI界面
 			preload.AddPreCreate(ls_bullet, _unitTotalCount / 3 , Pools.poolBullet, typeof(Agent));
 			preload.AddPreCreate(ls_hun, _hunCount , Pools.poolHunCache, typeof(Agent));
-			preload.AddPreCreate(ls_ai, _aiCount , Pools.aiPool, typeof(obneto.game.ls.bt.Ai));
+			preload.AddPreCreate(ls_ai, _aiCount , Pools.aiPool, typeof(obneto.game.ls.Ai));
 
 			// 技能
 			preload.AddPreCreate(ls_skillbullet, _playerCount , Pools.poolBullet, typeof(Agent));
