@@ -5,7 +5,7 @@ using obneto.game.ls;
 using PathologicalGames;
 using UnityEngine;
 using obneto.game.model;
-using Debug = Lockstep.Debugger;
+using Debug = obneto.Debugger;
 
 namespace obneto.game.model
 {
