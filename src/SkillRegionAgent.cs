@@ -232,7 +232,7 @@ namespace obneto.game.ls
             var groupCtrl = bulletParam.srcGroup;
             if (skill.summonIUnit != null)
             {
-                heroAgent = HeroCreator.Create(groupCtrl, _hidePos, skill.summonIUnit, groupCtrl.kingCur.level, 4, HeroBornType.Summon, null, -1);
+                heroAgent = HeroCreator.Create(groupCtrl, _hidePos, skill.summonIUnit, groupCtrl.kingCur.level, 4, HeroBornType.Summon);
             }
             var agentList = bt.EnemyInRange.FindEnemys(groupCtrl, skill.validTargetEnum, _hidePos, skill.hitRange);
             for (var i = 0; i < agentList.Count; i++)

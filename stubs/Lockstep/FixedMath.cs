@@ -22,7 +22,7 @@ namespace Lockstep
 		public static long Div(this long a, int b) { return a / b; }
 
 		public static long Min(long a, long b) { return a < b ? a : b; }
-		public static long Max(long a, long b) { return a > b ? a : b; }
+		public static long Max(this long a, long b) { return a > b ? a : b; }
 		public static long Clamp(long value, long min, long max) { return value < min ? min : value > max ? max : value; }
 
 		public static int ToInt(this long value) { return (int)(value >> SHIFT_AMOUNT); }

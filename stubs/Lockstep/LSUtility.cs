@@ -1,6 +1,7 @@
 // Replaces the lockstep library the game was built on (stubs/Lockstep): LSUtility, the simulation's random
-// numbers (a xorshift generator LockstepManager restarts from the same seed at each battle start, so every
-// client and every replay draws the same numbers) and small helpers on objects and GameObjects.
+// numbers (a xorshift generator LockstepManager restarts from the same seed at each battle start, then the
+// game gives it the battle's seed, so every client and every replay draws the same numbers) and small
+// helpers on objects and GameObjects.
 using UnityEngine;
 
 namespace Lockstep
@@ -11,6 +12,10 @@ namespace Lockstep
 		static ulong _state = StartSeed;
 
 		internal static void Initialize() { _state = StartSeed; }
+
+		// The battle's own seed (the server's, a replay's, or a local battle's): called once the battle has started,
+		// before anything draws, so every client and every replay of that battle draws the same numbers.
+		public static void SetSeed(uint seed) { _state = StartSeed ^ seed; }
 
 		static ulong Next()
 		{

@@ -45,6 +45,7 @@ public class LSBattleManager : BehaviourHelper
     protected override void OnInitialize()
     {
         this.listenCommand = true;
+        LSUtility.SetSeed(curSeed);
 
         scene = Manager.GetScene<BattleLSScene>();
         uiZhandou = scene.uiZhandou;
@@ -730,7 +731,7 @@ public class LSBattleManager : BehaviourHelper
                 }
             }
             else {
-                if (curType != LSBattleType.Def) {
+                if (curType != LSBattleType.Local) {
                     CSSurvivalModeBatResult result = new CSSurvivalModeBatResult()
                     {
                         roomId = roomId,
@@ -781,7 +782,7 @@ public class LSBattleManager : BehaviourHelper
 
             result.playerGuid = profile.player_guid;
         }
-        if (curType == LSBattleType.Def || curType == LSBattleType.LocalGuide) {
+        if (curType == LSBattleType.Local || curType == LSBattleType.LocalGuide) {
             result.networkType = NetworkType.Local;
         }
         else {
@@ -1420,7 +1421,7 @@ public class LSBattleManager : BehaviourHelper
     {
         if (iScene.winTypeEnum == model.WinType.Boss) {
             Debugger.Log("BossDead");
-            if (curType != LSBattleType.Def) {
+            if (curType != LSBattleType.Local) {
                 CSBossDead response = new CSBossDead()
                 {
                     roomId = roomId,

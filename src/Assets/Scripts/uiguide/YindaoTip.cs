@@ -32,7 +32,7 @@ namespace obneto.game.ls
 
         public static YindaoTip Spawn()
         {
-            var res = Pools.Load(BattleLSScene.ui_yindao_tip);
+            var res = Pools.Load(BattleLSScene.ui_yindao_tip) as GameObject;
             var view = yindaoPool.Spawn<YindaoTip>(res);
             return view;
         }

@@ -4,7 +4,6 @@ using UnityEngine;
 
 namespace obneto.game.ls
 {
-using obneto.game.tcp.pub;
     public class SkillRegion : MonoBehaviour
     {
         #region member

@@ -1,6 +1,5 @@
 using obneto.game.model;
 using obneto.game.tcp.pro;
-using obneto.game.tcp.pub;
 using msgmodel;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using obneto.game.model;
 using obneto.game.tcp.pro;
-using obneto.game.tcp.pub;
 using UnityEngine;
 
 namespace obneto.game.ls

@@ -58,7 +58,7 @@ namespace obneto.game.ls {
         /// </summary>
         /// <param name="flow"></param>
         private static void OnMatchStart(BattleFlow flow) {
-            if (CSReqFight.Type.Normal == flow.type) {
+            if (CSReqFight.Type.SingleMode == flow.type) {
                Manager.ShowWaiting(1f);
             }
             else {
@@ -73,7 +73,7 @@ namespace obneto.game.ls {
         /// </summary>
         /// <param name="flow"></param>
         private static void OnBattleStart(BattleFlow flow) {
-            if (CSReqFight.Type.Normal == flow.type) {
+            if (CSReqFight.Type.SingleMode == flow.type) {
                 Manager.HideWaiting();
             }
             else {

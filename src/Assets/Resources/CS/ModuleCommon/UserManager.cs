@@ -5,6 +5,7 @@ using ProtoBuf;
 using obneto.game.tcp.pro;
 using msgmodel;
 using obneto.game.model;
+using obneto.game.ls;
 
 namespace obneto.game
 {

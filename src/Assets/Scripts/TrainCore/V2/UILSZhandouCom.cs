@@ -317,7 +317,7 @@ namespace obneto.game.ls
 			}
 			else
 			{
-				if (type == LSBattleType.None || type == LSBattleType.LocalGuide)
+				if (type == LSBattleType.Local || type == LSBattleType.LocalGuide)
 				{
 					request.networkType = NetworkType.Local;
 				}

@@ -213,7 +213,7 @@ namespace obneto.game.ls
             {
                 var info = infos[i];
                 var pos = _manager.GetWalkablePosFromDirect(walkablePos, info.pos - walkablePos);// 我们只能在群聚中心保证状态
-                var agent = HeroCreator.Create(groupCtrl, pos, info.unit, info.level, canSelectLeader: HeroAgent.gongjiFilter, bornType: HeroBornType.Born);
+                var agent = HeroCreator.Create(groupCtrl, pos, info.unit, info.level, 4, HeroBornType.Born);
                 agent.Body.Rotation = info.rot;
                 yield return wait;
             }

@@ -469,7 +469,7 @@ namespace obneto.game
             {
                 Close();
             }
-            else if(battletype==FightMode.SingMode)
+            else if(battletype==FightMode.SingleMode)
             {
                 LSBattle.EnterSingleMode();
             }

@@ -455,7 +455,7 @@ namespace obneto.game.ls
                     if (allocation[i])
                     {
                         HeroAgent v = heroAgents[i];
-                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Hero)
+                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Bing)
                         {
                             ++count;
                         }
@@ -475,7 +475,7 @@ namespace obneto.game.ls
                     if (allocation[i])
                     {
                         HeroAgent v = heroAgents[i];
-                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Hero)
+                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Bing)
                         {
                             spaceCount += v.iUnit.space;
                         }

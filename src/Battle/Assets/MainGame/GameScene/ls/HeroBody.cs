@@ -84,7 +84,7 @@ namespace obneto.game.ls {
                 } else {
                     _heroFields = Pools.SpawnAgent<HeroFields>(_heroAgent.heroParam.GetPrefabPath());
                 }
-                obneto.core.XLUITools.ResetParent(_heroFields.transform, transform);
+                XLUITools.ResetParent(_heroFields.transform, transform);
                 _heroFields.ResetColor();
                 _heroFields.SetColor(groupCtrl.GetColor());
                 _heroFields.heroScale.enabled = false;

@@ -114,6 +114,9 @@ namespace msgmodel
 	[System.Serializable, ProtoContract(Name=@"CSGetLoseFrame")]
 	public class CSGetLoseFrame : Extensible, IProtoObject
 	{
+		[ProtoMember(1, Name=@"roomId")] public uint roomId { get; set; }
+		[ProtoMember(2, Name=@"startIndex")] public int startIndex { get; set; }
+		[ProtoMember(3, Name=@"endIndex")] public int endIndex { get; set; }
 		public uint p_msgId { get { return 232313134; } }
 		public ProtoType p_protoType { get { return ProtoType.CS; } }
 		public string p_typeName { get { return "CSGetLoseFrame"; } }

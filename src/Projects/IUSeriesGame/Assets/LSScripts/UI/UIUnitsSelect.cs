@@ -537,7 +537,7 @@ namespace obneto.game
 				Close();
 			}
 			//单机战斗
-			if (battletype == FightMode.None)
+			if (battletype == FightMode.SingleMode)
 			{
 				LSBattle.EnterSingleMode();
 			}

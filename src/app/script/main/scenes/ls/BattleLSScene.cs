@@ -383,7 +383,7 @@ namespace obneto.game.ls
             // 确定性检测
             if (LSSetting.DebugReplay)
             {
-                if (LSBattleManager.curType == LSBattleType.LocalSingle || LSBattleManager.curType == LSBattleType.LocalGuide)
+                if (LSBattleManager.curType == LSBattleType.Local || LSBattleManager.curType == LSBattleType.LocalGuide)
                 {
                     env.gameObject.AddComponent<DeterminismTester>();
                 }

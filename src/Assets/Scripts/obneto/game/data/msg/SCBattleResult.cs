@@ -1,7 +1,7 @@
 namespace msgmodel
 {
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SCBattleResult")]
-	public class SCBattleResult : global::ProtoBuf.IExtensible, global::ProtoBuf.IProtoObject, LSJiangli, ralratec.ls.IShareBattleResult
+	public class SCBattleResult : global::ProtoBuf.IExtensible, global::ProtoBuf.IProtoObject, LSJiangli, obneto.game.ls.IShareBattleResult
 	{
 		public SCBattleResult() {}
 		
@@ -244,7 +244,7 @@ namespace msgmodel
 		{
 			get
 			{
-				int uid = ralratec.ls.LSBattleManager.instance.groupCtrlInCtrl.uid;
+				int uid = obneto.game.ls.LSBattleManager.instance.groupCtrlInCtrl.uid;
 				var all = groups ?? new System.Collections.Generic.List<CSBattleResult.Group>();
 				for (int i = 0; i < all.Count; i++)
 				{
@@ -257,11 +257,11 @@ namespace msgmodel
 			}
 		}
 		
-		public System.Collections.Generic.List<ralratec.model.IBattleHonor> honors
+		public System.Collections.Generic.List<obneto.game.model.IBattleHonor> honors
 		{
 			get
 			{
-				int uid = ralratec.ls.LSBattleManager.instance.groupCtrlInCtrl.uid;
+				int uid = obneto.game.ls.LSBattleManager.instance.groupCtrlInCtrl.uid;
 				System.Collections.Generic.List<SCBattleResult.HonorReward> rowards = null;
 				for (int i = 0; i < sBatInfo.Count; i++)
 				{
@@ -274,11 +274,11 @@ namespace msgmodel
 				if (rowards != null)
 				{
 					int count = rowards.Count;
-					var result = new System.Collections.Generic.List<ralratec.model.IBattleHonor>(count); 
+					var result = new System.Collections.Generic.List<obneto.game.model.IBattleHonor>(count); 
 					for (int i = 0; i < count; i++)
 					{
 						HonorReward reward = rowards[i];
-						var honor = ralratec.tcp.pro.ProtoItemManager.getIItem<ralratec.model.IBattleHonor>(reward.shortId);
+						var honor = obneto.game.tcp.pro.ProtoItemManager.getIItem<obneto.game.model.IBattleHonor>(reward.shortId);
 						if (honor != null)
 						{
 							result.Add(honor);
@@ -286,7 +286,7 @@ namespace msgmodel
 					}
 					return result;
 				}
-				return new System.Collections.Generic.List<ralratec.model.IBattleHonor>();
+				return new System.Collections.Generic.List<obneto.game.model.IBattleHonor>();
 			}
 		}
 		
@@ -303,7 +303,7 @@ namespace msgmodel
 			{
 				int rank = -1;
 				CSBattleResult.Group grp = null;
-				int uid = ralratec.ls.LSBattleManager.instance.groupCtrlInCtrl.uid;
+				int uid = obneto.game.ls.LSBattleManager.instance.groupCtrlInCtrl.uid;
 				var all = groups ?? new System.Collections.Generic.List<CSBattleResult.Group>();
 				for (int i = 0; i < all.Count; i++)
 				{
@@ -314,7 +314,7 @@ namespace msgmodel
 						break;
 					}
 				}
-				if (ralratec.ls.LSBattleManager.fightType == CSReqFight.Type.TeamMode && grp != null)
+				if (obneto.game.ls.LSBattleManager.fightType == CSReqFight.Type.TeamMode && grp != null)
 				{
 					rank = grp.teamIndex +1;
 				}

@@ -70,7 +70,7 @@ namespace obneto.game.ls {
                 if (Manager.curType == SceneType.BATTLELS) {
                     if (LSSetting.Debug || LSSetting.DebugButtonChonglai) {
                         Find("rightTop/chonglai").gameObject.SetActive(true);
-                        if (LSBattleManager.curType == LSBattleType.LocalRandom || LSBattleManager.curType == LSBattleType.LocalGuide || LSBattleManager.curType == LSBattleType.Replay) {
+                        if (LSBattleManager.curType == LSBattleType.Local || LSBattleManager.curType == LSBattleType.LocalGuide || LSBattleManager.curType == LSBattleType.Replay) {
                             Find("rightTop/chonglai").GetChild(0).GetComponent<UILabel>().text = "重来";
                             UIEventListener.Get(Find("rightTop/chonglai").gameObject, true).onClick = (go) => { LSBattleManager.Reload(); };
                         } else {
@@ -140,7 +140,7 @@ namespace obneto.game.ls {
             _jiantouWidgetHeightHalf = widget.height * .5f;
             _jiantouWidgetDistance = Mathf.Sqrt(_jiantouWidgetHeightHalf * _jiantouWidgetHeightHalf + _jiantouWidgetWidthHalf * _jiantouWidgetWidthHalf);
 
-            if (LSBattleManager.fightType == CSReqFight.Type.WarMode) {
+            if (LSBattleManager.fightType == CSReqFight.Type.SingleMode) {
                 _jiantou = _info.tipGuowang;
                 _jiantou.gameObject.SetActive(false);
             }
@@ -526,7 +526,7 @@ namespace obneto.game.ls {
                         node.root.gameObject.SetActiveIfNot(false);
                     }
                 }
-            } else if (fightType == CSReqFight.Type.WarMode) {
+            } else if (fightType == CSReqFight.Type.SingleMode) {
                 List<GroupCtrl> sortPlayers = GetSortPlayers();
                 for (int i = 0; i < _scoreNodes.Count; i++) {
                     ScoreNode node = _scoreNodes[i];
