@@ -85,7 +85,7 @@ namespace obneto.game
 		}
 
 		// 克隆到 parent 下(没有时放到界面的 UIRoot 下)，保留预设的本地位置、旋转与缩放
-		public static Transform InstantiateUI(Transform prefab, Transform parent = null)
+		public static Transform InstantiateUI(this Transform prefab, Transform parent = null)
 		{
 			return Object.Instantiate(prefab, parent ? parent : uiRoot);
 		}
