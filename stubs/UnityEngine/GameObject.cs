@@ -1,9 +1,11 @@
 // Stands in for the Unity engine (stubs/UnityEngine): GameObject, a named node with a Transform and components,
 // active state, layer and tag. A placeholder (a loaded asset that is not in the repository, see
 // AssetBundle.LoadFromFile) makes on demand any child asked by Transform.Find and any component asked by
-// GetComponent<T>/GetComponentInChildren<T>; objects made by `new GameObject` keep Unity's rules (null).
+// GetComponent<T>/GetComponentInChildren<T> (the game's own with their references: placeholder children named
+// after their fields); objects made by `new GameObject` keep Unity's rules (null).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -98,11 +100,35 @@ namespace UnityEngine
 			return null;
 		}
 
-		// A placeholder makes the component asked of it.
+		// A placeholder makes the component asked of it; one of the game's own comes with its references (below).
 		internal Component GetOrMake(Type type)
 		{
 			var c = Get(type);
-			if (c == null && placeholder && !type.IsAbstract && typeof(Component).IsAssignableFrom(type)) c = AddComponent(type);
+			if (c == null && placeholder && !type.IsAbstract && typeof(Component).IsAssignableFrom(type))
+				c = type.Assembly == typeof(GameObject).Assembly ? AddComponent(type) : MakeWithReferences(type);
+			return c;
+		}
+
+		// In the missing prefab the editor set the component's references: here each public or [SerializeField]
+		// field of a GameObject or component type gets a placeholder child named after the field (and its
+		// component), each array of them an empty array; then the component wakes.
+		Component MakeWithReferences(Type type)
+		{
+			var c = AddComponent(type, true);
+			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+				var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+				if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) continue;
+				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(t, 0));
+				else
+				{
+					var child = _transform.FindPath(f.Name, true).gameObject;
+					f.SetValue(c, t == typeof(GameObject) ? child : (object)child.GetOrMake(t));
+				}
+			}
+			var mb = c as MonoBehaviour;
+			if (mb != null && activeInHierarchy) mb.Activate();
 			return c;
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using obneto.game.platform;
 using obneto.game.tcp.pro;
 using UnityEngine;
 

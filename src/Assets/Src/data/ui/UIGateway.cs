@@ -1,6 +1,5 @@
 using UnityEngine;
 using msgmodel;
-using obneto.game.ui;
 using obneto.game.tcp.pro;
 using System.Collections.Generic;
 using System.Collections;
