@@ -30,7 +30,6 @@ namespace obneto.game
             Gateway g = null;
             dicSelect.TryGetValue(trans, out g);
             GatewayUtil.SetGateway(g);
-            HttpConfig.SetGatewayGame(g.gmURL);
             PingLogic.StartServerPing();
             Manager.LoadLevel(SceneType.COVER);
         }
@@ -56,7 +55,7 @@ namespace obneto.game
         {       
             if(_lastSelect != trans)
             {
-                _lastSelect.Find("select").gameObject.SetActive(false);
+                if (_lastSelect != null) _lastSelect.Find("select").gameObject.SetActive(false);
                 trans.Find("select").gameObject.SetActive(true);
             }
         }
@@ -65,7 +64,7 @@ namespace obneto.game
         {
             if (_lastSelect != go.transform)
             {
-                _lastSelect.Find("select").gameObject.SetActive(false);
+                if (_lastSelect != null) _lastSelect.Find("select").gameObject.SetActive(false);
                 go.transform.Find("select").gameObject.SetActive(true);
                 _lastSelect = go.transform;
             }
