@@ -214,7 +214,7 @@ public class Player
 		Touch(start);
 		t.SendMessage("OnPress", true);
 		t.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
-		Touch(start + delta);
+		Touch(new Vector2(start.x + delta.x, start.y + delta.y));
 		t.SendMessage("OnDrag", delta);
 		t.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
 		t.SendMessage("OnPress", false);
