@@ -15,7 +15,7 @@ namespace obneto.game
 		public static string SesstionEnd = string.Empty;
 
 		// 提审版本：屏蔽未开放的功能，用提审服
-		public const bool IsReview = false;
+		public static bool IsReview = false;
 		// 新手大逃杀版本
 		public const bool IsXSH_Dataosha = true;
 

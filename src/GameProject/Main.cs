@@ -12,11 +12,13 @@ namespace obneto.game
     public class Main : MonoBehaviour
     {
         public bool isDebug = true;
+        public bool isReview = false;
         public VerfiyType sdkType = VerfiyType.NOSDK;
 
         IEnumerator Start()
         {
             App.isDebug = isDebug;
+            Const.IsReview = isReview;
             SDKDefine.SDK_Type = sdkType;
 
             FPSCounter.Create();
