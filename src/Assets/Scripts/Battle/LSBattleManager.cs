@@ -317,7 +317,7 @@ public class LSBattleManager : BehaviourHelper
         }
 
         int leftFrame = LSBattleManager.leftFrame;
-        if (leftFrame <= 0) {
+        if (leftFrame <= 0 && !_isGameFinish) {
             var command = new Command();
             command.uid = groupCtrlInCtrl.uid;
             command.SetCommand(new CommandGroupOperation { type = CommandGroupOperation.Type.End });
@@ -1384,13 +1384,13 @@ public class LSBattleManager : BehaviourHelper
     #region 刷新操作对象
     public void UpdateWithGroupCtrlChange()
     {
-        var len = groupCtrls._Count;
+        var len = groupCtrls.PeakCount;
         for (int i = 0; i < len; i++) {
             if (!groupCtrls.arrayAllocation[i])
                 continue;
             GroupCtrl group = groupCtrls[i];
             FastBucket<HeroAgent> array = group.heroAgents;
-            for (int j = 0; j < array._Count; j++) {
+            for (int j = 0; j < array.PeakCount; j++) {
                 if (!array.arrayAllocation[j])
                     continue;
                 HeroAgent agent = array[j];

@@ -276,6 +276,7 @@ namespace obneto.game.ls
                 {
                     // 本地引导战斗时间到表示引导胜利
                     Command cmd = new Command();
+                    cmd.uid = _groupCtrl.uid;
                     cmd.SetCommand(new CommandGroupOperation()
                     {
                         type = CommandGroupOperation.Type.End,

@@ -212,11 +212,8 @@ namespace obneto.game.ls
                 srcGroup = src.groupCtrl,
                 iSkill = iSkill
             };
-            if (iSkill.bulletTypeEnum == BulletType.Region)
-            {
-                bullet.bulletParam.dstPos = targetPos;
-                bullet.bulletParam.isHitPos = true;
-            }
+            bullet.bulletParam.dstPos = targetPos;
+            bullet.bulletParam.isHitPos = true;
 
             bullet.Initialize(pos, (targetPos - pos).ToRotation(), null);
 

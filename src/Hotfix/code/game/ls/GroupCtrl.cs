@@ -979,7 +979,7 @@ namespace obneto.game.ls
         }
         public void SetHeroTypeSeq(List<IUnitLv> iUnits)
         {
-            for (int i = 0; i < heroTypeSeqMax; ++i)
+            for (int i = 0; i < Math.Min(heroTypeSeqMax, iUnits.Count); ++i)
             {
                 _heroTypeSeq.Add(iUnits[i]);
             }

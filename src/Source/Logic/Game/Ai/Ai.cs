@@ -562,11 +562,11 @@ namespace obneto.game.ls
                     _manager.SendCaptainSkill(groupCtrl, true);
                     break;
                 case obneto.game.model.AiSkillPolicy.EnemyInRange:
-                    long searchRange = _iAi.attackSkillRange - _iAi.attackSkillParam;
+                    long searchRange = range - hpRate;
                     HeroAgent enemy = LSInfluenceManager.ScanEnemy(groupCtrl, captainPos, searchRange, _skillFilter, this);
                     if (enemy != null) {
                         long angle = FixedMath.Mul(LSUtility.GetRandomOne(), 411774L);
-                        long dis = FixedMath.Mul(LSUtility.GetRandomOne(), _iAi.attackSkillParam);
+                        long dis = FixedMath.Mul(LSUtility.GetRandomOne(), hpRate);
                         Vector2d offset = new Vector2d(FixedMath.Trig.Cos(angle), FixedMath.Trig.Sin(angle)) * dis;
 
                         offset = enemy.Body.Position - captainPos + offset;

@@ -318,7 +318,6 @@ namespace obneto.game.ls {
             _hpMax = FixedMath.Mul(_hpMaxInit, innerCoefficient);
             if (_hpMax > oldHpMax) {
                 _hpCur = FixedMath.Mul(_hpCur, innerCoefficient);
-                _hpCur = FixedMath.Mul(_hpCur, outerCoefficient);
             }
             _hpCur = FixedMath.Clamp(_hpCur, 0, _hpMax);
         }
