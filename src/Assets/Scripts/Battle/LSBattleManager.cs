@@ -45,6 +45,7 @@ public class LSBattleManager : BehaviourHelper
     protected override void OnInitialize()
     {
         this.listenCommand = true;
+        LSUtility.SetSeed(curSeed);
 
         scene = Manager.GetScene<BattleLSScene>();
         uiZhandou = scene.uiZhandou;
@@ -316,7 +317,7 @@ public class LSBattleManager : BehaviourHelper
         }
 
         int leftFrame = LSBattleManager.leftFrame;
-        if (leftFrame <= 0) {
+        if (leftFrame <= 0 && !_isGameFinish) {
             var command = new Command();
             command.uid = groupCtrlInCtrl.uid;
             command.SetCommand(new CommandGroupOperation { type = CommandGroupOperation.Type.End });
@@ -730,7 +731,7 @@ public class LSBattleManager : BehaviourHelper
                 }
             }
             else {
-                if (curType != LSBattleType.Def) {
+                if (curType != LSBattleType.Local) {
                     CSSurvivalModeBatResult result = new CSSurvivalModeBatResult()
                     {
                         roomId = roomId,
@@ -781,7 +782,7 @@ public class LSBattleManager : BehaviourHelper
 
             result.playerGuid = profile.player_guid;
         }
-        if (curType == LSBattleType.Def || curType == LSBattleType.LocalGuide) {
+        if (curType == LSBattleType.Local || curType == LSBattleType.LocalGuide) {
             result.networkType = NetworkType.Local;
         }
         else {
@@ -1383,13 +1384,13 @@ public class LSBattleManager : BehaviourHelper
     #region 刷新操作对象
     public void UpdateWithGroupCtrlChange()
     {
-        var len = groupCtrls._Count;
+        var len = groupCtrls.PeakCount;
         for (int i = 0; i < len; i++) {
             if (!groupCtrls.arrayAllocation[i])
                 continue;
             GroupCtrl group = groupCtrls[i];
             FastBucket<HeroAgent> array = group.heroAgents;
-            for (int j = 0; j < array._Count; j++) {
+            for (int j = 0; j < array.PeakCount; j++) {
                 if (!array.arrayAllocation[j])
                     continue;
                 HeroAgent agent = array[j];
@@ -1420,7 +1421,7 @@ public class LSBattleManager : BehaviourHelper
     {
         if (iScene.winTypeEnum == model.WinType.Boss) {
             Debugger.Log("BossDead");
-            if (curType != LSBattleType.Def) {
+            if (curType != LSBattleType.Local) {
                 CSBossDead response = new CSBossDead()
                 {
                     roomId = roomId,

@@ -81,7 +81,7 @@ namespace obneto.game.ls
         public bool inControl;
 
         protected IAi _iAi;
-        protected ls.bt.Ai _ai;
+        protected Ai _ai;
         protected GroupLineup _lineup;
         public bool hasAi { get { return _iAi != null; } }
 
@@ -455,7 +455,7 @@ namespace obneto.game.ls
                     if (allocation[i])
                     {
                         HeroAgent v = heroAgents[i];
-                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Hero)
+                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Bing)
                         {
                             ++count;
                         }
@@ -475,7 +475,7 @@ namespace obneto.game.ls
                     if (allocation[i])
                     {
                         HeroAgent v = heroAgents[i];
-                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Hero)
+                        if (v.iUnit.unitTypeEnum == IUnit.UnitType.Bing)
                         {
                             spaceCount += v.iUnit.space;
                         }
@@ -979,7 +979,7 @@ namespace obneto.game.ls
         }
         public void SetHeroTypeSeq(List<IUnitLv> iUnits)
         {
-            for (int i = 0; i < heroTypeSeqMax; ++i)
+            for (int i = 0; i < Math.Min(heroTypeSeqMax, iUnits.Count); ++i)
             {
                 _heroTypeSeq.Add(iUnits[i]);
             }
