@@ -10,9 +10,9 @@ namespace obneto.game
     /// </summary>
     public static class NativeObject
     {
-        static readonly Dictionary<string, Action<IDictionary>> _callbacks = new Dictionary<string, Action<IDictionary>>();
+        static readonly Dictionary<string, Action<Dictionary<string, object>>> _callbacks = new Dictionary<string, Action<Dictionary<string, object>>>();
 
-        public static void RegisterCallback(string key, Action<IDictionary> callback)
+        public static void RegisterCallback(string key, Action<Dictionary<string, object>> callback)
         {
             _callbacks[key] = callback;
         }
