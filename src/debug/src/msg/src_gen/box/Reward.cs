@@ -5,7 +5,7 @@ using ProtoBuf;
 namespace msgmodel
 {
 	[System.Serializable, ProtoContract(Name=@"Reward")]
-	public class Reward : Extensible
+	public partial class Reward : Extensible
 	{
 		[ProtoMember(1, Name=@"type")] public RewardType type { get; set; }
 		[ProtoMember(2, Name=@"id")] public int id { get; set; }
