@@ -33,6 +33,8 @@ namespace msgmodel
 	[System.Serializable, ProtoContract(Name=@"CSChangeKing")]
 	public class CSChangeKing : Extensible, IProtoObject
 	{
+		[ProtoMember(1, Name=@"player_guid")] public ulong player_guid { get; set; }
+		[ProtoMember(2, Name=@"kingId")] public int kingId { get; set; }
 		public uint p_msgId { get { return 3638405107; } }
 		public ProtoType p_protoType { get { return ProtoType.CS; } }
 		public string p_typeName { get { return "CSChangeKing"; } }
@@ -43,6 +45,7 @@ namespace msgmodel
 	[System.Serializable, ProtoContract(Name=@"SCChangeKing")]
 	public class SCChangeKing : Extensible, IProtoObject
 	{
+		[ProtoMember(1, IsRequired = true, Name=@"code")] public ResponseCode code { get; set; } = ResponseCode.fail;
 		public uint p_msgId { get { return 2474113012; } }
 		public ProtoType p_protoType { get { return ProtoType.SC; } }
 		public string p_typeName { get { return "SCChangeKing"; } }
