@@ -15,7 +15,7 @@ namespace obneto.game.tcp.pro
 		}
 
 		// 大数缩写：12345 -> "12K"
-		public static string GetNumSWithK(int num)
+		public static string GetNumSWithK(this int num)
 		{
 			if (num >= 10000)
 			{

@@ -676,7 +676,7 @@ namespace obneto.game
         public static void UpdateNotice()
         {
             _uimain.noticeDelay = NoticeTime;
-            List<Notice> list = NoticeManager.GetNotice(1, Notice.NoticeType.PanelNotice);
+            List<Notice> list = NoticeManager.GetNotice(1, msgmodel.Notice.NoticeType.PanelNotice);
             if (list != null && list.Count > 0)
             {
                 UINotice uinotice = UINotice.Create(list, Default);

@@ -28,7 +28,7 @@ namespace obneto.game
         private void ButtonOKClick(GameObject go)
         {
             this.Hide();
-            UIInheritLadder.Create(ladderData).Show();
+            UIInheritLadder.Create(ladderData, null).Show();
         }
     }
 }

@@ -300,7 +300,7 @@ namespace obneto.game
 			{
 				label=(LanguageUtil.GetText("钻石"));
 			}
-			else if(reward.type==RewardType.RewardCoin)
+			else if(reward.type==RewardType.RewardGold)
 			{
 				label=(LanguageUtil.GetText("金币"));
 			}
@@ -339,7 +339,7 @@ namespace obneto.game
 		
 			if(reward.type!=RewardType.RewardItem)return ;
 			IItem item= ProtoItemManager.getIItem<IItem>(reward.id);
-			if(item.type!=ItemType.Skin)return ;
+			if(item.type!=ItemType.UNITSKIN)return ;
 			sprite.width=skinW;
 			sprite.height=skinH;
 		}

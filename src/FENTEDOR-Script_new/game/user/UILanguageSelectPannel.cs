@@ -66,7 +66,7 @@ namespace obneto.game
             GTCPMessage gmsg = GTCPMessage.CreatMsg<CSUpdateLanguage, SCUpdateLanguage>(csMsg, new SCUpdateLanguage(), true, (scMsg) =>
             {
                 SCUpdateLanguage scLang = (SCUpdateLanguage)scMsg.GetSCProtoB();
-                if (scLang.code == ResponseCode.RC_OK)
+                if (scLang.code == ResponseCode.success)
                 {
                     LanguageUtil.UpdateLocallangdata();
                     Debug.Log($"更换语言成功，当前玩家语言版本{UserManager.GetUserProfile().lang}");

@@ -75,7 +75,7 @@ namespace obneto.game
             base.DoMVShow();
             this.uiLefttag.SetSelectIndex(_showType);
             Updatecenter();
-            UIMainGuide.OnEvent(UIMainGuide.EventEnum.OpenStore);
+            UIMainGuide.OnEvent(1);
             AvidlyReward.Init();
         }
 
@@ -499,7 +499,7 @@ namespace obneto.game
                 string icon;
                 int jiage = iShop.GetShopgoodsNumIcon(out icon);
                 shopitem.Find("goumai/icon").GetComponent<UISprite>().spriteName = icon;
-                if (iShop.GetRewardtype() == RewardType.RewardItem)
+                if (iShop.GetRewardtype() == (int)RewardType.RewardItem)
                 {
                     int num = UserManager.GetUserItemNum(iShop.GetChipid());
                     shopitem.Find("goumai/num").GetComponent<UILabel>().text = string.Format("{0}/{1}", num, jiage);
@@ -765,7 +765,7 @@ namespace obneto.game
                 UserProfile pUser = UserManager.GetUserProfile();
                 IUnitSkin iSkin = ProtoItemManager.getIItem<IUnitSkin>(itemid);
 
-                if (iSkin.type == (int)ShoppingType.ShoppingYuBiing && pUser.diamond < iSkin.diamond)
+                if (iSkin.type == (int)ShoppingType.ShoppingDiamond && pUser.diamond < iSkin.diamond)
                 {
                     Manager.ShowDiamondJump(() => { UIMain.GetUIMain().OpenStore(UIStore.Type_Diamond); this.Hide(); }, () => { });
                     return;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using msgmodel;
 using ProtoBuf;
 using obneto.game.model;
-using obneto.game.ui;
 using obneto.game.tcp.pro;
 
 

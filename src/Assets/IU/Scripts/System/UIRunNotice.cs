@@ -87,7 +87,7 @@ namespace obneto.game
 
         internal static void DoShow()
         {
-            List<Notice> one = NoticeManager.GetNotice(1, Notice.NoticeType.RunNotice);
+            List<Notice> one = NoticeManager.GetNotice(1, msgmodel.Notice.NoticeType.RunNotice);
             if (one.Count > 0)
             {
                 GetInstance().notices.AddRange(one);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using pro = obneto.game.tcp.pro;
 using obneto.game.tcp.pro;
-using obneto.game.proto;
 using obneto.game.model;
 using obneto.game.ls;
 using msgmodel;

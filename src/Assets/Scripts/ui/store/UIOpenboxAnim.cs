@@ -78,7 +78,7 @@ namespace obneto.game
             int w = UI.screenWidth + 20, h = UI.screenHeight + 20;
             GameObject swallow = new GameObject("bgbutton");
             Transform swallowTf = swallow.transform;
-            swallow.layer = (int)V.Layer.UI;
+            swallow.layer = (int)PhysicsLayer.UI;
             swallowTf.SetParent(transform, false);
             swallowTf.localPosition = Vector3.zero;
             swallowTf.localScale = Vector3.one;

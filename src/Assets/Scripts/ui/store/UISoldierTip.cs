@@ -27,7 +27,7 @@ namespace obneto.game {
         public override void ViewDidLoad() {
             CheckStaticDes();
             Transform bg = Find("anim/tip_txt");
-            if (iunit.unitTypeEnum == IUnit.UnitType.putong) {
+            if (iunit.unitTypeEnum == IUnit.UnitType.Bing) {
                 bg.localPosition = new Vector2(alignGo.transform.localPosition.x + alignGo.transform.GetComponent<UIWidget>().width / 2 + 8, alignGo.transform.localPosition.y + alignGo.transform.GetComponent<UIWidget>().height / 2 - 13);
                 bg.GetComponent<UILabel>().text = string.Format("{0}\r\n \r\n{1}\r\n \r\n{2}", LanguageUtil.GetFormatText("人口占用提示", new string[] { iunit.space + "" }), AtkTypeDes[iunit.weaponType], ArmorTypeDes[iunit.armorType]);
             } else if (iunit.unitTypeEnum == IUnit.UnitType.Duizhang) {

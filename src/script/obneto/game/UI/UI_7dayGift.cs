@@ -99,7 +99,7 @@ namespace obneto.game
                         uibinddatatype.intvalue = reward.id;
                         UIEventListener.Get(tf.gameObject, true).onClick = ButtonShowitemdesClick;
                     }
-                    else if (reward.type == RewardType.RewardDiamond || reward.type == RewardType.RewardNull)
+                    else if (reward.type == RewardType.RewardDiamond || reward.type == RewardType.RewardEmpty)
                     {
                         //图标钻石.
                         iconTF.GetComponent<UISprite>().spriteName = TopResoures.GetBoxrewardIcon(reward, iconTF.GetComponent<UISprite>());
@@ -205,7 +205,7 @@ namespace obneto.game
                 for (int index = 0; index < iUnits.Count; index++)
                 {
                     IUnit _unit = iUnits[index];
-                    if (_unit.unitTypeEnum == UnitType.UT_PEOPLE && string.IsNullOrEmpty(_unit.chipItem) == false)
+                    if (_unit.unitTypeEnum == IUnit.UnitType.Bing && string.IsNullOrEmpty(_unit.chipItem) == false)
                     {
                         IItem _item = ProtoItemManager.getIItem<IItem>(_unit.chipItem);
                         _chiptoSoldier.Add(_item.shortId, _unit.id);
@@ -290,14 +290,14 @@ namespace obneto.game
 
                 //kingid;
                 var kingid = IconbutDesUtil.chiptoKing[itemId];
-                UIKingPerview.Create(kingid).Show();
+                UIKingPerview.Create(kingid, null).Show();
 
             }
             else if (IconbutDesUtil.chiptoSoldier.ContainsKey(itemId) == true)
             {
                 //soldierid;
                 var soldierid = IconbutDesUtil.chiptoSoldier[itemId];
-                UISoldierPerview.Create(soldierid).Show();
+                UISoldierPerview.Create(soldierid, null).Show();
 
             }
             else if (IconbutDesUtil.chipToSkin.ContainsKey(itemId) == true)

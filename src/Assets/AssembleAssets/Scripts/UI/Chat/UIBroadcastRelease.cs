@@ -75,7 +75,7 @@ namespace obneto.game
                     }
                     ButtonCloseClick(null);
                 },
-                failedCallback: () =>
+                timeoutCB: () =>
                 {
                     Manager.HideWaiting();
                     Manager.ShowNewmessage("Time Out");

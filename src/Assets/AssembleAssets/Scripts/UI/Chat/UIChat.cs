@@ -215,7 +215,7 @@ namespace obneto.game
             {
                 contentTF.Find("dingwei").GetComponent<IUCountryIcon>().CountryId = data.country;
                 toufu.GetComponent<UISprite>().spriteName = data.header;
-                ButtonMsgSub.InitBMSButton(toufu.gameObject, data.from_guid, ButtonCodes.TypePlayerInfoView, (scPB) =>
+                ButtonMsgSub.InitBMSButton(toufu.gameObject, data.from_guid, ButtonMsgSub.MsgChaterInfo, (scPB) =>
                 {
                     var playerInfo = (SCChatPlayerInfo)scPB;
                     UpdateInfoXinxi(playerInfo, data.sex);
@@ -309,7 +309,7 @@ namespace obneto.game
             {
                 guanzhu.SetActive(true);
             }
-            ButtonMsgSub.InitBMSButton(guanzhu, info.from_guid, ButtonCodes.TypeFollow, (scPB) =>
+            ButtonMsgSub.InitBMSButton(guanzhu, info.from_guid, ButtonMsgSub.MsgFollow, (scPB) =>
             {
                 var follow = (SCFollow)scPB;
                 guanzhu.SetActive(false);
@@ -317,14 +317,14 @@ namespace obneto.game
                 int fansInt = int.Parse(fans.GetComponent<UILabel>().text) + 1;
                 fans.GetComponent<UILabel>().text = fansInt + "";
             });
-            ButtonMsgSub.InitBMSButton(yiguanzhu, info.from_guid, ButtonCodes.TypeUnfollow, (scPB) =>
+            ButtonMsgSub.InitBMSButton(yiguanzhu, info.from_guid, ButtonMsgSub.MsgCancelFollow, (scPB) =>
             {
                 guanzhu.SetActive(true);
                 yiguanzhu.SetActive(false);
                 int fansInt = int.Parse(fans.GetComponent<UILabel>().text) - 1;
                 fans.GetComponent<UILabel>().text = fansInt + "";
             });
-            ButtonMsgSub.InitBMSButton(find, info.from_guid, ButtonCodes.TypePlayerMainView, (scPB) =>
+            ButtonMsgSub.InitBMSButton(find, info.from_guid, ButtonMsgSub.MsgSearchUID, (scPB) =>
             {
                 var seatchuser = (SCSearchUser)scPB;
                 UIPlayerInfo.Create(seatchuser.seatchuser, seatchuser.like).Show();
@@ -370,7 +370,7 @@ namespace obneto.game
         void ButtonBuydiamondClick(GameObject go)
         {
             ButtonCloseClick(null);
-            UIMain.GetUIMain().OpenStore(UIStore.DIAMOND);
+            UIMain.GetUIMain().OpenStore(UIStore.Type_Diamond);
         }
         #endregion
 
@@ -449,7 +449,7 @@ namespace obneto.game
                         Manager.ShowNewmessage(errorstr);
                     }
                 },
-                failedCallback: () =>
+                timeoutCB: () =>
                 {
                     Manager.HideWaiting();
                     Manager.ShowNewmessage("Time Out");

@@ -234,26 +234,26 @@ namespace obneto.game
                 cancelfollowAN.SetActive(true);
             }
 
-            ButtonMsgSub.InitBMSButton(followAN, searchnameFriend.uid, ButtonMsgSub.FOLLOW
+            ButtonMsgSub.InitBMSButton(followAN, searchnameFriend.uid, ButtonMsgSub.MsgFollow
                 , delegate(IExtensible scPB)
                 {
                     searchnameFriend.fansNum++;
                     ShowSearchname(hasLike);
                 });
-            ButtonMsgSub.InitBMSButton(cancelfollowAN, searchnameFriend.uid, ButtonMsgSub.CANCEL_FOLLOW
+            ButtonMsgSub.InitBMSButton(cancelfollowAN, searchnameFriend.uid, ButtonMsgSub.MsgCancelFollow
                 , delegate(IExtensible scPB)
                 {
                     searchnameFriend.fansNum--;
                     ShowSearchname(hasLike);
                 });
-            ButtonMsgSub.InitBMSButton(zanAN, searchnameFriend.uid, ButtonMsgSub.LIKE
+            ButtonMsgSub.InitBMSButton(zanAN, searchnameFriend.uid, ButtonMsgSub.MsgLike
                 , delegate(IExtensible scPB)
                 {
                     SCLike scnew = (SCLike)scPB;
                     searchnameFriend.likesNum++;
                     ShowSearchname(true);
                 });
-            ButtonMsgSub.InitBMSButton(sousuoTran.gameObject, searchnameFriend.uid, ButtonMsgSub.INFO, 
+            ButtonMsgSub.InitBMSButton(sousuoTran.gameObject, searchnameFriend.uid, ButtonMsgSub.MsgSearchUID, 
                 delegate(IExtensible scPB)
                 {
                     SCSearchUser scnew = (SCSearchUser)scPB;
@@ -339,7 +339,7 @@ namespace obneto.game
                    
                     UpdatePushfriendFollowBT(trans, friend);
                     trans.gameObject.SetActive(true);
-                    ButtonMsgSub.InitBMSButton(trans.gameObject, friend.uid, ButtonMsgSub.INFO,
+                    ButtonMsgSub.InitBMSButton(trans.gameObject, friend.uid, ButtonMsgSub.MsgSearchUID,
                         delegate(IExtensible scPB)
                         {
                             SCSearchUser scnew =(SCSearchUser) scPB;
@@ -396,7 +396,7 @@ namespace obneto.game
                     GameObject stars = null;
                     ILadder ladder = ProtoItemManager.getIItem<ILadder>(friend.ladderId);
                     stars = LadderInfoLogic.InitLadderLabel(ladderLabel, ladder,2, friend.ladderStar);
-                    ButtonMsgSub.InitBMSButton(damanTrans.Find("dragscrollview"+i).gameObject, friend.uid, ButtonMsgSub.INFO,
+                    ButtonMsgSub.InitBMSButton(damanTrans.Find("dragscrollview"+i).gameObject, friend.uid, ButtonMsgSub.MsgSearchUID,
                     delegate(IExtensible scPB)
                     {
                         SCSearchUser scnew =(SCSearchUser) scPB;
@@ -427,12 +427,12 @@ namespace obneto.game
            {
                cancelfollowAN.gameObject.SetActive(true);
            }
-           ButtonMsgSub.InitBMSButton(followAN, friend.uid, ButtonMsgSub.FOLLOW
+           ButtonMsgSub.InitBMSButton(followAN, friend.uid, ButtonMsgSub.MsgFollow
                 , delegate(IExtensible scPB)
                 {
                     UpdatePushfriendFollowBT(trans, friend);
                 });
-           ButtonMsgSub.InitBMSButton(cancelfollowAN, friend.uid, ButtonMsgSub.CANCEL_FOLLOW
+           ButtonMsgSub.InitBMSButton(cancelfollowAN, friend.uid, ButtonMsgSub.MsgCancelFollow
                 , delegate(IExtensible scPB)
                 {
                     UpdatePushfriendFollowBT(trans, friend);

@@ -105,7 +105,7 @@ namespace obneto.game
 				else if (reward.rewardType == 4)
 				{
 					obneto.game.model.IBoxList boxList = obneto.game.tcp.pro.ProtoItemManager.getIItem<obneto.game.model.IBoxList>(reward.rewardItem);
-					rewardMsg.id = (long)((ulong)boxList.shortId);
+					rewardMsg.id = (int)((ulong)boxList.shortId);
 					TopResoures.GetIconStr(rewardMsg, null, box);
 					whiteFrame.gameObject.SetActive(true);
 					UIDataCachedInt.Get(itemTf.gameObject).intvalue = (int)boxList.shortId;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using obneto.game;
+using obneto.game.tcp.pro;
 using msgmodel;
 
 namespace obneto.game

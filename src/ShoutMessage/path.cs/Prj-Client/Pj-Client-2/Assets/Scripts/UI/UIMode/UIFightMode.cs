@@ -629,7 +629,7 @@ namespace obneto.game
                         UIEventListener.Get( itf.gameObject ).onClick = ButBoxdesShow;
                     }
                     else if (reward.type == RewardType.RewardDiamond ||
-                        reward.type == RewardType.RewardUnknow)
+                        reward.type == RewardType.RewardEmpty)
                     {
                         icon.GetComponent<UISprite>().spriteName = TopResoures.GetBoxrewardIcon(reward, null);
                     }
