@@ -43,6 +43,11 @@ namespace obneto.game
 		    return null;
 	    }
 
+	    public static string ToStringFull(this IDictionary origin)
+	    {
+		    return MiniJSON.Serialize(origin);
+	    }
+
 	    public static bool GetBool(this IDictionary origin, object key)
 	    {
 		    if (origin.Contains(key))

@@ -126,7 +126,7 @@ namespace obneto.game
             Debug.Log("os type =" + osType);
             G6SDKManage.GetProductList();
             CSLoginVerify msg = new CSLoginVerify { account = name, password = password, verfiy_type = SDKDefine.SDK_Type, osType = osType, region = (RegionType)PingLogic.serverPingFastId };
-            if (SDKDefine.SDK_Type != VerfiyType.Invaild)
+            if (SDKDefine.SDK_Type != VerfiyType.NOSDK)
             {
                 msg.session = G6SDKManage.LJSession;
                 msg.deviceId = G6SDKManage.GetDeviceUniqueId();

@@ -35,7 +35,7 @@ namespace obneto.game
             ShowNotice();
             Pools.SpawnMusic("music/bg_fengmian", false);
 
-            TCP.ConnectAccountServer();
+            TCP.ConnectAccountServer(false);
         }
 
         IEnumerator PlayAnim()
@@ -115,7 +115,7 @@ namespace obneto.game
                 _info.logo_en.SetActive(true);
             }
 
-            if (msgmodel.SDKDefine.SDK_Type == VerfiyType.Cymevel_Haiwai)
+            if (SDKDefine.SDK_Type == VerfiyType.Cymevel_Haiwai)
             {
                 _info.sign_in_english.SetActive(true);
             }
