@@ -15,6 +15,7 @@ namespace UnityEngine
 
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
@@ -192,6 +193,16 @@ namespace UnityEngine
 			this.y = y;
 			this.width = width;
 			this.height = height;
+		}
+
+		public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
+
+		public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
+		public Vector2 size { get { return new Vector2(width, height); } }
+
+		public bool Contains(Vector2 point)
+		{
+			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}
 	}
 
