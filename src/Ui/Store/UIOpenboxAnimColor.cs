@@ -339,7 +339,7 @@ namespace obneto.game
 		
 			if(reward.type!=RewardType.RewardItem)return ;
 			IItem item= ProtoItemManager.getIItem<IItem>(reward.id);
-			if(item.type!=ItemType.UNITSKIN)return ;
+			if(item.type!=(int)ItemType.UNITSKIN)return ;
 			sprite.width=skinW;
 			sprite.height=skinH;
 		}
