@@ -1,7 +1,6 @@
 using System;
 using msgmodel;
 using ProtoBuf;
-using obneto.game.GConfig;
 
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using msgmodel;
-using obneto.game.GConfig;
 using UnityEngine;
 
 namespace obneto.game.tcp.pro
