@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -81,7 +82,10 @@ namespace UnityEngine
 			if (!clone)
 				foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
 					if (require.type != null && Get(require.type) == null) AddComponent(require.type, false);
-			var c = (Component)Activator.CreateInstance(type, true);
+			// A component class with only constructors that take arguments (the game's TagButn) is made the way Unity
+			// makes components: without a constructor.
+			var c = (Component)(type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type));
 			c.go = this;
 			components.Add(c);
 			var mb = c as MonoBehaviour;
