@@ -3,11 +3,12 @@ using UnityEngine;
 namespace obneto.game.ls
 {
     /// <summary>
-    /// 分享截图用的界面根 (battle/share 的 uiroot_share): 分享界面 (战斗结算, 段位升级的炫耀) 摆在它下面,
-    /// 截屏存成图片后弹出分享菜单, 然后收起
+    /// 炫耀图的界面根：一个不在屏幕上的 UI Root(uiroot_share)，分享界面放在它下面，
+    /// 截成图后带着说明交给系统分享，然后清掉
     /// </summary>
     public class ShareUIRoot : MonoBehaviour
     {
+        private const string CaptureFile = "share.png";
         private static ShareUIRoot _root;
 
         public static ShareUIRoot root
@@ -16,42 +17,35 @@ namespace obneto.game.ls
             {
                 if (_root == null)
                 {
-                    GameObject prefab = Pools.Load(BattleLSScene.share_uiroot) as GameObject;
-                    GameObject go = prefab ? Instantiate(prefab) : new GameObject("uiroot_share");
+                    GameObject go = Object.Instantiate((GameObject)Pools.Load(BattleLSScene.share_uiroot));
+                    Object.DontDestroyOnLoad(go);
                     _root = NGUITools.AddMissingComponent<ShareUIRoot>(go);
                 }
                 return _root;
             }
         }
 
-        public Transform InstantiateUI(AssetName assetName)
+        public Transform InstantiateUI(AssetName path)
         {
-            return Pools.InstantiateUI(assetName, transform);
+            return Add(Pools.Load(path) as GameObject);
         }
 
-        public Transform InstantiateUI(string bundleName)
+        public Transform InstantiateUI(string path)
         {
-            GameObject prefab = Pools.Load(bundleName) as GameObject;
-            return prefab ? prefab.transform.InstantiateUI(transform) : null;
+            return Add(Pools.Load(path) as GameObject);
         }
 
-        /// <summary>截图保存的地方</summary>
-        public static string capturePath
+        Transform Add(GameObject prefab)
         {
-            get { return Application.temporaryCachePath + "/share.png"; }
+            return prefab ? Pools.InstantiateUI(prefab.transform, transform) : null;
         }
 
-        /// <summary>
-        /// 截下摆好的分享界面, 分享出去 (des 为分享的文字), 收起分享界面
-        /// </summary>
         public void Capture(string des)
         {
-            ScreenCapture.CaptureScreenshot(capturePath);
-            msgmodel.UserProfile profile = UserManager.GetUserProfile();
-            if (profile != null)
+            ScreenCapture.CaptureScreenshot(CaptureFile);
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.ralratec.MainActivity"))
             {
-                IUShareSDK.GetInstace.ShowShareMenuOnWebpage(Const.ServerId, profile.name, profile.player_guid, des,
-                    LSData.Local("分享链接标题"), ShareGetType.None, 0);
+                jc.CallStatic("shareImage", Application.persistentDataPath + "/" + CaptureFile, des);
             }
             for (int i = transform.childCount - 1; i >= 0; i--)
             {
