@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using msgmodel;
 using ProtoBuf;
@@ -19,7 +20,12 @@ namespace GameServer
 		public Action<string> Log = line => { };
 	}
 
-	public class Server
+	// A method of Server that answers one request class itself: void Name(Session session, CSxxx request).
+	// Every other request gets the generic answer (Messages.Answer). Each feature's answers stand in a file of their own.
+	[AttributeUsage(AttributeTargets.Method)]
+	class AnswerAttribute : Attribute { }
+
+	public partial class Server
 	{
 		public int Port { get; private set; }
 		public int HttpPort { get; private set; }
@@ -32,11 +38,16 @@ namespace GameServer
 		readonly List<TcpClient> _clients = new List<TcpClient>();
 		readonly Dictionary<string, ulong> _accounts = new Dictionary<string, ulong>();
 		readonly Dictionary<ulong, User> _profiles = new Dictionary<ulong, User>();
+		readonly Dictionary<Type, MethodInfo> _answers = new Dictionary<Type, MethodInfo>();
 
 		// Listens on 127.0.0.1: TCP on port, HTTP on httpPort (0: a free port each).
 		public void Start(int port, int httpPort, ServerOptions options)
 		{
 			_options = options;
+			foreach (MethodInfo m in typeof(Server).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
+			{
+				if (m.IsDefined(typeof(AnswerAttribute))) _answers.Add(m.GetParameters()[1].ParameterType, m);
+			}
 			_template = Messages.Load<User>(options.ProfileFile);
 			_mails = Messages.Load<List<Mail>>(options.MailsFile);
 			Messages.Find("CSLogin"); // the message table now, before a client in this process fills SCMessageGen's
@@ -112,43 +123,56 @@ namespace GameServer
 
 		void Handle(Session session, IProtoObject request)
 		{
-			if (request is CSLogin)
+			MethodInfo answer;
+			if (_answers.TryGetValue(request.GetType(), out answer))
 			{
-				var login = (CSLogin)request;
-				bool old = _options.Version != null && _options.Version != login.version;
-				session.Send(new SCLogin { code = old ? ResponseCode.version_err : ResponseCode.success }, _options.Log);
+				answer.Invoke(this, new object[] { session, request });
+				return;
 			}
-			else if (request is CSLoginVerify)
+			string name = request.p_typeName.StartsWith("CS") ? request.p_typeName.Substring(2) : null;
+			Type type = name == null ? null : Messages.Find("SC" + name) ?? Messages.Find("DSC" + name);
+			if (type != null) Send(session, Messages.Answer(type, request));
+		}
+
+		void Send(Session session, IProtoObject message)
+		{
+			session.Send(message, _options.Log);
+		}
+
+		[Answer]
+		void Login(Session session, CSLogin login)
+		{
+			bool old = _options.Version != null && _options.Version != login.version;
+			Send(session, new SCLogin { code = old ? ResponseCode.version_err : ResponseCode.success });
+		}
+
+		[Answer]
+		void LoginVerify(Session session, CSLoginVerify verify)
+		{
+			Send(session, new SCLoginVerify
 			{
-				var verify = (CSLoginVerify)request;
-				session.Send(new SCLoginVerify
-				{
-					code = ResponseCode.success,
-					gateway_ip = session.address.Address.ToString(),
-					gateway_port = session.address.Port,
-					player_guid = Account(verify.account),
-				}, _options.Log);
-			}
-			else if (request is CSLoadPlayerData)
-			{
-				var load = (CSLoadPlayerData)request;
-				bool created;
-				User user = Profile(load.player_guid, load.lang, out created);
-				session.Send(new SCLoadPlayerData { user_data = user, type = created ? 0 : 1 }, _options.Log);
-			}
-			else
-			{
-				string name = request.p_typeName.StartsWith("CS") ? request.p_typeName.Substring(2) : null;
-				Type answer = name == null ? null : Messages.Find("SC" + name) ?? Messages.Find("DSC" + name);
-				if (answer != null) session.Send(Messages.Answer(answer, request), _options.Log);
-			}
-			if (request is CSEnterGame)
-			{
-				var enter = (CSEnterGame)request;
-				session.Send(new DSCClientCookie { cookie = enter.player_guid }, _options.Log);
-				session.Send(new DSCPushServerTime { serverTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }, _options.Log);
-				session.Send(new DSCGClientParameter { client = Messages.ClientDefaults() }, _options.Log);
-			}
+				code = ResponseCode.success,
+				gateway_ip = session.address.Address.ToString(),
+				gateway_port = session.address.Port,
+				player_guid = Account(verify.account),
+			});
+		}
+
+		[Answer]
+		void LoadPlayerData(Session session, CSLoadPlayerData load)
+		{
+			bool created;
+			User user = Profile(load.player_guid, load.lang, out created);
+			Send(session, new SCLoadPlayerData { user_data = user, type = created ? 0 : 1 });
+		}
+
+		[Answer]
+		void EnterGame(Session session, CSEnterGame enter)
+		{
+			Send(session, Messages.Answer(typeof(SCEnterGame), enter));
+			Send(session, new DSCClientCookie { cookie = enter.player_guid });
+			Send(session, new DSCPushServerTime { serverTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
+			Send(session, new DSCGClientParameter { client = Messages.ClientDefaults() });
 		}
 
 		// The player of an account: a new account gets the next one.
