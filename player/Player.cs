@@ -118,9 +118,25 @@ public class Player
 	public string Screen()
 	{
 		var sb = new StringBuilder();
-		foreach (var root in UIRoot.list.ToArray())
-			foreach (var child in Children(root.transform)) Print(sb, child.Value, child.Key);
+		foreach (var top in Tops()) Print(sb, top.Value, top.Key);
 		return sb.ToString().TrimEnd('\n');
+	}
+
+	// Where paths start: the children of the UI roots, then any other root with widgets on it (a screen laid
+	// out on a root of its own, as the loading screen is).
+	static List<KeyValuePair<string, Transform>> Tops()
+	{
+		var tops = new List<KeyValuePair<string, Transform>>();
+		var seen = new HashSet<Transform>();
+		foreach (var root in UIRoot.list.ToArray())
+			if (seen.Add(root.transform)) tops.AddRange(Children(root.transform));
+		foreach (var widget in UnityEngine.Object.FindObjectsOfType<UIWidget>())
+		{
+			var t = widget.transform;
+			while (t.parent != null) t = t.parent;
+			if (seen.Add(t)) tops.Add(new KeyValuePair<string, Transform>(t.name, t));
+		}
+		return tops;
 	}
 
 	static void Print(StringBuilder sb, Transform t, string path)
@@ -154,17 +170,10 @@ public class Player
 
 	static Transform Find(string path)
 	{
-		foreach (var root in UIRoot.list.ToArray())
-		{
-			Transform t = root.transform;
-			foreach (var part in path.Split('/'))
-			{
-				var next = Children(t).Find(c => c.Key == part).Value;
-				if ((t = next) == null) break;
-			}
-			if (t != null) return t;
-		}
-		return null;
+		var parts = path.Split('/');
+		var t = Tops().Find(c => c.Key == parts[0]).Value;
+		for (int i = 1; i < parts.Length && t != null; i++) t = Children(t).Find(c => c.Key == parts[i]).Value;
+		return t;
 	}
 
 	// Where the object is on the screen: the UI root's units are pixels from the middle.

@@ -115,7 +115,8 @@ namespace UnityEngine
 
 		// In the missing prefab the editor set the component's references: here each public or [SerializeField]
 		// field of a GameObject or component type gets a placeholder child named after the field (and its
-		// component), each array of them an empty array; then the component wakes.
+		// component), each array of them an empty array; then the component wakes. A GameObject field is one the
+		// code shows and hides itself (the buttons and logos a screen picks from): its child starts hidden.
 		Component MakeWithReferences(Type type)
 		{
 			var c = AddComponent(type, true);
@@ -127,7 +128,9 @@ namespace UnityEngine
 				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(t, 0));
 				else
 				{
+					bool made = _transform.FindPath(f.Name, false) == null;
 					var child = _transform.FindPath(f.Name, true).gameObject;
+					if (made && t == typeof(GameObject)) child.active = false;
 					f.SetValue(c, t == typeof(GameObject) ? child : (object)child.GetOrMake(t));
 				}
 			}
