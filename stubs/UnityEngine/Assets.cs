@@ -3,7 +3,10 @@
 // AssetBundle.LoadFromFile(path) is the one way for game code to get one (a bundle for any path); its
 // LoadAsset(name) gives a placeholder GameObject named after the asset, which makes on demand any child
 // and component asked of it (see GameObject); LoadAllAssets gives none, since which assets a missing
-// bundle held is not known. WWW does a real HTTP GET/POST (System.Net.Http) or reads a file:// URL.
+// bundle held is not known. A prefab's view, where a job needs one (a screen whose code walks the children
+// its prefab holds), is the bundle file itself in its plainest form: a text file at the bundle's path, one
+// line a path of an object that the prefab holds (made at load, in that order); '#' starts a comment.
+// WWW does a real HTTP GET/POST (System.Net.Http) or reads a file:// URL.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,7 +34,12 @@ namespace UnityEngine
 
 	public sealed class AssetBundle : Object
 	{
-		public static AssetBundle LoadFromFile(string path) { return new AssetBundle { name = path }; }
+		public static AssetBundle LoadFromFile(string path)
+		{
+			return new AssetBundle { name = path, view = File.Exists(path) ? File.ReadAllLines(path) : new string[0] };
+		}
+
+		string[] view;
 
 		readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
@@ -42,6 +50,13 @@ namespace UnityEngine
 			if (loaded.TryGetValue(name, out asset)) return asset;
 			var go = new GameObject(Path.GetFileNameWithoutExtension(name));
 			go.placeholder = true;
+			string section = null;
+			foreach (string line in view)
+			{
+				string child = line.Split('#')[0].Trim();
+				if (child.StartsWith("[")) section = child.Trim('[', ']');
+				else if (child.Length > 0 && section == go.name) go.transform.Find(child);
+			}
 			DontDestroyOnLoad(go);
 			return loaded[name] = go;
 		}
