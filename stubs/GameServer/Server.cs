@@ -163,6 +163,8 @@ namespace GameServer
 		{
 			bool created;
 			User user = Profile(load.player_guid, load.lang, out created);
+			session.player = load.player_guid;
+			lock (_online) _online[load.player_guid] = session;
 			Send(session, new SCLoadPlayerData { user_data = user, type = created ? 0 : 1 });
 		}
 
@@ -211,6 +213,7 @@ namespace GameServer
 
 		class Session
 		{
+			public ulong player; // who loaded his profile on this connection
 			public NetworkStream stream;
 			public IPEndPoint address;
 
