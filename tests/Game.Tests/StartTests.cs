@@ -41,11 +41,6 @@ namespace Game.Tests
             return screen;
         }
 
-        static string RepoFile(string path)
-        {
-            return Path.Combine(Path.GetDirectoryName(Player.DataFolder()), "..", path);
-        }
-
         // 任务1：选服务器。网关界面列出每个网关，点一项选中它，点 buttonSelect 记下它并进入封面：加载界面、读表、封面的登录按钮
         [Fact]
         public void ChooseAServer()
@@ -76,26 +71,19 @@ namespace Game.Tests
         [Fact]
         public void SeeTheCoverNotices()
         {
-            var server = new GameServer.Server();
-            server.Start(6666, 8080, new GameServer.ServerOptions { NoticesFile = RepoFile("stubs/GameServer/data/notices.json") });
-            try
+            using (var game = new TestGame(new GameServer.ServerOptions { NoticesFile = TestGame.RepoFile("stubs/GameServer/data/notices.json") }))
             {
-                var player = Boot();
-                WaitFor(player, Gateway + "/buttonSelect");
-                player.Run("click " + Gateway + "/buttonSelect");
-                string screen = WaitFor(player, Notice + "/wenben/content label \"Welcome to the test server.\"");
+                game.WaitFor(Gateway + "/buttonSelect");
+                game.Run("click " + Gateway + "/buttonSelect");
+                string screen = game.WaitFor(Notice + "/wenben/content label \"Welcome to the test server.\"");
                 Assert.Contains(Notice + "/wenben/name label \"Notice\"", screen);
                 Assert.True(PlayerPrefs.HasKey("coverNTime"));
 
-                player.Run("click " + Notice + "/an_ok");
-                player.RunFrames(0.2);
-                screen = player.Run("screen");
+                game.Run("click " + Notice + "/an_ok");
+                game.Player.RunFrames(0.2);
+                screen = game.Run("screen");
                 Assert.DoesNotContain("ui_gonggao", screen);
                 Assert.Contains(Cover + "/buttonEnterGame", screen);
-            }
-            finally
-            {
-                server.Stop();
             }
         }
     }
