@@ -13,13 +13,13 @@ namespace GameServer
 {
 	class HttpSide
 	{
-		readonly List<string> _notices = new List<string>();
+		readonly List<Notice> _notices;
 		readonly Action<string> _log;
 		HttpListener _listener;
 
 		public HttpSide(List<Notice> notices, Action<string> log)
 		{
-			foreach (Notice notice in notices) _notices.Add(Convert.ToBase64String(Messages.Bytes(notice)));
+			_notices = notices;
 			_log = log;
 		}
 
@@ -87,7 +87,8 @@ namespace GameServer
 			context.Response.Close();
 		}
 
-		// An action's answer: success, its parameters copied over; CoverNoticeAction adds the notices of the notices file.
+		// An action's answer: success, its parameters copied over; CoverNoticeAction adds the notices of the notices file
+		// newer (startTime) than the client's coverNTime, and the newest time as coverNTime, so a seen notice comes once.
 		JsonNode Action(JsonNode action)
 		{
 			string name = (string)action["name"];
@@ -95,9 +96,16 @@ namespace GameServer
 			var data = action["params"] is JsonObject parameters ? (JsonObject)parameters.DeepClone() : new JsonObject();
 			if (name == "CoverNoticeAction")
 			{
+				int seen = data["coverNTime"] == null ? 0 : int.Parse(data["coverNTime"].ToString()), newest = seen;
 				var notices = new JsonArray();
-				foreach (string notice in _notices) notices.Add(notice);
+				foreach (Notice notice in _notices)
+				{
+					if (notice.startTime <= seen) continue;
+					notices.Add(Convert.ToBase64String(Messages.Bytes(notice)));
+					newest = Math.Max(newest, notice.startTime);
+				}
 				data["coverNotice"] = notices;
+				data["coverNTime"] = newest;
 			}
 			return new JsonObject { ["code"] = 200, ["message"] = "", ["data"] = data };
 		}

@@ -86,10 +86,11 @@ namespace GameServer
 			return answer;
 		}
 
-		// DSCGClientParameter holding the client's own defaults: each field from LSSetting's "Setting<Field>".
-		public static GClientParameter ClientDefaults()
+		// DSCGClientParameter holding the client's own defaults: each field from LSSetting's "Setting<Field>"; the
+		// server's own settings (ladder limits, costs, gifts) from the parameters file.
+		public static GClientParameter ClientDefaults(GClientParameter settings)
 		{
-			var parameter = new GClientParameter();
+			var parameter = Copy(settings);
 			Type setting = Game.GetType("obneto.game.LSSetting");
 			if (setting == null) return parameter;
 			foreach (PropertyInfo p in typeof(GClientParameter).GetProperties())

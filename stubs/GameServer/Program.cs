@@ -6,7 +6,7 @@ namespace GameServer
 {
 	static class Program
 	{
-		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION]";
+		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION] [--parameters FILE]";
 
 		static int Main(string[] args)
 		{
@@ -22,6 +22,7 @@ namespace GameServer
 					case "--notices": options.NoticesFile = args[i + 1]; break;
 					case "--mails": options.MailsFile = args[i + 1]; break;
 					case "--version": options.Version = args[i + 1]; break;
+					case "--parameters": options.ParametersFile = args[i + 1]; break;
 					default: Console.Error.WriteLine(Usage); return 2;
 				}
 			}
@@ -30,7 +31,16 @@ namespace GameServer
 				Console.Error.WriteLine(Usage);
 				return 2;
 			}
-			new Server().Start(port, httpPort, options);
+			var server = new Server();
+			server.Start(port, httpPort, options);
+			// Standard input: "drop" closes every player's connection, "return" sends every player back to the cover.
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				if (line.Trim() == "drop") server.Drop(0);
+				else if (line.Trim() == "return") server.ReturnLogin(0);
+				else if (line.Trim().Length > 0) Console.Error.WriteLine("commands: drop, return");
+			}
 			Thread.Sleep(Timeout.Infinite);
 			return 0;
 		}

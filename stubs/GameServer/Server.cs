@@ -17,6 +17,7 @@ namespace GameServer
 		public string NoticesFile;   // cover notices: JSON list of msgmodel.Notice
 		public string MailsFile;     // mails a new account finds: JSON list of msgmodel.Mail
 		public string Version;       // required client version; CSLogin with another one gets version_err
+		public string ParametersFile; // the server's settings of DSCGClientParameter: JSON of msgmodel.GClientParameter
 		public Action<string> Log = line => { };
 	}
 
@@ -35,9 +36,11 @@ namespace GameServer
 		HttpSide _http;
 		User _template;
 		List<Mail> _mails;
+		GClientParameter _parameters;
 		readonly List<TcpClient> _clients = new List<TcpClient>();
 		readonly Dictionary<string, ulong> _accounts = new Dictionary<string, ulong>();
 		readonly Dictionary<ulong, User> _profiles = new Dictionary<ulong, User>();
+		readonly Dictionary<ulong, Session> _players = new Dictionary<ulong, Session>(); // each player's last connection
 		readonly Dictionary<Type, MethodInfo> _answers = new Dictionary<Type, MethodInfo>();
 
 		// Listens on 127.0.0.1: TCP on port, HTTP on httpPort (0: a free port each).
@@ -50,6 +53,7 @@ namespace GameServer
 			}
 			_template = Messages.Load<User>(options.ProfileFile);
 			_mails = Messages.Load<List<Mail>>(options.MailsFile);
+			_parameters = Messages.Load<GClientParameter>(options.ParametersFile);
 			Messages.Find("CSLogin"); // the message table now, before a client in this process fills SCMessageGen's
 			_listener = new TcpListener(IPAddress.Loopback, port);
 			_listener.Start();
@@ -169,10 +173,11 @@ namespace GameServer
 		[Answer]
 		void EnterGame(Session session, CSEnterGame enter)
 		{
+			lock (_players) _players[enter.player_guid] = session;
 			Send(session, Messages.Answer(typeof(SCEnterGame), enter));
 			Send(session, new DSCClientCookie { cookie = enter.player_guid });
 			Send(session, new DSCPushServerTime { serverTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
-			Send(session, new DSCGClientParameter { client = Messages.ClientDefaults() });
+			Send(session, new DSCGClientParameter { client = Messages.ClientDefaults(_parameters) });
 		}
 
 		// The player of an account: a new account gets the next one.
