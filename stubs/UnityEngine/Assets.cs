@@ -5,7 +5,10 @@
 // and component asked of it (see GameObject); LoadAllAssets gives none, since which assets a missing
 // bundle held is not known. A prefab's view, where a job needs one (a screen whose code walks the children
 // its prefab holds), is the bundle file itself in its plainest form: a text file at the bundle's path, one
-// line a path of an object that the prefab holds (made at load, in that order); '#' starts a comment.
+// line a path of an object that the prefab holds (made at load, in that order), then the names of components it
+// holds that no code asks for (the UIInput a user types in); '#' starts a comment. A path ending in '/' is an
+// object that holds just the children listed under it (a list the code walks and then looks up other names in).
+// A component of the game's own finds the objects of its references by their names anywhere in the view.
 // WWW does a real HTTP GET/POST (System.Net.Http) or reads a file:// URL.
 using System;
 using System.Collections.Generic;
@@ -51,12 +54,20 @@ namespace UnityEngine
 			var go = new GameObject(Path.GetFileNameWithoutExtension(name));
 			go.placeholder = true;
 			string section = null;
+			var closed = new List<GameObject>();
 			foreach (string line in view)
 			{
 				string child = line.Split('#')[0].Trim();
 				if (child.StartsWith("[")) section = child.Trim('[', ']');
-				else if (child.Length > 0 && section == go.name) go.transform.Find(child);
+				else if (child.Length > 0 && section == go.name)
+				{
+					var words = child.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					var made = go.transform.Find(words[0].TrimEnd('/')).gameObject;
+					if (words[0].EndsWith("/")) closed.Add(made);
+					for (int i = 1; i < words.Length; i++) made.GetOrMake(Type.GetType(words[i] + ", " + typeof(GameObject).Assembly.FullName, true));
+				}
 			}
+			foreach (var c in closed) c.closed = true;
 			DontDestroyOnLoad(go);
 			return loaded[name] = go;
 		}

@@ -13,7 +13,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool active = true, keep, placeholder;
+		internal bool active = true, keep, placeholder, closed; // closed: a view listed all its children
 		readonly Transform _transform;
 
 		public GameObject(string name)
@@ -114,8 +114,9 @@ namespace UnityEngine
 		}
 
 		// In the missing prefab the editor set the component's references: here each public or [SerializeField]
-		// field of a GameObject or component type gets a placeholder child named after the field (and its
-		// component), each array of them an empty array; then the component wakes. A GameObject field is one the
+		// field of a GameObject or component type gets the object of that name (a child, or one the prefab's view
+		// placed deeper) or else a placeholder child named after the field (and its component), each array of them
+		// an empty array; then the component wakes. A GameObject field is one the
 		// code shows and hides itself (the buttons and logos a screen picks from): its child starts hidden.
 		Component MakeWithReferences(Type type)
 		{
@@ -128,8 +129,9 @@ namespace UnityEngine
 				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(t, 0));
 				else
 				{
-					bool made = _transform.FindPath(f.Name, false) == null;
-					var child = _transform.FindPath(f.Name, true).gameObject;
+					var found = _transform.FindPath(f.Name, false) ?? Named(_transform, f.Name);
+					bool made = found == null;
+					var child = (found ?? _transform.FindPath(f.Name, true)).gameObject;
 					if (made && t == typeof(GameObject)) child.active = false;
 					f.SetValue(c, t == typeof(GameObject) ? child : (object)child.GetOrMake(t));
 				}
@@ -137,6 +139,17 @@ namespace UnityEngine
 			var mb = c as MonoBehaviour;
 			if (mb != null && activeInHierarchy) mb.Activate();
 			return c;
+		}
+
+		// The object of that name deeper in the tree (one a prefab's view placed there), depth first.
+		static Transform Named(Transform t, string name)
+		{
+			foreach (var c in t.children)
+			{
+				var found = c.name == name ? c : Named(c, name);
+				if (found != null) return found;
+			}
+			return null;
 		}
 
 		internal void Collect<T>(List<T> list, bool children, bool includeInactive)

@@ -144,6 +144,7 @@ namespace UnityEngine
 			go.layer = source.layer;
 			go.tag = source.tag;
 			go.placeholder = source.placeholder;
+			go.closed = source.closed;
 			map[source] = go;
 			var st = source.transform;
 			go.transform.localPosition = st.localPosition;

@@ -130,7 +130,7 @@ namespace UnityEngine
 					if (c.name == part && !c.destroyed) { next = c; break; }
 				if (next == null)
 				{
-					if (!make || !t.go.placeholder) return null;
+					if (!make || !t.go.placeholder || t.go.closed) return null;
 					var child = new GameObject(part);
 					child.placeholder = true;
 					child.layer = t.go.layer;
