@@ -533,6 +533,7 @@ namespace obneto.game
             NeedUpdateLadder = false;
             MainRanks = null;
             isLoadAffterdata = false;
+            isLoadFrienddata = false;
         }
 
         /// <summary>

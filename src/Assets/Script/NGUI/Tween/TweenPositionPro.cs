@@ -1,5 +1,6 @@
 // The game's own NGUI tween (missing from the first commit, written from its callers): moves its GameObject (local
-// position) from `from` to `to` over `duration`, then runs `callback` once.
+// position) from `from` to `to` over `duration`, then runs `callback` once. Each Begin is a run of its own: the
+// onFinished listeners of the run before go (its caller, the hub's scroll, adds one at each Begin).
 using UnityEngine;
 
 namespace obneto.game
@@ -14,6 +15,12 @@ namespace obneto.game
         {
             get { return transform.localPosition; }
             set { transform.localPosition = value; }
+        }
+
+        public override void Begin()
+        {
+            onFinished.Clear();
+            base.Begin();
         }
 
         // 从当前位置开始

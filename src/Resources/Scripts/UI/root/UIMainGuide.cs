@@ -1025,7 +1025,6 @@ namespace obneto.game
                 ActionUploadGuidevar(Var_MainGuide);
             }
 
-            ActionEndGuide();
         }
 
 
