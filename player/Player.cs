@@ -123,7 +123,7 @@ public class Player
 	}
 
 	// Where paths start: the children of the UI roots, then any other root with widgets on it (a screen laid
-	// out on a root of its own, as the loading screen is).
+	// out on a root of its own, as the loading screen is; not the pools of the battle's units and effects).
 	static List<KeyValuePair<string, Transform>> Tops()
 	{
 		var tops = new List<KeyValuePair<string, Transform>>();
@@ -133,7 +133,8 @@ public class Player
 		foreach (var widget in UnityEngine.Object.FindObjectsOfType<UIWidget>())
 		{
 			var t = widget.transform;
-			while (t.parent != null) t = t.parent;
+			while (t.parent != null && t.GetComponents<PathologicalGames.SpawnPool>().Length == 0) t = t.parent;
+			if (t.GetComponents<PathologicalGames.SpawnPool>().Length > 0) continue;
 			if (seen.Add(t)) tops.Add(new KeyValuePair<string, Transform>(t.name, t));
 		}
 		return tops;

@@ -17,7 +17,7 @@ namespace obneto.game
 		// 提审版本：屏蔽未开放的功能，用提审服
 		public static bool IsReview = false;
 		// 新手大逃杀版本
-		public const bool IsXSH_Dataosha = true;
+		public const bool IsXSH_Dataosha = false;
 
 		// 音乐、音效开关
 		public static bool IsYinyueOn = true;

@@ -1,23 +1,38 @@
 // Replacement of Behavior Designer's runtime (BehaviorDesigner.Runtime): a BehaviorTree component runs its
-// own copy of the tree its ExternalBehavior holds while it is enabled; BehaviorManager.Tick steps every
-// enabled tree once (every frame, or only when called with UpdateIntervalType.Manual). A tree whose root
-// has finished starts again at the next tick.
+// own copy of the tree its ExternalBehavior holds while it is enabled (the tree is read from JSON text, see
+// TaskData); BehaviorManager.Tick steps every enabled tree once (every frame, or only when called with
+// UpdateIntervalType.Manual). A tree whose root has finished starts again at the next tick.
 using System.Collections.Generic;
 using BehaviorDesigner.Runtime.Tasks;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime
 {
-    /// <summary>A tree shared by the behaviours that use it: its root task is built from data.</summary>
+    /// <summary>A tree shared by the behaviours that use it: its root task is built from data (the tree's
+    /// text, as the prefab holds it: see TaskData).</summary>
     public class ExternalBehavior
     {
         public Task RootTask;
+        private readonly string _data;
+
+        public ExternalBehavior()
+        {
+        }
+
+        public ExternalBehavior(string data)
+        {
+            _data = data;
+        }
 
         public bool Initialized { get; private set; }
 
-        /// <summary>Readies the tree before its first use (the root is already built: nothing to load).</summary>
+        /// <summary>Readies the tree before its first use: builds the root from the tree's text.</summary>
         public void Init()
         {
+            if (RootTask == null && _data != null)
+            {
+                RootTask = TaskData.Read(_data);
+            }
             Initialized = true;
         }
     }
@@ -27,6 +42,12 @@ namespace BehaviorDesigner.Runtime
         private Task _root;
 
         public ExternalBehavior ExternalBehavior { get; set; }
+
+        /// <summary>The prefab's tree (the engine stand-in hands a prefab's data to its components).</summary>
+        private void OnPrefabData(string text)
+        {
+            ExternalBehavior = new ExternalBehavior(text);
+        }
 
         public void EnableBehavior()
         {

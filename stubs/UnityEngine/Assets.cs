@@ -55,10 +55,35 @@ namespace UnityEngine
 			{
 				string child = line.Split('#')[0].Trim();
 				if (child.StartsWith("[")) section = child.Trim('[', ']');
-				else if (child.Length > 0 && section == go.name) go.transform.Find(child);
+				else if (child.Length > 0 && section == go.name) Hold(go, child.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
 			}
 			DontDestroyOnLoad(go);
 			return loaded[name] = go;
+		}
+
+		// One line of a view: the object's path ('.' is the asset itself), then what the prefab gave it: its
+		// components by class name (the game's with their references), its layer (layer=N), hidden (it starts
+		// inactive: a template the code clones, a part it shows when needed); a component
+		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData.
+		void Hold(GameObject asset, string[] words)
+		{
+			var go = words[0] == "." ? asset : asset.transform.Find(words[0]).gameObject;
+			for (int i = 1; i < words.Length; i++)
+			{
+				var pair = words[i].Split('=');
+				if (pair[0] == "layer") { go.layer = int.Parse(pair[1]); continue; }
+				if (pair[0] == "hidden") { go.active = false; continue; }
+				var c = go.GetOrMake(ComponentType(pair[0]));
+				if (pair.Length > 1) Messages.Send(c, "OnPrefabData", File.ReadAllText(Path.Combine(Path.GetDirectoryName(name), pair[1])));
+			}
+		}
+
+		static Type ComponentType(string name)
+		{
+			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (var t in assembly.IsDynamic ? Type.EmptyTypes : assembly.GetTypes())
+					if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return t;
+			throw new ArgumentException("no component class " + name);
 		}
 
 		public AssetBundleRequest LoadAssetAsync(string name)

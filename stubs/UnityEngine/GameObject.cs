@@ -115,28 +115,75 @@ namespace UnityEngine
 
 		// In the missing prefab the editor set the component's references: here each public or [SerializeField]
 		// field of a GameObject or component type gets a placeholder child named after the field (and its
-		// component), each array of them an empty array; then the component wakes. A GameObject field is one the
-		// code shows and hides itself (the buttons and logos a screen picks from): its child starts hidden.
+		// component), or the object of that name the view placed below (depth first); an array of them gets the
+		// children of that object, in order (none without it). A [Serializable] class of the game's is filled the
+		// same way from its object's children. Then the component wakes. A GameObject field is one the code shows
+		// and hides itself (the buttons and logos a screen picks from): a child made for it starts hidden.
 		Component MakeWithReferences(Type type)
 		{
 			var c = AddComponent(type, true);
-			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-			{
-				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
-				var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-				if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) continue;
-				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(t, 0));
-				else
-				{
-					bool made = _transform.FindPath(f.Name, false) == null;
-					var child = _transform.FindPath(f.Name, true).gameObject;
-					if (made && t == typeof(GameObject)) child.active = false;
-					f.SetValue(c, t == typeof(GameObject) ? child : (object)child.GetOrMake(t));
-				}
-			}
+			Fill(c, type);
 			var mb = c as MonoBehaviour;
 			if (mb != null && activeInHierarchy) mb.Activate();
 			return c;
+		}
+
+		void Fill(object target, Type type)
+		{
+			foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || f.IsNotSerialized) continue;
+				var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+				bool inline = t.IsClass && t.IsSerializable && t.Assembly != typeof(GameObject).Assembly && !typeof(Object).IsAssignableFrom(t)
+					&& t.GetConstructor(Type.EmptyTypes) != null && !f.FieldType.IsGenericType;
+				if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t) && !inline) continue;
+				var placed = _transform.FindPath(f.Name, false) ?? Placed(_transform, f.Name);
+				if (f.FieldType.IsArray)
+				{
+					var array = Array.CreateInstance(t, placed == null ? 0 : placed.childCount);
+					for (int i = 0; i < array.Length; i++) array.SetValue(placed.GetChild(i).gameObject.Value(t), i);
+					f.SetValue(target, array);
+				}
+				else if (!inline && Owner(t) != null) f.SetValue(target, Owner(t));
+				else
+				{
+					var child = placed ?? _transform.FindPath(f.Name, true);
+					if (placed == null && t == typeof(GameObject)) child.go.active = false;
+					f.SetValue(target, child.gameObject.Value(t));
+				}
+			}
+		}
+
+		object Value(Type t)
+		{
+			if (t == typeof(GameObject)) return this;
+			if (typeof(Component).IsAssignableFrom(t)) return GetOrMake(t);
+			var o = Activator.CreateInstance(t);
+			Fill(o, t);
+			return o;
+		}
+
+		static Transform Placed(Transform t, string name)
+		{
+			foreach (var c in t.children)
+			{
+				if (c.name == name && !c.destroyed) return c;
+				var found = Placed(c, name);
+				if (found != null) return found;
+			}
+			return null;
+		}
+
+		// A reference to a component this object holds (its view gave it), or back to one of the game's own that
+		// an object above holds (a part's link to the whole it belongs to, e.g. a tween's to its hero's fields).
+		Component Owner(Type t)
+		{
+			if (t == typeof(Transform) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
+			if (Get(t) != null) return Get(t);
+			if (t.Assembly == typeof(GameObject).Assembly) return null;
+			for (var p = _transform.parent; p != null; p = p.parent)
+				if (p.gameObject.Get(t) != null) return p.gameObject.Get(t);
+			return null;
 		}
 
 		internal void Collect<T>(List<T> list, bool children, bool includeInactive)

@@ -17,12 +17,17 @@ namespace UnityEngine
 				if (c.enabled) yield return c;
 		}
 
+		static Camera _main;
+
+		// The first enabled camera tagged MainCamera (kept until it no longer is one, as Unity caches it).
 		public static Camera main
 		{
 			get
 			{
+				if (_main != null && _main.enabled && _main.gameObject.activeInHierarchy && _main.gameObject.tag == "MainCamera") return _main;
+				_main = null;
 				foreach (var c in Enabled())
-					if (c.gameObject.tag == "MainCamera") return c;
+					if (c.gameObject.tag == "MainCamera") return _main = c;
 				return null;
 			}
 		}

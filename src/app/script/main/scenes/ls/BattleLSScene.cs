@@ -108,6 +108,7 @@ namespace obneto.game.ls
         #region override
         public override void OnCtor()
         {
+            if (GameObject.Find("Env") == null) BattleLSSceneMap.Make(LSBattleManager.iScene);
             base.OnCtor();
             bg_noanim = uitrans.Find("bg_noanim").GetComponent<UIPanel>();
             bg_anim1 = uitrans.Find("bg_anim1").GetComponent<UIPanel>();

@@ -1,0 +1,58 @@
+using Lockstep;
+using obneto.game.model;
+using UnityEngine;
+
+namespace obneto.game.ls
+{
+    /// <summary>
+    /// 战斗场景的包 (scenes/{IScene.prefab}) 不在这里: 场景启动时按 IScene 摆出场景里的东西, 是它说的最简单的地图 ——
+    /// 平地, 宽高都是 mapWidth, 以原点为中心, 没有机关 (所以没有 LSSaverBlock):
+    /// 场景的 3D 根 (layer 0 的 UIRoot: 地面各层面板, 俯视地面 (x, z) 的主摄像机),
+    /// 界面根下的触摸层 touch, Env (地图的四边 left/right/top/bottom, 和 LSBattleManager)
+    /// </summary>
+    public static class BattleLSSceneMap
+    {
+        /// <summary>摄像机离地面的高度和看到的半高 (LSCameraFollow 随组的大小再放大)</summary>
+        private const float CameraHeight = 30f;
+        private const float CameraSize = 10f;
+
+        public static void Make(IScene iScene)
+        {
+            GameObject root = new GameObject("ls_scene");
+            root.AddComponent<UIRoot>();
+            root.AddComponent<UIPanel>();
+            foreach (string panel in new[] { "bg_noanim", "bg_anim1", "hero", "bg_anim2", "hero_air" })
+            {
+                Child(root, panel, Vector3.zero).AddComponent<UIPanel>();
+            }
+            GameObject camera = Child(Child(root, "camera_pivot", new Vector3(0, CameraHeight, 0)), "Camera", Vector3.zero);
+            camera.tag = "MainCamera";
+            camera.transform.localEulerAngles = new Vector3(90, 0, 0);
+            camera.AddComponent<Camera>().orthographicSize = CameraSize;
+
+            foreach (UIRoot uiRoot in UIRoot.list)
+            {
+                if (uiRoot.gameObject.layer == (int)PhysicsLayer.UI)
+                {
+                    Child(uiRoot.gameObject, "touch", Vector3.zero).layer = (int)PhysicsLayer.UI;
+                }
+            }
+
+            float half = iScene.mapWidth.ToFloat() / 2;
+            GameObject env = new GameObject("Env");
+            Child(env, "left", new Vector3(-half, 0, 0));
+            Child(env, "right", new Vector3(half, 0, 0));
+            Child(env, "top", new Vector3(0, 0, half));
+            Child(env, "bottom", new Vector3(0, 0, -half));
+            env.AddComponent<LSBattleManager>();
+        }
+
+        private static GameObject Child(GameObject parent, string name, Vector3 pos)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            go.transform.localPosition = pos;
+            return go;
+        }
+    }
+}
