@@ -6,7 +6,7 @@ namespace GameServer
 {
 	static class Program
 	{
-		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION]";
+		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION] [--data FOLDER]";
 
 		static int Main(string[] args)
 		{
@@ -22,6 +22,7 @@ namespace GameServer
 					case "--notices": options.NoticesFile = args[i + 1]; break;
 					case "--mails": options.MailsFile = args[i + 1]; break;
 					case "--version": options.Version = args[i + 1]; break;
+					case "--data": options.DataFolder = args[i + 1]; break;
 					default: Console.Error.WriteLine(Usage); return 2;
 				}
 			}

@@ -17,6 +17,7 @@ namespace GameServer
 		public string NoticesFile;   // cover notices: JSON list of msgmodel.Notice
 		public string MailsFile;     // mails a new account finds: JSON list of msgmodel.Mail
 		public string Version;       // required client version; CSLogin with another one gets version_err
+		public string DataFolder;    // the game's data folder (its tables: ladders, honours) for battle results
 		public Action<string> Log = line => { };
 	}
 

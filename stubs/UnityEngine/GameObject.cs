@@ -117,8 +117,9 @@ namespace UnityEngine
 		// field of a GameObject or component type gets a placeholder child named after the field (and its
 		// component), or the object of that name the view placed below (depth first); an array of them gets the
 		// children of that object, in order (none without it). A [Serializable] class of the game's is filled the
-		// same way from its object's children. Then the component wakes. A GameObject field is one the code shows
-		// and hides itself (the buttons and logos a screen picks from): a child made for it starts hidden.
+		// same way from its object's children; a clip (an asset) is a blank one named after the field. Then the
+		// component wakes. A GameObject field is one the code shows and hides itself (the buttons and logos a
+		// screen picks from): a child made for it starts hidden.
 		Component MakeWithReferences(Type type)
 		{
 			var c = AddComponent(type, true);
@@ -134,6 +135,7 @@ namespace UnityEngine
 			{
 				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || f.IsNotSerialized) continue;
 				var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+				if (f.FieldType == typeof(AnimationClip)) { f.SetValue(target, new AnimationClip { name = f.Name }); continue; }
 				bool inline = t.IsClass && t.IsSerializable && t.Assembly != typeof(GameObject).Assembly && !typeof(Object).IsAssignableFrom(t)
 					&& t.GetConstructor(Type.EmptyTypes) != null && !f.FieldType.IsGenericType;
 				if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t) && !inline) continue;

@@ -1,0 +1,76 @@
+// The game server stand-in (not the game's server): a battle's result. CSBattleResult gets its SCBattleResult from
+// what the client sent: the groups in their order, one PlayerBatInfo a group with the honours of the game's own
+// rule (UILSZhandoujieshu.FillHonor) and the sender's hash, and the sender's ladder and stars before and after
+// (free battle: a place up to ILadder.addFree wins a star, from reduceFree on loses one; needStar stars go up to
+// nextLadder), kept in its profile. The tables come from the game's data folder (--data), which a client in the
+// same process has already loaded.
+using System;
+using System.Collections;
+using msgmodel;
+using obneto.game.ls;
+using obneto.game.model;
+using obneto.game.tcp.pro;
+using UnityEngine;
+
+namespace GameServer
+{
+	public partial class Server
+	{
+		[Answer]
+		void BattleResult(Session session, CSBattleResult request)
+		{
+			_options.Log("battle result of " + request.player_guid + ": hash " + request.hash);
+			LoadTables();
+			var result = (SCBattleResult)Messages.Answer(typeof(SCBattleResult), request);
+			foreach (CSBattleResult.Group group in request.groups)
+			{
+				var info = new SCBattleResult.PlayerBatInfo { uid = group.uid };
+				if (group.uid == request.uid)
+				{
+					info.hash = request.hash;
+					info.guid = (long)request.player_guid;
+				}
+				UILSZhandoujieshu.FillHonor(request.groups, info, group.uid);
+				result.sBatInfo.Add(info);
+			}
+			int place = request.groups.FindIndex(g => g.uid == request.uid) + 1;
+			bool created;
+			User user = Profile(request.player_guid, GMLanguageType.Chinese, out created);
+			lock (_profiles)
+			{
+				// a new player (no ladder yet) is on the first one, as the client takes it (UserManager)
+				ILadder ladder = user.ladderId > 0 ? ProtoItemManager.getIItem<ILadder>(user.ladderId) : ProtoItemManager.GetLadderByLevel(1);
+				result.lastStar = user.ladderStar;
+				if (ladder != null && place > 0)
+				{
+					user.ladderId = result.lastLadderShortId = ladder.shortId;
+					if (place <= ladder.addFree) user.ladderStar++;
+					else if (place >= ladder.reduceFree && user.ladderStar > 0) user.ladderStar--;
+					ILadder next = string.IsNullOrEmpty(ladder.nextLadder) ? null : ProtoItemManager.getIItem<ILadder>(ladder.nextLadder);
+					if (ladder.needStar > 0 && user.ladderStar >= ladder.needStar && next != null)
+					{
+						user.ladderId = next.shortId;
+						user.ladderStar = 0;
+					}
+				}
+				result.curLadderShortId = user.ladderId;
+				result.curStar = user.ladderStar;
+			}
+			result.rewardType = RewardType.RewardEmpty;
+			Send(session, result);
+		}
+
+		// The game's tables, from the data folder of the command line (a client in this process has them loaded).
+		void LoadTables()
+		{
+			if (ProtoItemManager.LaddersCount() > 0 || _options.DataFolder == null) return;
+			Application.SetFolders(_options.DataFolder, System.IO.Path.GetTempPath());
+			IEnumerator load = ProtoItemManager.InitLocal();
+			while (load.MoveNext())
+			{
+				var wait = load.Current as CustomYieldInstruction;
+				while (wait != null && wait.keepWaiting) System.Threading.Thread.Sleep(1);
+			}
+		}
+	}
+}
