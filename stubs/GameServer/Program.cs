@@ -6,7 +6,7 @@ namespace GameServer
 {
 	static class Program
 	{
-		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION] [--parameters FILE]";
+		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION] [--parameters FILE] [--data FOLDER]";
 
 		static int Main(string[] args)
 		{
@@ -23,6 +23,7 @@ namespace GameServer
 					case "--mails": options.MailsFile = args[i + 1]; break;
 					case "--version": options.Version = args[i + 1]; break;
 					case "--parameters": options.ParametersFile = args[i + 1]; break;
+					case "--data": options.DataFolder = args[i + 1]; break;
 					default: Console.Error.WriteLine(Usage); return 2;
 				}
 			}

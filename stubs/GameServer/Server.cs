@@ -18,6 +18,7 @@ namespace GameServer
 		public string MailsFile;     // mails a new account finds: JSON list of msgmodel.Mail
 		public string Version;       // required client version; CSLogin with another one gets version_err
 		public string ParametersFile; // the server's settings of DSCGClientParameter: JSON of msgmodel.GClientParameter
+		public string DataFolder;    // the game's data folder (its tables: ladders, honours) for battle results
 		public Action<string> Log = line => { };
 	}
 
