@@ -101,7 +101,7 @@ namespace obneto.game
                     else if (scPB.code == ResponseCode.version_err)
                     {
                         ClientUpdateManger.UpdateClient();
-                        _loginFail(ls.LSData.Local(tip));
+                        _loginFail(tip);
                     }
                     else
                     {
