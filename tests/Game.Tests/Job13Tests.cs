@@ -32,7 +32,7 @@ namespace Game.Tests
         // 服务器替身：README 的数据文件，profile 为空时用模板；记下它收到的请求
         void Start(string version = null, string profile = null)
         {
-            _server.Start(6666, 8080, new GameServer.ServerOptions
+            _server.Start(0, 0, new GameServer.ServerOptions
             {
                 ProfileFile = profile ?? Data("profile.json"),
                 NoticesFile = Data("notices.json"),
@@ -41,6 +41,7 @@ namespace Game.Tests
                 Version = version,
                 Log = line => { if (line.StartsWith("<- ")) _received.Enqueue(line.Substring(3)); },
             });
+            TestGame.PointGatewaysAt(_server);
             _player = new Player();
             _player.Boot(_runFolder);
         }

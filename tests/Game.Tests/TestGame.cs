@@ -15,14 +15,20 @@ namespace Game.Tests
         // options 的文件名相对仓库根目录；run 是运行目录(存档)，同一个 run 再启动就是老用户
         public TestGame(GameServer.ServerOptions options = null, string run = null)
         {
-            Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
             Server.Start(0, 0, options ?? Options());
+            PointGatewaysAt(Server);
+            Player.Boot(run ?? NewRun());
+        }
+
+        // 所有网关指向这台服务器(GAME_SERVER_HOST 换主机，端口换成它的空闲端口)
+        public static void PointGatewaysAt(GameServer.Server server)
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
             foreach (Gateway gateway in GatewayUtil.GetGateways())
             {
-                gateway.port = Server.Port;
-                gateway.gmURL = new UriBuilder(gateway.gmURL) { Port = Server.HttpPort }.Uri.AbsoluteUri;
+                gateway.port = server.Port;
+                gateway.gmURL = new UriBuilder(gateway.gmURL) { Port = server.HttpPort }.Uri.AbsoluteUri;
             }
-            Player.Boot(run ?? NewRun());
         }
 
         // README 的服务器替身文件
