@@ -299,7 +299,7 @@ namespace obneto.game
                 Manager.ShowNewmessage(LanguageUtil.GetText("屏蔽字库_提示语"));
                 return;
             }
-            if (newDscp != null && user.description.Equals(newDscp))
+            if (newDscp != null && string.Equals(user.description, newDscp))
             {
                 return;
             }

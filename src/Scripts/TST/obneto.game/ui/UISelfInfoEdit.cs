@@ -170,7 +170,7 @@ namespace obneto.game
                 UpdateNameMsg(namez, newInfo);
             }
 
-            if (newInfo)
+            if (newInfo && !nameEdit)
             {
                 UpdateInfoMsg();
             }

@@ -131,6 +131,16 @@ namespace obneto.game
                 all[i] = (newItem);
             }
 
+            folder = center.Find("haoyou/scrollview");
+            grid = folder.Find("scrollview/grid");
+            item = folder.Find("scrollview/grid/item");
+            for (int i = 0; i < friends.Length; i++)
+            {
+                var newItem = Pools.InstantiateUI(item, grid);
+                newItem.gameObject.SetActive(false);
+                friends[i] = (newItem);
+            }
+
             ItemsCached.Add(Type_Broadcast, broadcasts);
             ItemsCached.Add(Type_All, all);
             ItemsCached.Add(Type_Friend, friends);
@@ -339,6 +349,7 @@ namespace obneto.game
             center.Find("guangbo/an_fabu/shu").GetComponent<UILabel>().text = GlobalDefinition.ClientParmeter.chatAllCost + "";
 
             UIEventListener.Get(center.Find("shijie/an_fabu").gameObject, true).onClick = ButtonSendClick;
+            UIEventListener.Get(center.Find("haoyou/an_fabu").gameObject, true).onClick = ButtonSendClick;
             UIEventListener.Get(ziyuan.Find("jia").gameObject, true).onClick = ButtonBuydiamondClick;
 
             List<GameObject> tagBtns = new List<GameObject>();
@@ -413,7 +424,7 @@ namespace obneto.game
                 }
                 return;
             }
-            var input = center.Find("shijie/sendcontent").GetComponent<UIInput>();
+            var input = center.Find(_lastIndex == Type_Friend ? "haoyou/sendcontent" : "shijie/sendcontent").GetComponent<UIInput>();
             #region 普通发送
             //发送向服务器请求
             string text = CheckStr(input.value);
@@ -423,11 +434,9 @@ namespace obneto.game
                 chat_content = text
             };
             toserver.channel_id = ChatChannel.chat_all;
-            if (_lastIndex == Type_All)
-            {
-                if (text == null)
-                    return;
-            }else if (_lastIndex == Type_Friend)
+            if (text == null)
+                return;
+            if (_lastIndex == Type_Friend)
             {
                 toserver.channel_id = ChatChannel.chat_friend;
             }

@@ -221,7 +221,7 @@ namespace obneto.game
             }
             cancelfollowAN.SetActive(false);
             followAN.SetActive(false);
-            if (this.searchnameFriend.uid == user.player_guid || searchnameFriend == null)
+            if (searchnameFriend == null || this.searchnameFriend.uid == user.player_guid)
             {
                 return;
             }
