@@ -64,9 +64,18 @@ namespace msgmodel
 		[ProtoMember(30, Name=@"phizId")] public int phizId { get; set; }
 		[ProtoMember(31, Name=@"kingId")] public int kingId { get; set; }
 		[ProtoMember(32, Name=@"seasonIndex")] public int seasonIndex { get; set; }
-		[ProtoMember(33, Name=@"fansNum")] public int fansNum { get; set; }
-		[ProtoMember(34, Name=@"followsNum")] public int followsNum { get; set; }
-		[ProtoMember(35, Name=@"likesNum")] public int likesNum { get; set; }
+		private int? _fansNum;
+		[ProtoMember(33, Name=@"fansNum")]
+		public int fansNum { get { return _fansNum ?? default(int); } set { _fansNum = value; } }
+		private bool ShouldSerializefansNum() { return _fansNum != null; }
+		private int? _followsNum;
+		[ProtoMember(34, Name=@"followsNum")]
+		public int followsNum { get { return _followsNum ?? default(int); } set { _followsNum = value; } }
+		private bool ShouldSerializefollowsNum() { return _followsNum != null; }
+		private int? _likesNum;
+		[ProtoMember(35, Name=@"likesNum")]
+		public int likesNum { get { return _likesNum ?? default(int); } set { _likesNum = value; } }
+		private bool ShouldSerializelikesNum() { return _likesNum != null; }
 		[ProtoMember(36, Name=@"teamUid")] public ulong teamUid { get; set; }
 		[ProtoMember(37, Name=@"lbs")] public long lbs { get; set; }
 		[ProtoMember(38, Name=@"fiveKill")] public int fiveKill { get; set; }
