@@ -66,6 +66,26 @@ namespace GameServer
 			Push(user.player_guid, new DSCUserBase { user = new User { fansNum = user.fansNum, followsNum = user.followsNum, likesNum = user.likesNum } });
 		}
 
+		// A player came online or went: DSCFriendOnline to those he follows and those who follow him.
+		void FriendOnline(ulong player, OnlineStat online)
+		{
+			List<ulong> others;
+			lock (_follows) others = _follows.Where(f => f.Item1 == player || f.Item2 == player).Select(f => f.Item1 == player ? f.Item2 : f.Item1).Distinct().ToList();
+			foreach (ulong other in others) Push(other, new DSCFriendOnline { uid = player, online = online });
+		}
+
+		// The connection of a player ended (unless he is on a newer one): he is offline.
+		void Offline(Session session)
+		{
+			lock (_online)
+			{
+				Session now;
+				if (!_online.TryGetValue(session.player, out now) || now != session) return;
+				_online.Remove(session.player);
+			}
+			FriendOnline(session.player, OnlineStat.offline);
+		}
+
 		[Answer]
 		void FriendsInfo(Session session, CSFriendsInfo request)
 		{

@@ -1,7 +1,9 @@
 // The game server stand-in (not the game's server): the players online in this run (for answers that reach
 // others), what a player changes of its own profile (its name, its guide step), kept for the run; and, for a
 // test, a hand on a player's connection: drop it, or send the player back to the cover (DSCReturnLogin).
+using System;
 using System.Collections.Generic;
+using System.IO;
 using msgmodel;
 using ProtoBuf;
 
@@ -18,7 +20,7 @@ namespace GameServer
 			lock (_profiles) return _profiles.TryGetValue(player, out user) ? user : null;
 		}
 
-		// A push to a player's connection, if he is online.
+		// A push to a player's connection, if he is online (one closing meanwhile takes none).
 		void Push(ulong player, IProtoObject message)
 		{
 			Session session;
@@ -26,7 +28,12 @@ namespace GameServer
 			{
 				if (!_online.TryGetValue(player, out session)) return;
 			}
-			Send(session, message);
+			try
+			{
+				Send(session, message);
+			}
+			catch (IOException) { }
+			catch (ObjectDisposedException) { }
 		}
 
 		[Answer]

@@ -113,6 +113,7 @@ namespace GameServer
 			}
 			lock (_clients) _clients.Remove(c);
 			c.Close();
+			Offline(session);
 		}
 
 		static bool ReadAll(Stream stream, byte[] buffer)
@@ -169,6 +170,7 @@ namespace GameServer
 			User user = Profile(load.player_guid, load.lang, out created);
 			session.player = load.player_guid;
 			lock (_online) _online[load.player_guid] = session;
+			FriendOnline(load.player_guid, OnlineStat.online);
 			Send(session, new SCLoadPlayerData { user_data = user, type = created ? 0 : 1 });
 		}
 
