@@ -51,7 +51,7 @@ namespace UnityEngine
 			Object asset;
 			if (loaded.TryGetValue(name, out asset)) return asset;
 			var go = new GameObject(Path.GetFileNameWithoutExtension(name));
-			go.placeholder = true;
+			go.placeholder = go.asset = true;
 			string section = null;
 			var closed = new List<GameObject>();
 			foreach (string line in view)
@@ -73,7 +73,9 @@ namespace UnityEngine
 		// One line of a view: the object's path ('.' is the asset itself), then what the prefab gave it: its
 		// components by class name (the game's with their references), its layer (layer=N), hidden (it starts
 		// inactive: a template the code clones, a part it shows when needed); a component
-		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData.
+		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData;
+		// Class.field=VALUE sets a field the prefab set: a text, a list of names (items with a name field), or
+		// for a component the path of the object of the view that holds it.
 		GameObject Hold(GameObject asset, string[] words)
 		{
 			var go = words[0] == "." ? asset : asset.transform.Find(words[0].TrimEnd('/')).gameObject;
@@ -82,10 +84,31 @@ namespace UnityEngine
 				var pair = words[i].Split('=');
 				if (pair[0] == "layer") { go.layer = int.Parse(pair[1]); continue; }
 				if (pair[0] == "hidden") { go.active = false; continue; }
-				var c = go.GetOrMake(ComponentType(pair[0]));
-				if (pair.Length > 1) Messages.Send(c, "OnPrefabData", File.ReadAllText(Path.Combine(Path.GetDirectoryName(name), pair[1])));
+				var field = pair[0].Split('.');
+				var c = go.GetOrMake(ComponentType(field[0]));
+				if (field.Length > 1) Set(asset, c, c.GetType().GetField(field[1]), pair[1]);
+				else if (pair.Length > 1) Messages.Send(c, "OnPrefabData", File.ReadAllText(Path.Combine(Path.GetDirectoryName(name), pair[1])));
 			}
 			return go;
+		}
+
+		static void Set(GameObject asset, Component c, System.Reflection.FieldInfo f, string value)
+		{
+			object v = value;
+			if (typeof(Component).IsAssignableFrom(f.FieldType)) v = asset.transform.Find(value).gameObject.GetOrMake(f.FieldType);
+			else if (typeof(System.Collections.IList).IsAssignableFrom(f.FieldType))
+			{
+				var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+				Type item = f.FieldType.GetGenericArguments()[0];
+				foreach (string name in value.Split(','))
+				{
+					object o = Activator.CreateInstance(item);
+					item.GetField("name").SetValue(o, name);
+					list.Add(o);
+				}
+				v = list;
+			}
+			f.SetValue(c, v);
 		}
 
 		static Type ComponentType(string name)

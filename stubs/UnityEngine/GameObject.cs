@@ -14,6 +14,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool active = true, keep, placeholder, closed; // closed: a view listed all its children
+		internal bool asset; // a loaded asset's root: not in the scene, FindObjectsOfType passes it by
 		readonly Transform _transform;
 
 		public GameObject(string name)

@@ -66,7 +66,7 @@ namespace UnityEngine
 			var found = new List<T>();
 			foreach (var go in PlayerLoop.gameObjects)
 			{
-				if (!go.activeInHierarchy) continue;
+				if (!go.activeInHierarchy || go.transform.root.gameObject.asset) continue;
 				if (go is T) found.Add((T)(object)go);
 				foreach (var c in go.components)
 					if (c is T) found.Add((T)(object)c);
