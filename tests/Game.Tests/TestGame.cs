@@ -33,6 +33,7 @@ namespace Game.Tests
                 ProfileFile = RepoFile("stubs/GameServer/data/profile.json"),
                 NoticesFile = RepoFile("stubs/GameServer/data/notices.json"),
                 MailsFile = RepoFile("stubs/GameServer/data/mails.json"),
+                ParametersFile = RepoFile("stubs/GameServer/data/parameters.json"),
             };
         }
 
@@ -61,8 +62,11 @@ namespace Game.Tests
             return screen;
         }
 
+        // 进程里的游戏回到新启动的样子：清掉登录的数据，连接回到登录服
         public void Dispose()
         {
+            Manager.ClearData();
+            obneto.game.tcp.pro.TCP.ConnectAccountServer(false);
             Server.Stop();
         }
     }
