@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using msgmodel;
-using obneto.game.tcp.pro;
 
 namespace GameServer
 {
