@@ -51,7 +51,7 @@ namespace Game.Tests
         {
             Manager.ClearData();
             UIMainGuide.IsGuiding = false;
-            TCP.ConnectAccountServer(false);
+            if (TCP.isConnected) TCP.Destroy(); // 断开，免得客户端去重连已停的替身
             _server.Stop();
         }
 

@@ -23,8 +23,10 @@ namespace Game.Tests
             {
                 server.Start(0, 0, new GameServer.ServerOptions());
                 GatewayUtil.SetGateway(new Gateway { name = "loopback", ip = "127.0.0.1", port = server.Port, gmURL = "http://127.0.0.1:" + server.HttpPort });
+                if (TCP.isConnected) TCP.Destroy(); // 前面的测试留下的连接(它的服务器已停)
                 TCP.ConnectAccountServer(false);
-                Assert.True(Until(() => TCP.isConnected));
+                Assert.True(Until(() => TCP.isConnected, 20)); // 前面的测试留下的一次重连(连已停的服务器)要先失败
+
             }
 
             public void Dispose()

@@ -72,7 +72,7 @@ namespace Game.Tests
         public void Dispose()
         {
             Manager.ClearData();
-            obneto.game.tcp.pro.TCP.ConnectAccountServer(false);
+            if (obneto.game.tcp.pro.TCP.isConnected) obneto.game.tcp.pro.TCP.Destroy(); // 断开，免得客户端去重连已停的替身
             Server.Stop();
         }
     }
