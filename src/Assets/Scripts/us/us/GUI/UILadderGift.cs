@@ -91,6 +91,7 @@ namespace obneto.game
 				box.gameObject.SetActive(reward.rewardType == 4);
 				if (reward.rewardType == 3)
 				{
+					rewardMsg.id = obneto.game.tcp.pro.ProtoItemManager.getIItem<obneto.game.model.IItem>(reward.rewardItem).shortId;
 					icon.GetComponent<UISprite>().spriteName = TopResoures.GetIconStr(rewardMsg, icon.GetComponent<UISprite>(), null);
 					obneto.game.model.IItem iItem = obneto.game.tcp.pro.ProtoItemManager.getIItem<obneto.game.model.IItem>(reward.rewardItem);
 					iItem.GetColorCardTF(itemTf).gameObject.SetActive(true);
