@@ -103,6 +103,7 @@ namespace obneto.game {
 
         void Update () {
 			if (Time.realtimeSinceStartup - _startTime > 1	) {
+                _startTime = Time.realtimeSinceStartup;
                 UpdateBySecond();
             }
         }

@@ -93,7 +93,7 @@ namespace obneto.game
             item.gameObject.SetActive(true);
             item.Find("icon").GetComponent<UISprite>().spriteName = itask.GetIcon();
             item.Find("name").GetComponent<UILabel>().text = LanguageUtil.GetText(name);
-            item.Find("des").GetComponent<UILabel>().text = LanguageUtil.GetText(description);
+            item.Find("des").GetComponent<UILabel>().text = LanguageUtil.GetFormatText(description, itask.GetTaskTargetValue1().ConvertAll(v => v.ToString()).ToArray());
 
             Reward reward = new Reward { type = (RewardType)itask.GetRewardType() };
             switch (reward.type)

@@ -29,6 +29,7 @@ namespace obneto.game
         private Transform fristChargeGift;
         private Transform day7Gift;
         private Transform ladderGift;
+        private bool ladderGiftSent;//过期只通知一次
         ///------------------------culture10--------------------------
         private Transform lockerXSHTeam;
         ///------------------------culture10--------------------------
@@ -107,8 +108,9 @@ namespace obneto.game
         private void UpdateLadderGift()
         {
             ladderGift.gameObject.SetActive(user.ladderGift_state == 1);
-            if (TimeUtil.GetCurrentServerTimeSecond() >= user.ladderGift_activetime && user.ladderGift_activetime > 0)
+            if (!ladderGiftSent && TimeUtil.GetCurrentServerTimeSecond() >= user.ladderGift_activetime && user.ladderGift_activetime > 0)
             {
+                ladderGiftSent = true;
                 GTCPMessage.CreatMsg(new CSLadderGift() { player_guid = user.player_guid }).SendMessage();
             }
         }
