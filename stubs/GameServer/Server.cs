@@ -209,6 +209,7 @@ namespace GameServer
 					user.player_guid = guid;
 					user.lang = lang;
 					foreach (Mail mail in _mails) user.mails.Add(Messages.Copy(mail));
+					StartLadderGift(user);
 					_profiles.Add(guid, user);
 				}
 				return user;

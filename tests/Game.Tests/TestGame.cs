@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using obneto.game;
+using obneto.game.tcp.pro;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -33,6 +35,8 @@ namespace Game.Tests
                 ProfileFile = RepoFile("stubs/GameServer/data/profile.json"),
                 NoticesFile = RepoFile("stubs/GameServer/data/notices.json"),
                 MailsFile = RepoFile("stubs/GameServer/data/mails.json"),
+                ParametersFile = RepoFile("stubs/GameServer/data/parameters.json"),
+                DataFolder = Player.DataFolder(),
             };
         }
 
@@ -61,9 +65,15 @@ namespace Game.Tests
             return screen;
         }
 
+        // 进程里的游戏回到新启动的样子：清掉登录的数据(同退出游戏)，断开连接，场景里的界面和音效池都去掉
         public void Dispose()
         {
             Server.Stop();
+            Manager.ClearData();
+            TCP.Destroy();
+            UnityEngine.Object.Destroy(Pools.audioPool.gameObject);
+            SceneManager.LoadScene("empty");
+            Player.RunFrames(0);
         }
     }
 }
