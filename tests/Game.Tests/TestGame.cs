@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using obneto.game;
+using obneto.game.tcp.pro;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
@@ -40,6 +42,7 @@ namespace Game.Tests
                 NoticesFile = RepoFile("stubs/GameServer/data/notices.json"),
                 MailsFile = RepoFile("stubs/GameServer/data/mails.json"),
                 ParametersFile = RepoFile("stubs/GameServer/data/parameters.json"),
+                DataFolder = Player.DataFolder(),
             };
         }
 
@@ -68,12 +71,15 @@ namespace Game.Tests
             return screen;
         }
 
-        // 进程里的游戏回到新启动的样子：清掉登录的数据，连接回到登录服
+        // 进程里的游戏回到新启动的样子：清掉登录的数据(同退出游戏)，断开连接，场景里的界面和音效池都去掉
         public void Dispose()
         {
-            Manager.ClearData();
-            if (obneto.game.tcp.pro.TCP.isConnected) obneto.game.tcp.pro.TCP.Destroy(); // 断开，免得客户端去重连已停的替身
             Server.Stop();
+            Manager.ClearData();
+            if (TCP.isConnected) TCP.Destroy(); // 断开，免得客户端去重连已停的替身
+            UnityEngine.Object.Destroy(Pools.audioPool.gameObject);
+            SceneManager.LoadScene("empty");
+            Player.RunFrames(0);
         }
     }
 }
