@@ -76,6 +76,7 @@ namespace Game.Tests
         {
             Server.Stop();
             Manager.ClearData();
+            UIMainGuide.IsGuiding = false; // 进行中的主界面引导(会藏起后来的公告)
             if (TCP.isConnected) TCP.Destroy(); // 断开，免得客户端去重连已停的替身
             UnityEngine.Object.Destroy(Pools.audioPool.gameObject);
             SceneManager.LoadScene("empty");
