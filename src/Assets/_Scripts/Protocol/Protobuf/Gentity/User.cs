@@ -67,7 +67,10 @@ namespace msgmodel
 		[ProtoMember(33, Name=@"fansNum")] public int fansNum { get; set; }
 		[ProtoMember(34, Name=@"followsNum")] public int followsNum { get; set; }
 		[ProtoMember(35, Name=@"likesNum")] public int likesNum { get; set; }
-		[ProtoMember(36, Name=@"teamUid")] public ulong teamUid { get; set; }
+		private ulong? _teamUid;
+		[ProtoMember(36, Name=@"teamUid")]
+		public ulong teamUid { get { return _teamUid ?? default(ulong); } set { _teamUid = value; } }
+		private bool ShouldSerializeteamUid() { return _teamUid != null; }
 		[ProtoMember(37, Name=@"lbs")] public long lbs { get; set; }
 		[ProtoMember(38, Name=@"fiveKill")] public int fiveKill { get; set; }
 		[ProtoMember(39, Name=@"legendary")] public int legendary { get; set; }

@@ -37,6 +37,7 @@ namespace obneto.game {
                     scrolls.Add("ui/rank/ui_paihangbang");
                     scrolls.Add("ui/task/ui_chengjiu");
                     scrolls.Add("ui/activity/ui_huodong");
+                    scrolls.Add("ui/juntuan/ui_juntuan");
 
                     _instance = new GameObject("mainview").AddComponent<MainView>();
                     _instance._mainViewDic = new Dictionary<string, MainView>();
@@ -46,6 +47,7 @@ namespace obneto.game {
                     _instance._mainViewDic.Add("paihang", CreatMainView<UIRank>("ui/rank/ui_paihangbang"));
                     _instance._mainViewDic.Add("chengjiu", CreatMainView<UITask>("ui/task/ui_chengjiu"));
                     _instance._mainViewDic.Add("huodong", CreatMainView<UIActivity>("ui/activity/ui_huodong"));
+                    _instance._mainViewDic.Add("juntuan", CreatMainView<UILegion>("ui/juntuan/ui_juntuan"));
                     _instance._mainViewDic.Add("info", CreatMainView<UISelfInfo>("ui/playerinfo/ui_gerenxinxi"));
                     _instance._mainViewDic.Add("store", CreatMainView<UIStore>("ui/store/ui_shangcheng"));
                     _instance._mainViewDic.Add("mail", CreatMainView<UIMail>("ui/mail/ui_youjian"));
