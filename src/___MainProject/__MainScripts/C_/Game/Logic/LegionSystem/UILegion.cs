@@ -48,6 +48,7 @@ namespace obneto.game
                 UIEventListener.Get(memVars.ButtonLegionQuit.gameObject,true).onClick = ButtonLegionQuit;
                 memVars.ButtonLegionSetting.gameObject.SetActive(user.legionMemSelf.pos<LegionPosition.LegionPos_Elder);
                 UIEventListener.Get(memVars.ButtonLegionSetting.gameObject,true).onClick = ButtonLegionEdit;
+                legionToptag.SetSelectIndex(0);
                 UpdateCenter(0);
             }
         }
@@ -142,6 +143,8 @@ namespace obneto.game
         private void UpdateMems()
         {
             var sample = vars.itemLegionMem;
+            Dictionary<UInt64, Transform> shown;
+            if (cachedItems.TryGetValue(_legionSelectIndex, out shown)) foreach (var old in shown.Values) old.gameObject.SetActive(false);
             for (int i = 0; i < user.legionMems.Count; i++)
             {
                 var netMemData = user.legionMems[i];
