@@ -41,7 +41,6 @@ namespace GameServer
 		readonly List<TcpClient> _clients = new List<TcpClient>();
 		readonly Dictionary<string, ulong> _accounts = new Dictionary<string, ulong>();
 		readonly Dictionary<ulong, User> _profiles = new Dictionary<ulong, User>();
-		readonly Dictionary<ulong, Session> _players = new Dictionary<ulong, Session>(); // each player's last connection
 		readonly Dictionary<Type, MethodInfo> _answers = new Dictionary<Type, MethodInfo>();
 
 		// Listens on 127.0.0.1: TCP on port, HTTP on httpPort (0: a free port each).
@@ -114,6 +113,7 @@ namespace GameServer
 			}
 			lock (_clients) _clients.Remove(c);
 			c.Close();
+			Offline(session);
 		}
 
 		static bool ReadAll(Stream stream, byte[] buffer)
@@ -170,13 +170,13 @@ namespace GameServer
 			User user = Profile(load.player_guid, load.lang, out created);
 			session.player = load.player_guid;
 			lock (_online) _online[load.player_guid] = session;
+			FriendOnline(load.player_guid, OnlineStat.online);
 			Send(session, new SCLoadPlayerData { user_data = user, type = created ? 0 : 1 });
 		}
 
 		[Answer]
 		void EnterGame(Session session, CSEnterGame enter)
 		{
-			lock (_players) _players[enter.player_guid] = session;
 			Send(session, Messages.Answer(typeof(SCEnterGame), enter));
 			Send(session, new DSCClientCookie { cookie = enter.player_guid });
 			Send(session, new DSCPushServerTime { serverTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
