@@ -1,6 +1,7 @@
 // The game server stand-in (not the game's server): the legions the players of this run made, and their members.
 // Its rules are the ones the client has names for: the creation cost (createLegionCost) and the member limit
-// (legionMemMaxNum) of DSCGClientParameter, a name used once, the join type and the ladder condition (a ladder level).
+// (legionMemMaxNum) of DSCGClientParameter, a name used once, the join type and the ladder condition (a ladder level:
+// ILadder.level of the player's ladder, from the tables of --data or of a client in the same process).
 using System.Collections.Generic;
 using System.Linq;
 using msgmodel;
