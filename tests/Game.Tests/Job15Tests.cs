@@ -25,7 +25,7 @@ namespace Game.Tests
 
         readonly ConcurrentQueue<string> _received = new ConcurrentQueue<string>();
 
-        // README 的服务器替身文件；profile 为空时用模板。网关 -> 封面
+        // README 的服务器替身文件；profile 为空时用模板。网关 -> 封面(公告不用管：登录后换场景它就没了)
         TestGame Start(string profile = null)
         {
             GameServer.ServerOptions options = TestGame.Options();
@@ -34,8 +34,6 @@ namespace Game.Tests
             var game = new TestGame(options);
             game.WaitFor("ui_gateway(Clone)/buttonSelect");
             Click(game, "ui_gateway(Clone)/buttonSelect");
-            game.WaitFor("ui_gonggao(Clone)/anim/ban/an_ok");
-            Click(game, "ui_gonggao(Clone)/anim/ban/an_ok");
             return game;
         }
 
@@ -132,7 +130,7 @@ namespace Game.Tests
                 string screen = game.WaitFor(Info + "legionName label \"Lions\"");
                 Assert.Contains(Info + "legionMemNums label \"1/30\"", screen);
                 Assert.Contains(Info + "ButtonLegionSetting", screen);
-                Assert.DoesNotContain(Create, screen);
+                Gone(game, Create);
                 Assert.Equal(400, UserManager.GetUserProfile().diamond);
                 Assert.Equal(new[] { "Lion" }, Members(game, 1));
                 Click(game, Info + "ButtonLegionSetting");

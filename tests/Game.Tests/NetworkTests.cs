@@ -23,8 +23,8 @@ namespace Game.Tests
             {
                 server.Start(0, 0, new GameServer.ServerOptions());
                 GatewayUtil.SetGateway(new Gateway { name = "loopback", ip = "127.0.0.1", port = server.Port, gmURL = "http://127.0.0.1:" + server.HttpPort });
-                TCP.ConnectAccountServer(false);
-                Assert.True(Until(() => TCP.isConnected));
+                // 前一个测试的连接可能还在关(TcpConnectClient 那时不接新的连接)：没连上就再连
+                Assert.True(Until(() => { if (!TCP.isConnected) TCP.ConnectAccountServer(false); return TCP.isConnected; }));
             }
 
             public void Dispose()

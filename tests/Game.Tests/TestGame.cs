@@ -11,6 +11,7 @@ namespace Game.Tests
     {
         public readonly GameServer.Server Server = new GameServer.Server();
         public readonly Player Player = new Player();
+        readonly System.Collections.Generic.List<Gateway> _gateways = new System.Collections.Generic.List<Gateway>(); // their ports before
 
         // options 的文件名相对仓库根目录；run 是运行目录(存档)，同一个 run 再启动就是老用户
         public TestGame(GameServer.ServerOptions options = null, string run = null)
@@ -19,6 +20,7 @@ namespace Game.Tests
             Server.Start(0, 0, options ?? Options());
             foreach (Gateway gateway in GatewayUtil.GetGateways())
             {
+                _gateways.Add(new Gateway { port = gateway.port, gmURL = gateway.gmURL });
                 gateway.port = Server.Port;
                 gateway.gmURL = new UriBuilder(gateway.gmURL) { Port = Server.HttpPort }.Uri.AbsoluteUri;
             }
@@ -62,12 +64,17 @@ namespace Game.Tests
             return screen;
         }
 
-        // 进程里的游戏回到新启动的样子：清掉登录的数据，连接回到登录服
+        // 进程里的游戏回到新启动的样子：清掉登录的数据，连接回到登录服，网关回到原来的端口
         public void Dispose()
         {
             Manager.ClearData();
             obneto.game.tcp.pro.TCP.ConnectAccountServer(false);
             Server.Stop();
+            for (int i = 0; i < _gateways.Count; i++)
+            {
+                GatewayUtil.GetGateways()[i].port = _gateways[i].port;
+                GatewayUtil.GetGateways()[i].gmURL = _gateways[i].gmURL;
+            }
         }
     }
 }
