@@ -5,7 +5,9 @@
 // and component asked of it (see GameObject); LoadAllAssets gives none, since which assets a missing
 // bundle held is not known. A prefab's view, where a job needs one (a screen whose code walks the children
 // its prefab holds), is the bundle file itself in its plainest form: a text file at the bundle's path, one
-// line a path of an object that the prefab holds (made at load, in that order); '#' starts a comment.
+// line a path of an object that the prefab holds (made at load, in that order) and what it holds (see Hold); '#'
+// starts a comment. A path ending in '/' is an object that holds just the children listed under it (a list the
+// code walks and then looks up other names in).
 // WWW does a real HTTP GET/POST (System.Net.Http) or reads a file:// URL.
 using System;
 using System.Collections.Generic;
@@ -51,14 +53,47 @@ namespace UnityEngine
 			var go = new GameObject(Path.GetFileNameWithoutExtension(name));
 			go.placeholder = true;
 			string section = null;
+			var closed = new List<GameObject>();
 			foreach (string line in view)
 			{
 				string child = line.Split('#')[0].Trim();
 				if (child.StartsWith("[")) section = child.Trim('[', ']');
-				else if (child.Length > 0 && section == go.name) go.transform.Find(child);
+				else if (child.Length > 0 && section == go.name)
+				{
+					var words = child.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					var made = Hold(go, words);
+					if (words[0].EndsWith("/")) closed.Add(made);
+				}
 			}
+			foreach (var c in closed) c.closed = true;
 			DontDestroyOnLoad(go);
 			return loaded[name] = go;
+		}
+
+		// One line of a view: the object's path ('.' is the asset itself), then what the prefab gave it: its
+		// components by class name (the game's with their references), its layer (layer=N), hidden (it starts
+		// inactive: a template the code clones, a part it shows when needed); a component
+		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData.
+		GameObject Hold(GameObject asset, string[] words)
+		{
+			var go = words[0] == "." ? asset : asset.transform.Find(words[0].TrimEnd('/')).gameObject;
+			for (int i = 1; i < words.Length; i++)
+			{
+				var pair = words[i].Split('=');
+				if (pair[0] == "layer") { go.layer = int.Parse(pair[1]); continue; }
+				if (pair[0] == "hidden") { go.active = false; continue; }
+				var c = go.GetOrMake(ComponentType(pair[0]));
+				if (pair.Length > 1) Messages.Send(c, "OnPrefabData", File.ReadAllText(Path.Combine(Path.GetDirectoryName(name), pair[1])));
+			}
+			return go;
+		}
+
+		static Type ComponentType(string name)
+		{
+			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (var t in assembly.IsDynamic ? Type.EmptyTypes : assembly.GetTypes())
+					if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return t;
+			throw new ArgumentException("no component class " + name);
 		}
 
 		public AssetBundleRequest LoadAssetAsync(string name)
