@@ -1,8 +1,10 @@
 // Stands in for the Unity engine (stubs/UnityEngine): animation, audio, particles and colliders. They keep
 // their values and play nothing. The clips are missing assets: every clip asked for is a placeholder of
-// length 0, so Animation.Play marks a clip playing for its length, i.e. not at all.
+// length 0, so Animation.Play marks a clip playing for its length, i.e. not at all; unless the prefab's view
+// gives the clip's length ("Animation=FILE", see OnPrefabData): a screen that stays up while its clip plays.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -18,7 +20,9 @@ namespace UnityEngine
 	{
 		internal AnimationClip() { }
 
-		public float length { get { return 0f; } }
+		internal float _length;
+
+		public float length { get { return _length; } }
 	}
 
 	public sealed class AnimationState : TrackedReference
@@ -39,6 +43,17 @@ namespace UnityEngine
 	{
 		[NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		[NonSerialized] AnimationClip _clip;
+		Dictionary<string, float> lengths = new Dictionary<string, float>(); // the prefab's clips that have a length
+
+		// The prefab's clips from its view ("Animation=FILE"): one a line, the clip's name and its length in seconds.
+		void OnPrefabData(string text)
+		{
+			foreach (var line in text.Split('\n'))
+			{
+				var words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 2) lengths[words[0]] = float.Parse(words[1], CultureInfo.InvariantCulture);
+			}
+		}
 
 		public bool playAutomatically { get; set; } = true;
 		public AnimationClip clip { get { return _clip ?? (_clip = new AnimationClip { name = name }); } }
@@ -49,7 +64,11 @@ namespace UnityEngine
 			{
 				AnimationState state;
 				if (!states.TryGetValue(name, out state))
-					states[name] = state = new AnimationState { clip = new AnimationClip { name = name } };
+				{
+					float length;
+					lengths.TryGetValue(name, out length);
+					states[name] = state = new AnimationState { clip = new AnimationClip { name = name, _length = length } };
+				}
 				return state;
 			}
 		}
