@@ -4,7 +4,7 @@ using ProtoBuf;
 
 namespace msgmodel
 {
-	[System.Serializable, ProtoContract(Name=@"Reward")]
+	[ProtoContract(Name=@"Reward")]
 	public partial class Reward : Extensible
 	{
 		[ProtoMember(1, Name=@"type")] public RewardType type { get; set; }
