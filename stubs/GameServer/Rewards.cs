@@ -1,11 +1,9 @@
 // The game server stand-in (not the game's server): rewards. GiveRewards puts rewards in a player's profile and shows
 // them to him the game's way, by DSCPushReward; a box among them is opened (BoxContents) and shown in a push of its own.
-using System;
 using System.Collections.Generic;
-using System.IO;
 using msgmodel;
 using obneto.game.model;
-using ProtoBuf;
+using obneto.game.tcp.pro;
 
 namespace GameServer
 {
@@ -55,25 +53,15 @@ namespace GameServer
 			}
 		}
 
-		// What a box of the box list (IBoxList, the client's own table) holds: its gold (coinNum).
-		static List<Reward> BoxContents(int boxId)
+		// What a box of the box list (IBoxList, the client's own table, from the data folder: see LoadTables) holds:
+		// its gold (coinNum).
+		List<Reward> BoxContents(int boxId)
 		{
+			LoadTables();
 			var contents = new List<Reward>();
-			IBoxList box = Table<IBoxLists>("IBoxLists").list.Find(row => row.shortId == boxId);
+			IBoxList box = ProtoItemManager.getIItem<IBoxList>(boxId);
 			if (box != null && box.coinNum > 0) contents.Add(new Reward { type = RewardType.RewardGold, num = box.coinNum });
 			return contents;
-		}
-
-		// A table of the game's data folder (src/StreamingAssets/Model/<name>.bytes of the checkout this was built in).
-		static T Table<T>(string name)
-		{
-			var dir = new DirectoryInfo(AppContext.BaseDirectory);
-			while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Game.sln"))) dir = dir.Parent;
-			string root = dir != null ? dir.FullName : Directory.GetCurrentDirectory();
-			using (Stream file = File.OpenRead(Path.Combine(root, "src", "StreamingAssets", "Model", name + ".bytes")))
-			{
-				return Serializer.Deserialize<T>(file);
-			}
 		}
 	}
 }
