@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using obneto.game;
+using obneto.game.tcp.pro;
 using Xunit;
 
 namespace Game.Tests
@@ -58,24 +58,15 @@ namespace Game.Tests
             return _received.Count(r => r == request);
         }
 
-        // 一帧一帧地跑，直到 screen 里出现 text(只显示一帧的东西)
-        static string WaitForFrame(TestGame game, string text, double seconds = 10)
-        {
-            var clock = Stopwatch.StartNew();
-            string screen;
-            while (!(screen = game.Run("screen")).Contains(text) && clock.Elapsed.TotalSeconds < seconds) game.Player.RunFrames(0);
-            Assert.Contains(text, screen);
-            return screen;
-        }
-
         // 开箱界面点到底：每点一下翻一张，最后一下关掉
         static void OpenTheBox(TestGame game, string contents)
         {
-            WaitForFrame(game, Box + "/anim/shu label \"" + contents + "\"");
+            game.WaitFor(Box + "/anim/shu label \"" + contents + "\"");
             Click(game, Box + "/bgbutton");
             game.WaitFor(Box + "/anim/ka_jiesuan_grid/ka_jiesuan(Clone)/bai/shu label \"" + contents + "\"");
             game.Player.RunFrames(0);
             Click(game, Box + "/bgbutton");
+            game.Player.RunFrames(0);
             Assert.DoesNotContain(Box, game.Run("screen"));
         }
 
@@ -132,10 +123,11 @@ namespace Game.Tests
             using (TestGame game = OpenMail())
             {
                 Click(game, Mail + "havemail/anniu_quanling");
-                string screen = WaitForFrame(game, Reward + "2/icon0/text label \"x200\"");
+                string screen = game.WaitFor(Reward + "2/icon0/text label \"x200\"");
                 Assert.Contains(Reward + "2/icon0 sprite zy_jinbi", screen);
+                Assert.Contains(Reward + "2/icon1 sprite zy_zuanshi", screen);
                 Assert.Contains(Reward + "2/icon1/text label \"x20\"", screen);
-                Assert.DoesNotContain(Box, screen);
+                Assert.DoesNotContain(Reward + "1", screen);
                 OpenTheBox(game, "x60");
                 game.WaitFor(Gold + "\"5260\"");
                 foreach (string cache in new[] { "cachedList", "boxList" })
@@ -143,6 +135,52 @@ namespace Game.Tests
                     Assert.Empty((IList)typeof(Manager).GetField(cache, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
                 }
                 Assert.False((bool)typeof(Manager).GetField("isShowCachedReward", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+            }
+        }
+        // 删除已读只删读过的无附件邮件和领过附件的邮件：未读的、附件没领的留下(客户端和替身的档案里都是)
+        [Fact]
+        public void DeleteReadKeepsUnreadAndUnclaimed()
+        {
+            using (TestGame game = OpenMail())
+            {
+                Click(game, PlainMail);
+                game.WaitFor(PlainMail + "/iconold");
+                Click(game, Mail + "havemail/anniu_shanchuyidu");
+                string screen = game.WaitFor(Opened + "title label \"A chest for you\"");
+                Assert.DoesNotContain("label \"Welcome\"", screen);
+                Assert.Contains(BoxMail + "/title label \"A chest for you\"", screen);
+                Assert.Contains(RewardMail + "/title label \"Compensation\"", screen);
+                Assert.DoesNotContain(PlainMail, screen);
+                Assert.Equal(new ulong[] { 3, 2 }, UserManager.GetUserProfile().mails.Select(m => m.uid));
+
+                // 退回封面再登录：替身的档案里也只剩这两封
+                Click(game, Hub + "/topRight/anim_topRight/anniu_shezhi");
+                Click(game, Hub + "/center/clickview/ui_shezhi(Clone)/center/anim_center/anniu_tuichu");
+                game.WaitFor("ui_cover(Clone)/buttonEnterGame");
+                Click(game, "ui_cover(Clone)/buttonEnterGame");
+                game.WaitFor(MailButton);
+                Click(game, MailButton);
+                screen = game.WaitFor(RewardMail + "/title label \"Compensation\"");
+                Assert.DoesNotContain(PlainMail, screen);
+            }
+        }
+
+        // 开箱界面开着时又来的奖励先缓存，箱子关了才显示 UIReward
+        [Fact]
+        public void ARewardWaitsForTheBox()
+        {
+            using (TestGame game = OpenMail())
+            {
+                Click(game, Mail + "havemail/anniu_lingqu");
+                game.WaitFor(Box + "/anim/shu label \"x60\"");
+                Click(game, RewardMail);
+                game.WaitFor(Mail + "havemail/anniu_lingqu");
+                Click(game, Mail + "havemail/anniu_lingqu");
+                game.WaitFor(Gold + "\"5260\"");
+                game.Player.RunFrames(0.5);
+                Assert.DoesNotContain("ui_jiangli_tanchu", game.Run("screen"));
+                OpenTheBox(game, "x60");
+                game.WaitFor(Reward + "2/icon0/text label \"x200\"");
             }
         }
     }

@@ -22,6 +22,7 @@ namespace Game.Tests
                 gateway.port = Server.Port;
                 gateway.gmURL = new UriBuilder(gateway.gmURL) { Port = Server.HttpPort }.Uri.AbsoluteUri;
             }
+            Manager.ClearData(); // 同一进程里前一局留下的玩家数据，像退回封面时那样清掉
             Player.Boot(run ?? NewRun());
         }
 
@@ -33,6 +34,8 @@ namespace Game.Tests
                 ProfileFile = RepoFile("stubs/GameServer/data/profile.json"),
                 NoticesFile = RepoFile("stubs/GameServer/data/notices.json"),
                 MailsFile = RepoFile("stubs/GameServer/data/mails.json"),
+                ParametersFile = RepoFile("stubs/GameServer/data/parameters.json"),
+                DataFolder = Player.DataFolder(),
             };
         }
 
