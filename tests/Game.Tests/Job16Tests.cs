@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using obneto.game;
@@ -38,14 +39,20 @@ namespace Game.Tests
             var game = new TestGame(options);
             game.WaitFor("ui_gateway(Clone)/buttonSelect");
             game.Run("click ui_gateway(Clone)/buttonSelect");
-            game.WaitFor("ui_gonggao(Clone)/anim/ban/an_ok");
-            game.Run("click ui_gonggao(Clone)/anim/ban/an_ok");
-            game.WaitFor("ui_cover(Clone)/buttonEnterGame");
-            game.Run("click ui_cover(Clone)/buttonEnterGame");
+            LogIn(game);
             Assert.Contains(MailButton + "/tishi", game.WaitFor(Gold + "\"5000\""));
             Click(game, MailButton);
             game.WaitFor(BoxMail + "/iconold");
             return game;
+        }
+
+        // 封面上连上服务器后点登录(游客)
+        static void LogIn(TestGame game)
+        {
+            game.WaitFor("ui_cover(Clone)/buttonEnterGame");
+            var clock = Stopwatch.StartNew();
+            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) game.Player.RunFrames(0.05);
+            Click(game, "ui_cover(Clone)/buttonEnterGame");
         }
 
         static void Click(TestGame game, string path)
@@ -156,8 +163,7 @@ namespace Game.Tests
                 // 退回封面再登录：替身的档案里也只剩这两封
                 Click(game, Hub + "/topRight/anim_topRight/anniu_shezhi");
                 Click(game, Hub + "/center/clickview/ui_shezhi(Clone)/center/anim_center/anniu_tuichu");
-                game.WaitFor("ui_cover(Clone)/buttonEnterGame");
-                Click(game, "ui_cover(Clone)/buttonEnterGame");
+                LogIn(game);
                 game.WaitFor(MailButton);
                 Click(game, MailButton);
                 screen = game.WaitFor(RewardMail + "/title label \"Compensation\"");

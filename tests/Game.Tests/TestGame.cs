@@ -66,6 +66,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            if (obneto.game.tcp.pro.TCP.isConnected) obneto.game.tcp.pro.TCP.Destroy(); // 先断开，免得客户端去重连已停的替身
             Server.Stop();
         }
     }
