@@ -11,6 +11,7 @@ namespace Game.Tests
     {
         public readonly GameServer.Server Server = new GameServer.Server();
         public readonly Player Player = new Player();
+        readonly System.Collections.Generic.List<Tuple<Gateway, int, string>> _gateways = new System.Collections.Generic.List<Tuple<Gateway, int, string>>();
 
         // options 的文件名相对仓库根目录；run 是运行目录(存档)，同一个 run 再启动就是老用户
         public TestGame(GameServer.ServerOptions options = null, string run = null)
@@ -19,6 +20,7 @@ namespace Game.Tests
             Server.Start(0, 0, options ?? Options());
             foreach (Gateway gateway in GatewayUtil.GetGateways())
             {
+                _gateways.Add(Tuple.Create(gateway, gateway.port, gateway.gmURL));
                 gateway.port = Server.Port;
                 gateway.gmURL = new UriBuilder(gateway.gmURL) { Port = Server.HttpPort }.Uri.AbsoluteUri;
             }
@@ -68,6 +70,11 @@ namespace Game.Tests
         {
             if (obneto.game.tcp.pro.TCP.isConnected) obneto.game.tcp.pro.TCP.Destroy(); // 先断开，免得客户端去重连已停的替身
             Server.Stop();
+            foreach (var g in _gateways) // 网关表是静态的：还原，别的测试照 README 的端口用它
+            {
+                g.Item1.port = g.Item2;
+                g.Item1.gmURL = g.Item3;
+            }
         }
     }
 }
