@@ -70,6 +70,7 @@ namespace Game.Tests
         {
             if (obneto.game.tcp.pro.TCP.isConnected) obneto.game.tcp.pro.TCP.Destroy(); // 先断开，免得客户端去重连已停的替身
             Server.Stop();
+            Manager.ClearData(); // 玩家数据也不留给后面的测试
             foreach (var g in _gateways) // 网关表是静态的：还原，别的测试照 README 的端口用它
             {
                 g.Item1.port = g.Item2;
