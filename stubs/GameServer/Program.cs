@@ -23,7 +23,7 @@ namespace GameServer
 					case "--mails": options.MailsFile = args[i + 1]; break;
 					case "--version": options.Version = args[i + 1]; break;
 					case "--parameters": options.ParametersFile = args[i + 1]; break;
-					case "--data": options.DataFolder = args[i + 1]; break;
+					case "--data": options.DataFolder = System.IO.Path.GetFullPath(args[i + 1]); break;
 					default: Console.Error.WriteLine(Usage); return 2;
 				}
 			}
