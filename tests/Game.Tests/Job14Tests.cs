@@ -267,7 +267,7 @@ namespace Game.Tests
                 Click(game, Social + "lefttag/icon_pifu/butn");
                 Click(game, Social + "chazhao/saoyisao/anniu/anniu_lan");
                 Assert.Contains(Message + "\"Not available yet\"", game.Run("screen"));
-                game.Player.RunFrames(0.1);
+                Until(game, () => !game.Run("screen").Contains(Message)); // 提示框放完它的动画才关
                 Click(game, Social + "chazhao/saoyisao/anniu/anniu_lv");
                 Assert.DoesNotContain(Message, game.Run("screen"));
 
