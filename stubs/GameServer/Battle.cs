@@ -64,7 +64,7 @@ namespace GameServer
 		void LoadTables()
 		{
 			if (ProtoItemManager.LaddersCount() > 0 || _options.DataFolder == null) return;
-			Application.SetFolders(_options.DataFolder, System.IO.Path.GetTempPath());
+			Application.SetFolders(System.IO.Path.GetFullPath(_options.DataFolder), System.IO.Path.GetTempPath());
 			IEnumerator load = ProtoItemManager.InitLocal();
 			while (load.MoveNext())
 			{
