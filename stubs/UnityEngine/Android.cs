@@ -1,12 +1,23 @@
 // Stands in for the Unity engine (stubs/UnityEngine): the Java bridge of Android builds. There is no Java
-// here: calls do nothing and CallStatic<T> answers default(T).
+// here: a static call goes to the stand-in registered for its Java class (a vendor SDK's Java side, stubs/SDK),
+// if any, else does nothing; CallStatic<T> answers default(T).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
-		public void CallStatic(string methodName, params object[] args) { }
+		// Java class name -> the stand-in of its static methods (method name, arguments).
+		public static readonly Dictionary<string, Action<string, object[]>> standIns = new Dictionary<string, Action<string, object[]>>();
+
+		internal string className;
+
+		public void CallStatic(string methodName, params object[] args)
+		{
+			Action<string, object[]> standIn;
+			if (className != null && standIns.TryGetValue(className, out standIn)) standIn(methodName, args);
+		}
 
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
 
@@ -15,6 +26,6 @@ namespace UnityEngine
 
 	public sealed class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) { }
+		public AndroidJavaClass(string className) { this.className = className; }
 	}
 }

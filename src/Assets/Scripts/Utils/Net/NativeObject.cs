@@ -22,5 +22,15 @@ namespace obneto.game
         {
             _callbacks[id] = json => callback();
         }
+
+        //原生消息到达(原生层按名字发来，如 SDK 的回答)：调用 key 下登记的回调
+        public static void OnMessage(string key, Dictionary<string, object> json)
+        {
+            Action<Dictionary<string, object>> callback;
+            if (_callbacks.TryGetValue(key, out callback))
+            {
+                callback(json);
+            }
+        }
     }
 }
