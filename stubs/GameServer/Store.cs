@@ -21,12 +21,15 @@ namespace GameServer
 		static readonly Random _random = new Random();
 		static ulong _uids = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() << 16; // uids of what the store gives
 
+		// A box of the player's ladder's store (ILadder.shopBox), for its price, or free when it is the gold box and its time has come.
 		[Answer]
 		void OpenBoxlist(Session session, CSOpenBoxlist open)
 		{
 			LoadTables();
 			User user = ProfileOf(session.player);
 			IBoxList box = ProtoItemManager.getIItem<IBoxList>(open.boxlistId);
+			ILadder ladder = user.ladderId > 0 ? ProtoItemManager.getIItem<ILadder>(user.ladderId) : ProtoItemManager.GetLadderByLevel(1);
+			if (box != null && (ladder == null || !ladder.shopBox.Contains(box.id))) box = null; // the store sells its ladder's boxes
 			var reply = new SCOpenBoxlist { code = ResponseCode.item_id_err };
 			lock (user)
 			{

@@ -59,9 +59,10 @@ namespace Game.Tests
             Manager.ClearData();
             TCP.ConnectAccountServer(false);
             if (_game == null) return;
-            _game.Dispose();
             var clock = Stopwatch.StartNew();
-            while (TCP.isConnected && clock.Elapsed.TotalSeconds < 5) _game.Player.RunFrames(0.05);
+            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 5) _game.Player.RunFrames(0.05);
+            _game.Dispose();
+            while (TCP.isConnected && clock.Elapsed.TotalSeconds < 10) _game.Player.RunFrames(0.05);
         }
 
         void Click(string path)
