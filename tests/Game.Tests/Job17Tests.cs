@@ -133,6 +133,7 @@ namespace Game.Tests
             _game.WaitFor(Boxes + "item0/time label \"Free in 0");
 
             // 计时没到：再开要付表里的 100 金币
+            WaitGone("ui_tanchu_baoxianggoumai(Clone)");
             Click(Boxes + "item0");
             Click("ui_tanchu_baoxianggoumai(Clone)/anim/pannel1/an_goumai");
             ClickThroughRewards();
@@ -153,7 +154,7 @@ namespace Game.Tests
             Assert.Contains(Preview + "name label \"Red coat\"", _game.Run("screen"));
             Click(Preview + "anniu_goumai");
             _game.WaitFor(skins + "item(Clone)#2/yigoumai");
-            Assert.Contains(Diamonds + "\"200\"", _game.Run("screen"));
+            Assert.Contains(Diamonds + "\"200\"", WaitGone("ui_store_pifu_yulan(Clone)"));
 
             Click(skins + "item(Clone)#2");
             Click(Preview + "anniu_shiyong");
@@ -274,6 +275,7 @@ namespace Game.Tests
             Click(Slots + "bx_wei0");
             Click(Chest + "jiesuo/an_jiesuo_goumai");
             _game.WaitFor(Slots + "bx_wei0/jiesuozhong/ziyuan_txt label \"18\"");
+            WaitGone("ui_tanchu_baoxiangkai(Clone)");
             Click(Slots + "bx_wei0");
             Assert.Contains(Chest + "lijidakai1/an_jiesuo_goumai/zy_shu label \"18\"", _game.Run("screen"));
             Click(Chest + "lijidakai1/an_jiesuo_goumai");
