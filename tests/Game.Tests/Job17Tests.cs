@@ -26,7 +26,7 @@ namespace Game.Tests
         readonly ConcurrentQueue<string> _received = new ConcurrentQueue<string>();
         TestGame _game;
 
-        // 登录到主界面；profile 改动 README 的模板档案
+        // 封面连上服务器后登录(游客)到主界面；profile 改动 README 的模板档案
         void LogIn(Func<string, string> profile = null)
         {
             string file = TestGame.RepoFile("stubs/GameServer/data/profile.json");
@@ -43,9 +43,9 @@ namespace Game.Tests
             _game = new TestGame(options);
             _game.WaitFor("ui_gateway(Clone)/buttonSelect");
             Click("ui_gateway(Clone)/buttonSelect");
-            _game.WaitFor("ui_gonggao(Clone)/anim/ban/an_ok");
-            Click("ui_gonggao(Clone)/anim/ban/an_ok");
             _game.WaitFor("ui_cover(Clone)/buttonEnterGame");
+            var clock = Stopwatch.StartNew();
+            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) _game.Player.RunFrames(0.05);
             Click("ui_cover(Clone)/buttonEnterGame");
             _game.WaitFor(Hub + "/topLeft/anim_topLeft/info/mingzi label \"Player\"");
         }
