@@ -1,7 +1,9 @@
 // The game server stand-in (not the game's server): rewards. GiveRewards puts rewards in a player's profile and shows
 // them to him the game's way, by DSCPushReward; a box among them is opened (BoxContents) and shown in a push of its own.
 using System.Collections.Generic;
+using System.Linq;
 using msgmodel;
+using obneto.game;
 using obneto.game.model;
 using obneto.game.tcp.pro;
 
@@ -9,11 +11,11 @@ namespace GameServer
 {
 	public partial class Server
 	{
-		// rewards: gold, diamonds, cups, boxes; boxId: the box they came out of (0: none). The profile's new gold,
-		// diamonds and cups go out first (DSCUserBase), then the rewards to show.
-		void GiveRewards(ulong player, List<Reward> rewards, int boxId)
+		// rewards: gold, diamonds, cups, cards, boxes; boxId: the box they came out of (0: none). They reach the profile
+		// (Give: the profile's changes go out first), then the rewards to show.
+		void GiveRewards(Session session, List<Reward> rewards, int boxId)
 		{
-			User user = ProfileOf(player);
+			User user = ProfileOf(session.player);
 			if (user == null || rewards.Count == 0) return;
 			var pushes = new List<DSCPushReward> { new DSCPushReward { boxId = boxId } };
 			foreach (Reward reward in rewards)
@@ -30,37 +32,29 @@ namespace GameServer
 					pushes.Add(box);
 				}
 			}
-			var money = new User();
-			lock (_profiles)
+			lock (user)
 			{
-				foreach (DSCPushReward push in pushes)
-				{
-					foreach (Reward reward in push.pushRewards)
-					{
-						if (reward.type == RewardType.RewardGold) user.gold += reward.num;
-						else if (reward.type == RewardType.RewardDiamond) user.diamond += reward.num;
-						else if (reward.type == RewardType.RewardCup) user.cup += reward.num;
-					}
-				}
-				money.gold = user.gold;
-				money.diamond = user.diamond;
-				money.cup = user.cup;
+				Give(session, user, pushes.SelectMany(push => push.pushRewards).ToList(), new User());
 			}
-			Push(player, new DSCUserBase { user = money });
 			foreach (DSCPushReward push in pushes)
 			{
-				if (push.pushRewards.Count > 0) Push(player, push);
+				if (push.pushRewards.Count > 0) Send(session, push);
 			}
 		}
 
 		// What a box of the box list (IBoxList, the client's own table, from the data folder: see LoadTables) holds:
-		// its gold (coinNum).
+		// its gold (coinNum) and its cards of each colour (chipNum of them in all).
 		List<Reward> BoxContents(int boxId)
 		{
 			LoadTables();
 			var contents = new List<Reward>();
 			IBoxList box = ProtoItemManager.getIItem<IBoxList>(boxId);
-			if (box != null && box.coinNum > 0) contents.Add(new Reward { type = RewardType.RewardGold, num = box.coinNum });
+			if (box == null) return contents;
+			contents.Add(new Reward { type = RewardType.RewardGold, num = box.coinNum });
+			Cards(contents, EnumColor.Bule, box.blueChipNum, 1);
+			Cards(contents, EnumColor.Purple, box.purpleChipNum, 1);
+			Cards(contents, EnumColor.Orange, box.orangeChipNum, 1);
+			Cards(contents, EnumColor.White, box.chipNum - box.blueChipNum - box.purpleChipNum - box.orangeChipNum, 1);
 			return contents;
 		}
 	}

@@ -39,11 +39,7 @@ namespace GameServer
 				if (reply.code == ResponseCode.success)
 				{
 					if (free) user.freeStoreBoxTime = now + FreeBoxSeconds;
-					reply.boxRewardList.Add(new Reward { type = RewardType.RewardGold, num = box.coinNum });
-					Cards(reply.boxRewardList, EnumColor.Bule, box.blueChipNum, 1);
-					Cards(reply.boxRewardList, EnumColor.Purple, box.purpleChipNum, 1);
-					Cards(reply.boxRewardList, EnumColor.Orange, box.orangeChipNum, 1);
-					Cards(reply.boxRewardList, EnumColor.White, box.chipNum - box.blueChipNum - box.purpleChipNum - box.orangeChipNum, 1);
+					reply.boxRewardList.AddRange(BoxContents(box.shortId));
 					Give(session, user, reply.boxRewardList, new User { freeStoreBoxTime = user.freeStoreBoxTime });
 				}
 			}
@@ -105,9 +101,8 @@ namespace GameServer
 			Send(session, reply);
 		}
 
-		// Skins: bought with what their row asks (gold, diamonds or their cards), once.
-		[Answer]
-		void Buy(Session session, CSBuy buy)
+		// Skins (CSBuy of a skin, see Units.cs): bought with what their row asks (gold, diamonds or their cards), once.
+		void BuySkin(Session session, CSBuy buy)
 		{
 			LoadTables();
 			User user = ProfileOf(session.player);
@@ -255,13 +250,14 @@ namespace GameServer
 				|| ProtoItemManager.getGroup<List<IUnitSkin>>("IUnitSkins").Any(s => s.chipItem == item);
 		}
 
-		// The rewards into the profile and to the client: the cards, then gold, diamonds and the changed fields of changes.
+		// The rewards into the profile and to the client: the cards, then gold, diamonds, cups and the changed fields of changes.
 		void Give(Session session, User user, List<Reward> rewards, User changes)
 		{
 			foreach (Reward reward in rewards)
 			{
 				if (reward.type == RewardType.RewardGold) user.gold += reward.num;
 				else if (reward.type == RewardType.RewardDiamond) user.diamond += reward.num;
+				else if (reward.type == RewardType.RewardCup) changes.cup = user.cup += reward.num;
 				else if (reward.type == RewardType.RewardItem)
 				{
 					Item item = user.items.Find(i => i.itemId == reward.id);

@@ -2,7 +2,7 @@
 // and upgrading one (CSLevelUpUnit) cost what the game's tables (--data) say: IUnit/IKing chipNum cards and coin
 // gold by the row's shopping type, upgradeChip and upgradeCoin[level - 1]; a shortfall is refused with its code.
 // Changing the king (CSChangeKing) takes an owned one. The profile's changed rows reach the client as it merges them
-// (DSCPItemArray, DSCUserBase) before the reply. CSBuy of a skin or emoji (the store's) gets the generic answer here.
+// (DSCPItemArray, DSCUserBase) before the reply. CSBuy of a skin is the store's (Store.cs); of an emoji, the generic answer.
 using System;
 using System.Collections.Generic;
 using msgmodel;
@@ -16,6 +16,11 @@ namespace GameServer
 		[Answer]
 		void Buy(Session session, CSBuy buy)
 		{
+			if (buy.type == CSBuy.Type.skin)
+			{
+				BuySkin(session, buy);
+				return;
+			}
 			if (buy.type != CSBuy.Type.king && buy.type != CSBuy.Type.Soldier)
 			{
 				Send(session, Messages.Answer(typeof(SCBuy), buy));

@@ -65,11 +65,15 @@ namespace Game.Tests
             return _received.Count(r => r == request);
         }
 
-        // 开箱界面点到底：每点一下翻一张，最后一下关掉
+        // 开箱界面点到底：每点一下翻一张(金币和卡牌)，都翻完了再点一下关掉
         static void OpenTheBox(TestGame game, string contents)
         {
             game.WaitFor(Box + "/anim/shu label \"" + contents + "\"");
-            Click(game, Box + "/bgbutton");
+            for (int card = 0; card < 10 && !game.Run("screen").Contains(Box + "/anim/ka_jiesuan_grid/ka_jiesuan(Clone)"); card++)
+            {
+                Click(game, Box + "/bgbutton");
+                game.Player.RunFrames(0.1);
+            }
             game.WaitFor(Box + "/anim/ka_jiesuan_grid/ka_jiesuan(Clone)/bai/shu label \"" + contents + "\"");
             game.Player.RunFrames(0);
             Click(game, Box + "/bgbutton");

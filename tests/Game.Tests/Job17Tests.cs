@@ -13,6 +13,7 @@ namespace Game.Tests
     // 问题17，任务15-19：商城宝箱、皮肤、钻石、金币，战斗宝箱。像 player 一样启动并登录(README 的数据文件)，服务器替身在同一进程
     public class Job17Tests : IDisposable
     {
+        const int TemplateCards = 15 + 5 + 10 + 30; // the template profile's cards (stubs/GameServer/data/profile.json)
         const string Hub = "ui_zhujiemian(Clone)";
         const string Diamonds = Hub + "/topRight/anim_topRight/ziyuan/zuan/shu label ";
         const string Gold = Hub + "/topRight/anim_topRight/ziyuan/jinbi/shu label ";
@@ -126,7 +127,7 @@ namespace Game.Tests
             Assert.Contains("/bai/name label \"Gold\"", screen);
             Assert.Contains("/bai/shu label \"x60\"", screen);
             UserProfile user = UserManager.GetUserProfile();
-            Assert.Equal(20, user.items.Sum(i => i.num));
+            Assert.Equal(TemplateCards + 20, user.items.Sum(i => i.num));
             Assert.Equal(5060, user.gold);
             CloseRewards();
             _game.WaitFor(Gold + "\"5060\"");
@@ -268,7 +269,7 @@ namespace Game.Tests
             Click(Slots + "bx_wei1");
             screen = ClickThroughRewards();
             Assert.Contains("/bai/shu label \"x20\"", screen);
-            Assert.Equal(10, UserManager.GetUserProfile().items.Sum(i => i.num));
+            Assert.Equal(TemplateCards + 10, UserManager.GetUserProfile().items.Sum(i => i.num));
             CloseRewards();
             _game.WaitFor(Slots + "bx_wei1/kong_txt");
 
@@ -281,7 +282,7 @@ namespace Game.Tests
             Click(Chest + "lijidakai1/an_jiesuo_goumai");
             ClickThroughRewards();
             Assert.Equal(500 - 18, UserManager.GetUserProfile().diamond);
-            Assert.Equal(10 + 15, UserManager.GetUserProfile().items.Sum(i => i.num));
+            Assert.Equal(TemplateCards + 10 + 15, UserManager.GetUserProfile().items.Sum(i => i.num));
         }
     }
 }
