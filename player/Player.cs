@@ -19,6 +19,7 @@ public class Player
 {
 	const double FrameSeconds = 1.0 / 60;
 	const int TouchId = 0;
+	const double DragHold = 1; // seconds a drag holds at its end before the release (a stick is read while held)
 	static bool hooked;
 
 	// The game's data folder: src/StreamingAssets of the checkout this program was built in.
@@ -86,16 +87,13 @@ public class Player
 			case "screen":
 				return Screen();
 			case "click":
-				return words.Length < 2 ? "usage: click PATH" : Click(words[1]);
+				var at = words.Length == 3 ? Offset(words[2]) : Vector2.zero;
+				return words.Length < 2 || float.IsNaN(at.x) ? "usage: click PATH [DX DY]" : Click(words[1], at);
 			case "type":
 				return words.Length < 2 ? "usage: type PATH TEXT" : Type(words[1], words.Length > 2 ? words[2] : "");
 			case "drag":
-				var d = words.Length == 3 ? words[2].Split(' ') : new string[0];
-				float dx, dy;
-				if (d.Length != 2 || !float.TryParse(d[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
-					|| !float.TryParse(d[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
-					return "usage: drag PATH DX DY";
-				return Drag(words[1], new Vector2(dx, dy));
+				var delta = words.Length == 3 ? Offset(words[2]) : new Vector2(float.NaN, 0);
+				return float.IsNaN(delta.x) ? "usage: drag PATH DX DY" : Drag(words[1], delta);
 			case "key":
 				if (words.Length != 2 || words[1] != "escape") return "usage: key escape";
 				Input.PressKey(KeyCode.Escape);
@@ -193,12 +191,24 @@ public class Player
 		UICamera.GetTouch(TouchId, true).pos = position;
 	}
 
-	// What NGUI's UICamera sends for a tap.
-	string Click(string path)
+	// "DX DY" in pixels; x is NaN if it is not that.
+	static Vector2 Offset(string text)
+	{
+		var d = text.Split(' ');
+		float dx, dy;
+		if (d.Length != 2 || !float.TryParse(d[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+			|| !float.TryParse(d[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+			return new Vector2(float.NaN, 0);
+		return new Vector2(dx, dy);
+	}
+
+	// What NGUI's UICamera sends for a tap (offset pixels off the object's middle).
+	string Click(string path, Vector2 offset)
 	{
 		var t = Find(path);
 		if (t == null) return "no such object: " + path;
-		Touch(ScreenPosition(t));
+		var at = ScreenPosition(t);
+		Touch(new Vector2(at.x + offset.x, at.y + offset.y));
 		t.SendMessage("OnPress", true);
 		t.SendMessage("OnPress", false);
 		t.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -226,6 +236,7 @@ public class Player
 		t.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
 		Touch(new Vector2(start.x + delta.x, start.y + delta.y));
 		t.SendMessage("OnDrag", delta);
+		RunFrames(DragHold);
 		t.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
 		t.SendMessage("OnPress", false);
 		return "";

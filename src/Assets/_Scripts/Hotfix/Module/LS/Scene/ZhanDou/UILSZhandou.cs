@@ -175,6 +175,10 @@ namespace obneto.game.ls {
                 }
             }
 
+            _zhenxingGo = _info.zhenxingInfo.gameObject;
+            _zhenxing = _zhenxingGo.GetComponent<UILSZhenxing>();
+            _zhenxing.Init(this, _info.zhenxingInfo);
+
             UpdateScore();
             UpdateLiveCount();
             InitHanhua();
