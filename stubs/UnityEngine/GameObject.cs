@@ -13,7 +13,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool active = true, keep, placeholder;
+		internal bool active = true, keep, placeholder, closed; // closed: a view listed all its children
 		readonly Transform _transform;
 
 		public GameObject(string name)
