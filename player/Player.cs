@@ -56,7 +56,7 @@ public class Player
 		root.AddComponent<UIPanel>();
 		var camera = new GameObject("Camera");
 		camera.layer = 5;
-		camera.AddComponent<Camera>();
+		camera.AddComponent<Camera>().orthographicSize = UnityEngine.Screen.height / 2f; // a world unit is a pixel, as NGUI's root makes it
 		camera.transform.SetParent(root.transform, false);
 	}
 

@@ -16,7 +16,7 @@ namespace Game.Tests
     // 战斗的规则: 伤害矩阵, 阵型的位置, 本地战斗的帧
     public class BattleTests
     {
-        static void LoadTables()
+        internal static void LoadTables()
         {
             string root = Directory.GetCurrentDirectory();
             while (!File.Exists(Path.Combine(root, "Game.sln")))

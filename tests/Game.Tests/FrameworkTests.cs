@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using obneto.game;
 using UnityEngine;
@@ -82,13 +83,15 @@ namespace Game.Tests
         public void PoolsGiveBackAFinishedSound()
         {
             var sound = new AssetName("battle/sound", "zd_eat");
+            Transform pool = Pools.audioPool.transform;
             Pools.SpawnSound(sound, Vector3.zero);
-            Assert.Equal(1, Pools.audioPool.transform.childCount);
+            int count = pool.childCount; // 之前的战斗可能在池里预先放了一些
+            Assert.Single(pool.Cast<Transform>(), t => t.gameObject.activeSelf);
             RunFrames(0.3f);
-            Assert.False(Pools.audioPool.transform.GetChild(0).gameObject.activeSelf);
+            Assert.DoesNotContain(pool.Cast<Transform>(), t => t.gameObject.activeSelf);
             Pools.SpawnSound(sound, Vector3.zero);
-            Assert.Equal(1, Pools.audioPool.transform.childCount);
-            Assert.True(Pools.audioPool.transform.GetChild(0).gameObject.activeSelf);
+            Assert.Equal(count, pool.childCount);
+            Assert.Single(pool.Cast<Transform>(), t => t.gameObject.activeSelf);
         }
 
         // 异步加载从包里取到资源后在下一帧交给回调

@@ -41,11 +41,12 @@ namespace obneto.game
 
 		private static SpawnPool _poolParticle, _poolBullet, _poolAgentCache, _poolAgentCacheAir, _poolHunCache, _poolOverlap, _aiPool, _poolBgAnim2;
 
+		// 战斗的池子在场景里: 离开场景时随它销毁 (池里对象的预制体随包卸载了, 下一场是新的)
 		private static SpawnPool GetPool(ref SpawnPool pool, string name)
 		{
 			if (!pool)
 			{
-				pool = CreatePool(name);
+				pool = new GameObject(name).AddComponent<SpawnPool>();
 			}
 			return pool;
 		}
