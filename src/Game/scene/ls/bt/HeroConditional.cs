@@ -32,6 +32,16 @@ namespace obneto.game.ls.bt
         }
     }
 
+    /// <summary>死了 (血没了, 或自爆等强制死亡)</summary>
+    [TaskCategory("ls")]
+    public class IsDead : HeroConditional
+    {
+        public override TaskStatus OnUpdate()
+        {
+            return Status(heroAgent.heroData.isDead);
+        }
+    }
+
     /// <summary>点了地面 (CommandPos Click), 还没走 (MoveToClick 取走)</summary>
     [TaskCategory("ls")]
     public class TouchClick : HeroConditional
