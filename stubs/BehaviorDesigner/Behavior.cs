@@ -85,9 +85,14 @@ namespace BehaviorDesigner.Runtime
             }
         }
 
+        /// <summary>A destroyed object's tree is dropped: its tasks are not ended (what they act on went with it).</summary>
         protected virtual void OnDestroy()
         {
-            DisableBehavior();
+            if (_root != null)
+            {
+                BehaviorManager.Remove(this);
+                _root = null;
+            }
         }
     }
 

@@ -116,7 +116,7 @@ namespace UnityEngine
 		// In the missing prefab the editor set the component's references: here each public or [SerializeField]
 		// field of a GameObject or component type gets a placeholder child named after the field (and its
 		// component), or the object of that name the view placed below (depth first); an array of them gets the
-		// children of that object, in order (none without it). A [Serializable] class of the game's is filled the
+		// children of that object, in order (none without it). A [Serializable] class or struct of the game's is filled the
 		// same way from its object's children; a clip (an asset) is a blank one named after the field. Then the
 		// component wakes. A GameObject field is one the code shows and hides itself (the buttons and logos a
 		// screen picks from): a child made for it starts hidden.
@@ -136,8 +136,8 @@ namespace UnityEngine
 				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || f.IsNotSerialized) continue;
 				var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
 				if (f.FieldType == typeof(AnimationClip)) { f.SetValue(target, new AnimationClip { name = f.Name }); continue; }
-				bool inline = t.IsClass && t.IsSerializable && t.Assembly != typeof(GameObject).Assembly && !typeof(Object).IsAssignableFrom(t)
-					&& t.GetConstructor(Type.EmptyTypes) != null && !f.FieldType.IsGenericType;
+				bool inline = t.IsSerializable && !t.IsPrimitive && !t.IsEnum && t.Assembly != typeof(GameObject).Assembly && !typeof(Object).IsAssignableFrom(t)
+					&& (t.IsValueType || t.GetConstructor(Type.EmptyTypes) != null) && !f.FieldType.IsGenericType;
 				if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t) && !inline) continue;
 				var placed = _transform.FindPath(f.Name, false) ?? Placed(_transform, f.Name);
 				if (f.FieldType.IsArray)

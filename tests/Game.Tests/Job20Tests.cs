@@ -185,8 +185,8 @@ namespace Game.Tests
             }
         }
 
-        // 任务36: 练习里点地面和拖摇杆走, 阵型点和拖, 按攻击, 队长技能, 表情, 点敌人集火: 各自的命令执行了; 机器人自己走;
-        // HUD 的时间在走, 吃魂的组有了分数
+        // 任务36: 练习里点地面和拖摇杆走, 阵型点和拖, 按攻击, 队长技能 (点和拖着瞄), 表情, 点敌人集火: 各自的命令执行了;
+        // 机器人自己走; HUD 的时间在走, 吃魂的组有了分数; 全组死了在死亡界面复活
         [Fact]
         public void ControlTheBattle()
         {
@@ -236,6 +236,17 @@ namespace Game.Tests
                 string after = game.player.Run("screen");
                 Assert.NotEqual(Label(before, Hud + "topTime"), Label(after, Hud + "topTime"));
                 Assert.Contains(after.Split('\n').Where(l => l.Contains("/root/labelScore label")), l => l != l.Split('"')[0] + "\"0\"");
+
+                // 队长死了全组死, 死亡界面里复活
+                GroupCtrl mine = Manager.groupCtrlInCtrl;
+                mine.DeadFromForce(mine.captain);
+                game.WaitFor("ui_zhandou_siwang3(Clone)/buttonFuhuo");
+                Assert.Equal(0, mine.heroCount);
+                game.player.Run("click ui_zhandou_siwang3(Clone)/buttonFuhuo");
+                var clock = Stopwatch.StartNew();
+                while (mine.heroCount == 0 && clock.Elapsed.TotalSeconds < 5) game.player.RunFrames(0.1);
+                Assert.Contains("GroupOper Revive", Commands());
+                Assert.True(mine.captain && mine.captain.isCaptain);
             }
         }
 
