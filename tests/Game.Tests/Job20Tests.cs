@@ -104,6 +104,10 @@ namespace Game.Tests
                 {
                     if (battleTime != 0) ProtoItemManager.getIItem<IScene>("塑料关卡-1").battleTime = battleTime;
                     LSSetting.DebugReplay = false;
+                    // 进程里的游戏回到新启动的样子 (同 Job13Tests): 清掉登录的数据, 连接回到登录服
+                    obneto.game.Manager.ClearData();
+                    UIMainGuide.IsGuiding = false;
+                    TCP.ConnectAccountServer(false);
                     server.Stop();
                 }
             }
