@@ -23,31 +23,28 @@ namespace Game.Tests
         const string Jieshu = "ui_zhandoujieshu2(Clone)/";
         const string Paiming = "ui_zhandoujieshu_ninpaiming(Clone)/";
 
-        // 登录到大厅的一局游戏: 服务器替身 (README 启动时的文件) 记下它收发的消息
+        // 登录到大厅的一局游戏 (TestGame: 服务器替身在空闲端口, README 启动时的文件): 替身记下它收发的消息
         sealed class Game : IDisposable
         {
-            public readonly Player player = new Player();
-            readonly GameServer.Server server = new GameServer.Server();
+            readonly TestGame game;
+            public readonly Player player;
             readonly List<string> log = new List<string>();
             int battleTime;
 
             public Game()
             {
-                string data = Path.Combine(Path.GetDirectoryName(Player.DataFolder()), "..", "stubs", "GameServer", "data");
-                server.Start(6666, 8080, new GameServer.ServerOptions
-                {
-                    ProfileFile = Path.Combine(data, "profile.json"),
-                    ParametersFile = Path.Combine(data, "parameters.json"),
-                    DataFolder = Player.DataFolder(),
-                    Log = line => { lock (log) log.Add(line); },
-                });
+                GameServer.ServerOptions options = TestGame.Options();
+                options.NoticesFile = options.MailsFile = null;
+                options.Log = line => { lock (log) log.Add(line); };
+                game = new TestGame(options);
+                player = game.Player;
                 try
                 {
-                    player.Boot(Path.Combine(Path.GetTempPath(), "job20-" + Guid.NewGuid().ToString("N")));
                     WaitFor("ui_gateway(Clone)/buttonSelect");
                     player.Run("click ui_gateway(Clone)/buttonSelect");
                     WaitFor("ui_cover(Clone)/buttonEnterGame");
-                    player.RunFrames(1);
+                    var clock = Stopwatch.StartNew(); // 封面连上登录服之前点登录, CSLogin 发不出去
+                    while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) player.RunFrames(0.05);
                     player.Run("click ui_cover(Clone)/buttonEnterGame");
                     const string naming = "ui_tanchu_qiming(Clone)/anim/pannel/anniu_shiyong"; // 没名字的新用户先取名
                     if (WaitFor(naming + "|" + Fight + "ziyou_anim/ziyou").Contains(naming)) player.Run("click " + naming);
@@ -104,11 +101,7 @@ namespace Game.Tests
                 {
                     if (battleTime != 0) ProtoItemManager.getIItem<IScene>("塑料关卡-1").battleTime = battleTime;
                     LSSetting.DebugReplay = false;
-                    // 进程里的游戏回到新启动的样子 (同 Job13Tests): 清掉登录的数据, 连接回到登录服
-                    obneto.game.Manager.ClearData();
-                    UIMainGuide.IsGuiding = false;
-                    TCP.ConnectAccountServer(false);
-                    server.Stop();
+                    game.Dispose();
                 }
             }
         }
