@@ -48,7 +48,7 @@ namespace obneto.game
             ILadder ladder = list[ladderIndex];
             Transform trans = go.transform;
             LadderInfoLogic.InitLadderLabel(trans.Find("duanwei").gameObject, ladder, 5, 0, null, null);
-            ISeasonReward reward = ProtoItemManager.getIItem<ISeasonReward>(_season_rewards[ladder.shortId]);
+            ISeasonReward reward = _season_rewards != null && _season_rewards.TryGetValue(ladder.shortId, out int rewardId) ? ProtoItemManager.getIItem<ISeasonReward>(rewardId) : null;
             if (reward != null)
             {
                 for (int i = 0; i < 3; i++)

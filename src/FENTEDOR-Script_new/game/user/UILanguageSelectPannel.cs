@@ -68,6 +68,7 @@ namespace obneto.game
                 SCUpdateLanguage scLang = (SCUpdateLanguage)scMsg.GetSCProtoB();
                 if (scLang.code == ResponseCode.success)
                 {
+                    UserManager.GetUserProfile().lang = type;
                     LanguageUtil.UpdateLocallangdata();
                     Debug.Log($"更换语言成功，当前玩家语言版本{UserManager.GetUserProfile().lang}");
                     if (callback != null)

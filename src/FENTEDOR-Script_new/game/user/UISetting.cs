@@ -253,7 +253,7 @@ namespace obneto.game
             Const.IsYinyueOn = swit.isOn;
             if (swit.isOn)
             {
-                Pools.SpawnMusic("music/bg_fengmian",true);
+                Pools.SpawnMusic("music/bg_zhujiemian",true);
             }
             else
             {

@@ -184,7 +184,7 @@ namespace obneto.game
         }
         void ButtonLastseasonCloseClick(GameObject go)
         {
-            int selectIndex = uiLefttag.selectIndex * LeftTagWeights + uiToptagDuanweiziyou.selectIndex;
+            int selectIndex = uiLefttag.selectIndex * LeftTagWeights + (uiLefttag.selectIndex == 1 ? uiToptagDuanweituanzhan : uiToptagDuanweiziyou).selectIndex;
             Updatecenter(selectIndex);
         }
         void ButtonLastseasonClick(GameObject go)
