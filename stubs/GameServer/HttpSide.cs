@@ -16,6 +16,8 @@ namespace GameServer
 		readonly List<Notice> _notices;
 		readonly Action<string> _log;
 		HttpListener _listener;
+		// Actions the TCP side answers itself, from their parameters.
+		public readonly Dictionary<string, Func<JsonObject, JsonObject>> Answers = new Dictionary<string, Func<JsonObject, JsonObject>>();
 
 		public HttpSide(List<Notice> notices, Action<string> log)
 		{
@@ -87,20 +89,23 @@ namespace GameServer
 			context.Response.Close();
 		}
 
-		// An action's answer: success, its parameters copied over; CoverNoticeAction adds the notices of the notices file
-		// newer (startTime) than the client's coverNTime, and the newest time as coverNTime, so a seen notice comes once.
+		// An action's answer: its own (Answers), or success with its parameters copied over; CoverNoticeAction adds the
+		// cover notices of the notices file newer (startTime) than the client's coverNTime, and the newest time as
+		// coverNTime, so a seen notice comes once.
 		JsonNode Action(JsonNode action)
 		{
 			string name = (string)action["name"];
 			_log("<- http " + name);
 			var data = action["params"] is JsonObject parameters ? (JsonObject)parameters.DeepClone() : new JsonObject();
+			Func<JsonObject, JsonObject> answer;
+			if (Answers.TryGetValue(name, out answer)) return answer(data);
 			if (name == "CoverNoticeAction")
 			{
 				int seen = data["coverNTime"] == null ? 0 : int.Parse(data["coverNTime"].ToString()), newest = seen;
 				var notices = new JsonArray();
 				foreach (Notice notice in _notices)
 				{
-					if (notice.startTime <= seen) continue;
+					if (notice.startTime <= seen || notice.type != Notice.NoticeType.CoverNotice) continue;
 					notices.Add(Convert.ToBase64String(Messages.Bytes(notice)));
 					newest = Math.Max(newest, notice.startTime);
 				}

@@ -6,7 +6,7 @@ namespace GameServer
 {
 	static class Program
 	{
-		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION] [--parameters FILE] [--data FOLDER]";
+		const string Usage = "usage: GameServer [--port 6666] [--http 8080] [--profile FILE] [--notices FILE] [--mails FILE] [--version VERSION] [--parameters FILE] [--data FOLDER] [--season FILE]";
 
 		static int Main(string[] args)
 		{
@@ -24,6 +24,7 @@ namespace GameServer
 					case "--version": options.Version = args[i + 1]; break;
 					case "--parameters": options.ParametersFile = args[i + 1]; break;
 					case "--data": options.DataFolder = args[i + 1]; break;
+					case "--season": options.SeasonFile = args[i + 1]; break;
 					default: Console.Error.WriteLine(Usage); return 2;
 				}
 			}

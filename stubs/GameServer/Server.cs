@@ -19,6 +19,7 @@ namespace GameServer
 		public string Version;       // required client version; CSLogin with another one gets version_err
 		public string ParametersFile; // the server's settings of DSCGClientParameter: JSON of msgmodel.GClientParameter
 		public string DataFolder;    // the game's data folder (its tables: ladders, honours) for battle results
+		public string SeasonFile;    // the season: JSON of GameServer.Season (Season.cs)
 		public Action<string> Log = line => { };
 	}
 
@@ -60,6 +61,7 @@ namespace GameServer
 			_listener.Start();
 			Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
 			_http = new HttpSide(Messages.Load<List<Notice>>(options.NoticesFile), options.Log);
+			_http.Answers["RedPacketToMoneyAction"] = RedPacketToMoney;
 			HttpPort = _http.Start(httpPort);
 			new Thread(Accept) { IsBackground = true }.Start();
 			options.Log("game server stand-in: tcp 127.0.0.1:" + Port + ", http 127.0.0.1:" + HttpPort);
@@ -168,9 +170,12 @@ namespace GameServer
 		{
 			bool created;
 			User user = Profile(load.player_guid, load.lang, out created);
+			List<IProtoObject> pushes = Season(user);
+			pushes.AddRange(Notices(user));
 			session.player = load.player_guid;
 			lock (_online) _online[load.player_guid] = session;
 			Send(session, new SCLoadPlayerData { user_data = user, type = created ? 0 : 1 });
+			foreach (IProtoObject push in pushes) Send(session, push);
 		}
 
 		[Answer]
