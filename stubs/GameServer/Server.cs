@@ -95,10 +95,10 @@ namespace GameServer
 		// Client frames: [u16 length incl. itself][u32 msgId][u16 length-2][4 reserved][protobuf body].
 		void Serve(TcpClient c)
 		{
-			var session = new Session { stream = c.GetStream(), address = (IPEndPoint)c.Client.LocalEndPoint };
 			var head = new byte[2];
 			try
 			{
+				var session = new Session { stream = c.GetStream(), address = (IPEndPoint)c.Client.LocalEndPoint };
 				while (ReadAll(session.stream, head))
 				{
 					int length = BitConverter.ToUInt16(head, 0);
