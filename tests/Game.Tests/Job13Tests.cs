@@ -52,6 +52,7 @@ namespace Game.Tests
             UIMainGuide.IsGuiding = false;
             TCP.ConnectAccountServer(false);
             _server.Stop();
+            if (_player != null) _player.RunFrames(0.5); // 那次连接失败了再走(只剩每 2 秒一次的连接，下一个测试的网关来了就连上)
         }
 
         string WaitFor(string text, double seconds = 10)

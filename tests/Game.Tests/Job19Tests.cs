@@ -27,16 +27,14 @@ namespace Game.Tests
         TestGame _game;
         bool _notices;
 
-        // 进程里的游戏回到刚启动的样子：清掉登录的数据，连接回到登录服；服务器停掉后等客户端发现断线(它每 2 秒重连一次，
-        // 下一个测试的网关来了就连上那里)
+        // 进程里的游戏回到刚启动的样子：清掉登录的数据，连接改回登录服(不再以玩家身份断线重连)；服务器停掉后等那次连接
+        // 失败，剩下的只是每 2 秒一次的连接，下一个测试的网关来了就连上那里
         public void Dispose()
         {
             Manager.ClearData();
             TCP.ConnectAccountServer(false);
-            _game.Player.RunFrames(0.2);
             _game.Dispose();
-            for (int i = 0; i < 100 && TCP.isConnected; i++) _game.Player.RunFrames(0.05);
-            _game.Player.RunFrames(0.2);
+            _game.Player.RunFrames(0.5);
         }
 
         static string Data(string file)

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using obneto.game;
 using Xunit;
 
@@ -11,12 +12,14 @@ namespace Game.Tests
     {
         public readonly GameServer.Server Server = new GameServer.Server();
         public readonly Player Player = new Player();
+        readonly (Gateway gateway, int port, string gmURL)[] _gateways; // 网关原来的端口与地址，测完改回(别的测试用原来的)
 
         // options 的文件名相对仓库根目录；run 是运行目录(存档)，同一个 run 再启动就是老用户
         public TestGame(GameServer.ServerOptions options = null, string run = null)
         {
             Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
             Server.Start(0, 0, options ?? Options());
+            _gateways = GatewayUtil.GetGateways().Select(g => (g, g.port, g.gmURL)).ToArray();
             foreach (Gateway gateway in GatewayUtil.GetGateways())
             {
                 gateway.port = Server.Port;
@@ -64,6 +67,11 @@ namespace Game.Tests
         public void Dispose()
         {
             Server.Stop();
+            foreach (var g in _gateways)
+            {
+                g.gateway.port = g.port;
+                g.gateway.gmURL = g.gmURL;
+            }
         }
     }
 }
