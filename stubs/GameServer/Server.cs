@@ -95,9 +95,10 @@ namespace GameServer
 		void Serve(TcpClient c)
 		{
 			var head = new byte[2];
+			Session session = null;
 			try
 			{
-				var session = new Session { stream = c.GetStream(), address = (IPEndPoint)c.Client.LocalEndPoint };
+				session = new Session { stream = c.GetStream(), address = (IPEndPoint)c.Client.LocalEndPoint };
 				while (ReadAll(session.stream, head))
 				{
 					int length = BitConverter.ToUInt16(head, 0);
@@ -115,7 +116,7 @@ namespace GameServer
 			}
 			lock (_clients) _clients.Remove(c);
 			c.Close();
-			Offline(session);
+			if (session != null) Offline(session);
 		}
 
 		static bool ReadAll(Stream stream, byte[] buffer)
