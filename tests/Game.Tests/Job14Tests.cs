@@ -56,6 +56,7 @@ namespace Game.Tests
             game.WaitFor("ui_gonggao(Clone)/anim/ban/an_ok");
             Click(game, "ui_gonggao(Clone)/anim/ban/an_ok");
             game.WaitFor("ui_cover(Clone)/buttonEnterGame");
+            game.WaitConnected();
             Click(game, "ui_cover(Clone)/buttonEnterGame");
             game.WaitFor(naming + "anniu_shiyong");
             Assert.Equal("", game.Run("type " + naming + "input " + name));

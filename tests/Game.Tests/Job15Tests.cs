@@ -51,9 +51,7 @@ namespace Game.Tests
         static void LogIn(TestGame game, string name, bool named = false)
         {
             game.WaitFor(Cover + "/buttonEnterGame");
-            // 封面先重连登录服：连上之前点登录，CSLogin 发不出去(TCP.SendMessage)
-            var clock = Stopwatch.StartNew();
-            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) game.Player.RunFrames(0.05);
+            game.WaitConnected();
             Type(game, Cover + "/debugInputName", name.ToLowerInvariant());
             Click(game, Cover + "/buttonEnterGame");
             if (!named)

@@ -50,8 +50,7 @@ namespace Game.Tests
         static void LogIn(TestGame game)
         {
             game.WaitFor("ui_cover(Clone)/buttonEnterGame");
-            var clock = Stopwatch.StartNew();
-            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) game.Player.RunFrames(0.05);
+            game.WaitConnected();
             Click(game, "ui_cover(Clone)/buttonEnterGame");
         }
 

@@ -45,8 +45,7 @@ namespace Game.Tests
             _game.WaitFor("ui_gateway(Clone)/buttonSelect");
             Click("ui_gateway(Clone)/buttonSelect");
             _game.WaitFor("ui_cover(Clone)/buttonEnterGame");
-            var clock = Stopwatch.StartNew();
-            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) _game.Player.RunFrames(0.05);
+            _game.WaitConnected();
             Click("ui_cover(Clone)/buttonEnterGame");
             _game.WaitFor(Hub + "/topLeft/anim_topLeft/info/mingzi label \"Player\"");
         }

@@ -39,8 +39,7 @@ namespace Game.Tests
             game.WaitFor("ui_gateway(Clone)/buttonSelect");
             game.Run("click ui_gateway(Clone)/buttonSelect");
             game.WaitFor("ui_cover(Clone)/buttonEnterGame");
-            var clock = Stopwatch.StartNew();
-            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) game.Player.RunFrames(0.05);
+            game.WaitConnected();
             game.Run("click ui_cover(Clone)/buttonEnterGame");
             game.WaitFor(Fight + "an_7ri");
             return game;

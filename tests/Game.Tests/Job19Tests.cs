@@ -120,7 +120,7 @@ namespace Game.Tests
         string Enter(string account = null)
         {
             WaitFor("ui_cover(Clone)/buttonEnterGame");
-            for (int i = 0; i < 200 && !TCP.isConnected; i++) _game.Player.RunFrames(0.05); // 登录请求要等封面连上账号服
+            _game.WaitConnected();
             if (account != null) _game.Run("type ui_cover(Clone)/debugInputName " + account);
             Click("ui_cover(Clone)/buttonEnterGame");
             return WaitFor(Hub + "topLeft/anim_topLeft/info/mingzi");

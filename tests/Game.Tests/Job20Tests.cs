@@ -43,8 +43,7 @@ namespace Game.Tests
                     WaitFor("ui_gateway(Clone)/buttonSelect");
                     player.Run("click ui_gateway(Clone)/buttonSelect");
                     WaitFor("ui_cover(Clone)/buttonEnterGame");
-                    var clock = Stopwatch.StartNew(); // 封面连上登录服之前点登录, CSLogin 发不出去
-                    while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) player.RunFrames(0.05);
+                    game.WaitConnected();
                     player.Run("click ui_cover(Clone)/buttonEnterGame");
                     const string naming = "ui_tanchu_qiming(Clone)/anim/pannel/anniu_shiyong"; // 没名字的新用户先取名
                     if (WaitFor(naming + "|" + Fight + "ziyou_anim/ziyou").Contains(naming)) player.Run("click " + naming);

@@ -71,6 +71,13 @@ namespace Game.Tests
             return screen;
         }
 
+        // 封面先连上登录服：连上之前点登录，CSLogin 发不出去(TCP.SendMessage)
+        public void WaitConnected()
+        {
+            var clock = Stopwatch.StartNew();
+            while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) Player.RunFrames(0.05);
+        }
+
         // 进程里的游戏回到新启动的样子：清掉登录的数据(同退出游戏)，断开连接，场景里的界面和音效池都去掉
         public void Dispose()
         {
