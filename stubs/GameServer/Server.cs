@@ -168,6 +168,7 @@ namespace GameServer
 		{
 			bool created;
 			User user = Profile(load.player_guid, load.lang, out created);
+			user.playerState = OnlineStat.online; // a team's invite reaches only an online player (DSCFriendInviteJoinTeamMessage)
 			session.player = load.player_guid;
 			lock (_online) _online[load.player_guid] = session;
 			FriendOnline(load.player_guid, OnlineStat.online);

@@ -380,7 +380,7 @@ namespace Game.Tests
         }
 
         // 另一位游客：按 TcpConnectClient 的帧格式直接连服务器替身，登录、起名，发请求、收回复与推送
-        sealed class Guest : IDisposable
+        internal sealed class Guest : IDisposable
         {
             readonly TcpClient _tcp = new TcpClient();
             readonly NetworkStream _stream;

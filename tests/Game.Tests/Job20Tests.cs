@@ -24,9 +24,9 @@ namespace Game.Tests
         const string Paiming = "ui_zhandoujieshu_ninpaiming(Clone)/";
 
         // 登录到大厅的一局游戏 (TestGame: 服务器替身在空闲端口, README 启动时的文件): 替身记下它收发的消息
-        sealed class Game : IDisposable
+        internal sealed class Game : IDisposable
         {
-            readonly TestGame game;
+            public readonly TestGame game;
             public readonly Player player;
             readonly List<string> log = new List<string>();
             int battleTime;
