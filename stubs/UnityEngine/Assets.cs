@@ -72,7 +72,7 @@ namespace UnityEngine
 
 		// One line of a view: the object's path ('.' is the asset itself), then what the prefab gave it: its
 		// components by class name (the game's with their references), its layer (layer=N), hidden (it starts
-		// inactive: a template the code clones, a part it shows when needed); a component
+		// inactive: a template the code clones, a part it shows when needed), bare (nothing made on demand); a component
 		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData;
 		// Class.field=VALUE sets a field the prefab set: a text, a list of names (items with a name field), or
 		// for a component the path of the object of the view that holds it.
@@ -84,6 +84,7 @@ namespace UnityEngine
 				var pair = words[i].Split('=');
 				if (pair[0] == "layer") { go.layer = int.Parse(pair[1]); continue; }
 				if (pair[0] == "hidden") { go.active = false; continue; }
+				if (pair[0] == "bare") { go.placeholder = false; continue; } // it holds only what the view lists
 				var field = pair[0].Split('.');
 				var c = go.GetOrMake(ComponentType(field[0]));
 				if (field.Length > 1) Set(asset, c, c.GetType().GetField(field[1]), pair[1]);
