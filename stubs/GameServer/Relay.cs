@@ -110,12 +110,17 @@ namespace GameServer
 			lock (_rooms) return _rooms.TryGetValue(id, out room) ? room : null;
 		}
 
-		// The room's frames, 15 a second, up to its End; its players go back online then.
+		// The room's frames, 15 a second, up to its End (or until none of its players is connected); its players go
+		// back online then.
 		void Run(Room room)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
 			for (int index = 0; index <= room.time; index++)
 			{
+				lock (_online)
+				{
+					if (!room.players.Any(_online.ContainsKey)) break;
+				}
 				int wait = (int)(index * 1000L / FramesPerSecond - clock.ElapsedMilliseconds);
 				if (wait > 0) Thread.Sleep(wait);
 				var frame = new Frame { index = index };
@@ -136,7 +141,7 @@ namespace GameServer
 				foreach (ulong player in room.players) Push(player, push);
 			}
 			foreach (ulong player in room.players) SetState(player, OnlineStat.online);
-			_options.Log("room " + room.id + " ended at frame " + room.time);
+			_options.Log("room " + room.id + " ended");
 		}
 	}
 }

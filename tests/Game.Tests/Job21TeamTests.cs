@@ -123,6 +123,10 @@ namespace Game.Tests
 
                 // 到时间: End, 两人都有结算
                 game.WaitFor("ui_zhandoujieshu2(Clone)/buttonJixu");
+                game.player.Run("click ui_zhandoujieshu2(Clone)/buttonJixu");
+                game.WaitFor("ui_duanweishengji(Clone)/buttonFanhui");
+                game.player.Run("click ui_duanweishengji(Clone)/buttonFanhui");
+                Assert.Contains("labelName label \"Tiger\"", game.WaitFor("ui_zhandoujieshu_tuanduizhanji(Clone)/goFanhui")); // 团队战绩: 队友也在
                 var mineResult = new CSBattleResult { roomId = start.roomId, uid = 0, player_guid = tiger.player, networkType = NetworkType.Online };
                 mineResult.groups.Add(new CSBattleResult.Group { uid = 0 });
                 Assert.Equal(0, tiger.Ask<SCBattleResult>(mineResult).sBatInfo.Single().uid);
@@ -132,6 +136,36 @@ namespace Game.Tests
                 {
                     scene.battleTime = battleTime;
                 }
+            }
+        }
+
+        // 转发的规则: 第 0 帧是每人一队的创建 (按队里的位置), 之后一帧一帧连续; 丢了的帧按 [start, end] 再给
+        [Fact]
+        public void TheRelayGivesLostFramesAgain()
+        {
+            using (var game = new TestGame())
+            using (var lion = new Job14Tests.Guest(game, "Lion"))
+            using (var tiger = new Job14Tests.Guest(game, "Tiger"))
+            {
+                int team = lion.Ask<SCCreateTeam>(new CSCreateTeam { player_guid = lion.player }).teamId;
+                lion.Send(new CSInviteJoinTeam { leaderGuid = lion.player, beInvitedGuid = tiger.player });
+                Assert.Equal(team, tiger.Next<DSCFriendInviteJoinTeam>().teamId);
+                tiger.Ask<SCInviteReply>(new CSInviteReply { leaderGuid = lion.player, beInvitedGuid = tiger.player, teamId = team, code = CSInviteReply.Type.Yes });
+                lion.Send(new CSReqFight { player_guid = lion.player, fight_type = CSReqFight.Type.TeamMode });
+                uint room = 0;
+                foreach (Job14Tests.Guest guest in new[] { lion, tiger })
+                {
+                    DSCStartBattle start = guest.Next<DSCStartBattle>();
+                    guest.Ask<SCLoadMapDataOver>(new CSLoadMapDataOver { roomId = room = start.roomId, uid = start.uid });
+                }
+                for (int i = 0; i < 3; i++) Assert.Equal(i, tiger.Next<DSCFrames>().frames.Single().index);
+
+                tiger.Send(new CSGetLoseFrame { roomId = room, startIndex = 0, endIndex = 2 });
+                DSCFrames lost;
+                while ((lost = tiger.Next<DSCFrames>()).type != DSCFrames.Type.Cache) { }
+                Assert.Equal(new[] { 0, 1, 2 }, lost.frames.Select(f => f.index));
+                Assert.Equal(new[] { 0, 1 }, lost.frames[0].commands.Where(c => c.code == Command.Type.Create).Select(c => c.uid));
+                Assert.Equal(new[] { "Lion", "Tiger" }, lost.frames[0].commands.Select(c => c.GetCommand<CommandGroupCreate>(null).name));
             }
         }
     }
