@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using obneto.game;
+using obneto.game.ls;
+using obneto.game.tcp.pro;
+using Xunit;
+
+namespace Game.Tests
+{
+    // 任务 35: 新手引导 (guideVar 0 的新玩家登录后进引导战斗, 按提示操作, 跳过, CSUpdateGuidevar 到服务器, 回大厅)
+    public class Job21TutorialTests
+    {
+        const string Guide = "ui_guide(Clone)/";
+
+        [Fact]
+        public void ANewPlayerDoesTheTutorial()
+        {
+            // 模板档案改成 guideVar 0 (README: 同一行 sed)
+            string profile = Path.Combine(Path.GetTempPath(), "newplayer-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(profile, File.ReadAllText(TestGame.RepoFile("stubs/GameServer/data/profile.json")).Replace("\"guideVar\": 11", "\"guideVar\": 0"));
+            var log = new List<string>();
+            GameServer.ServerOptions options = TestGame.Options();
+            options.ProfileFile = profile;
+            options.NoticesFile = options.MailsFile = null;
+            options.Log = line => { lock (log) log.Add(line); };
+            try
+            {
+                using (var game = new TestGame(options))
+                {
+                    game.WaitFor("ui_gateway(Clone)/buttonSelect");
+                    game.Run("click ui_gateway(Clone)/buttonSelect");
+                    game.WaitFor("ui_cover(Clone)/buttonEnterGame");
+                    var clock = Stopwatch.StartNew(); // 封面连上登录服之前点登录, CSLogin 发不出去
+                    while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) game.Player.RunFrames(0.05);
+                    game.Run("click ui_cover(Clone)/buttonEnterGame");
+
+                    // 引导战斗: 说话点一下, 移动和吃魂要拖动队长 (两次拖动方向稍不同, 同一方向只发一次)
+                    string tap = "click " + Guide + "swallowTouch";
+                    string[] drag = { "drag " + Guide + "swallowTouch 200 50", "drag " + Guide + "swallowTouch 200 60" };
+                    string[] dragRight = { "drag " + Guide + "swallowTouch 200 0", "drag " + Guide + "swallowTouch 200 10" };
+                    Step(game, "欢迎进入_新引导", tap);
+                    Step(game, "基础的事情_新引导", tap);
+                    Step(game, "摇杆移动_新引导", drag);
+                    Step(game, "如何召唤小兵_新引导", tap);
+                    Step(game, "准备召唤_新引导", dragRight);
+                    Step(game, "召唤了刺客_新引导", tap);
+                    Step(game, "更多刺客_新引导", tap);
+                    Step(game, "好多资源球_新引导", dragRight);
+                    Step(game, "军团完成_新引导", tap);
+
+                    // 引导后是对机器人的战斗 (其他组上了比分板), 跳过回大厅
+                    game.WaitFor("ui_zhandou/nodeScorePanel/nodeScorePanelNode/1/root/labelName", 20);
+                    Assert.DoesNotContain(Guide + "msg", game.Run("screen"));
+                    game.Run("click ui_zhandou_tiaoguo(Clone)/buttonTiaoguo");
+                    game.WaitFor("ui_zhujiemian(Clone)", 20);
+                    Assert.Equal(1, UserManager.GetUserProfile().guideVar);
+                    lock (log) Assert.Contains("<- CSUpdateGuidevar", log);
+                }
+            }
+            finally
+            {
+                File.Delete(profile);
+            }
+        }
+
+        // 引导消息 key 出现 (已翻译则是译文) 后做它要的操作
+        static void Step(TestGame game, string key, params string[] commands)
+        {
+            game.WaitFor(Guide + "msg/msgLabel label \"" + LSData.Local(key) + "\"", 20);
+            game.Run("wait 0.3"); // 消息出现 0.2 秒内的点击不算
+            foreach (string command in commands) game.Run(command);
+        }
+    }
+}
