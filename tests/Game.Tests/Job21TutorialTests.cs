@@ -4,12 +4,13 @@ using System.Diagnostics;
 using System.IO;
 using obneto.game;
 using obneto.game.ls;
+using obneto.game.model;
 using obneto.game.tcp.pro;
 using Xunit;
 
 namespace Game.Tests
 {
-    // 任务 35: 新手引导 (guideVar 0 的新玩家登录后进引导战斗, 按提示操作, 跳过, CSUpdateGuidevar 到服务器, 回大厅)
+    // 任务 35: 新手引导 (guideVar 0 的新玩家登录后进引导战斗, 按提示操作, 战斗到时或跳过, CSUpdateGuidevar 到服务器, 回大厅)
     public class Job21TutorialTests
     {
         const string Guide = "ui_guide(Clone)/";
@@ -17,7 +18,57 @@ namespace Game.Tests
         [Fact]
         public void ANewPlayerDoesTheTutorial()
         {
-            // 模板档案改成 guideVar 0 (README: 同一行 sed)
+            IScene scene = null;
+            int battleTime = 0;
+            NewPlayer((game, log) =>
+            {
+                // 引导战斗: 说话点一下, 移动和吃魂要拖动队长 (两次拖动方向稍不同, 同一方向只发一次)
+                string tap = "click " + Guide + "swallowTouch";
+                string[] drag = { "drag " + Guide + "swallowTouch 200 50", "drag " + Guide + "swallowTouch 200 60" };
+                string[] dragRight = { "drag " + Guide + "swallowTouch 200 0", "drag " + Guide + "swallowTouch 200 10" };
+                Step(game, "欢迎进入_新引导", tap);
+                Step(game, "基础的事情_新引导", tap);
+                Step(game, "摇杆移动_新引导", drag);
+                Step(game, "如何召唤小兵_新引导", tap);
+                Step(game, "准备召唤_新引导", dragRight);
+                Step(game, "召唤了刺客_新引导", tap);
+                Step(game, "更多刺客_新引导", tap);
+                Step(game, "好多资源球_新引导", dragRight);
+                scene = ProtoItemManager.getIItem<IScene>(LSData.GuideSceneId);
+                battleTime = scene.battleTime;
+                scene.battleTime = 3; // 引导后的战斗 (对机器人) 缩短
+                Step(game, "军团完成_新引导", tap);
+
+                // 战斗到时就是引导完成: 一次 CSUpdateGuidevar, 结算, 回大厅
+                game.WaitFor("ui_zhandou/nodeScorePanel/nodeScorePanelNode/1/root/labelName", 20);
+                Assert.DoesNotContain(Guide + "msg", game.Run("screen"));
+                game.WaitFor("ui_zhandoujieshu2(Clone)/buttonJixu", 20);
+                game.Run("wait 1");
+                lock (log) Assert.Single(log, "<- CSUpdateGuidevar");
+                Assert.Equal(1, UserManager.GetUserProfile().guideVar);
+                game.Run("click ui_zhandoujieshu2(Clone)/buttonJixu");
+                game.WaitFor("ui_zhandoujieshu_ninpaiming(Clone)/goFanhui");
+                game.Run("click ui_zhandoujieshu_ninpaiming(Clone)/goFanhui");
+                game.WaitFor("ui_zhujiemian(Clone)", 20);
+            }, () => { if (scene != null) scene.battleTime = battleTime; });
+        }
+
+        [Fact]
+        public void SkippingTheTutorialEndsIt()
+        {
+            NewPlayer((game, log) =>
+            {
+                game.WaitFor(Guide + "msg/msgLabel", 20);
+                game.Run("click ui_zhandou_tiaoguo(Clone)/buttonTiaoguo");
+                game.WaitFor("ui_zhujiemian(Clone)", 20);
+                Assert.Equal(1, UserManager.GetUserProfile().guideVar);
+                lock (log) Assert.Contains("<- CSUpdateGuidevar", log);
+            }, () => { });
+        }
+
+        // guideVar 0 的新玩家 (模板档案改成 guideVar 0, README: 同一行 sed) 登录到引导战斗; 替身记下它收到的消息
+        static void NewPlayer(Action<TestGame, List<string>> tutorial, Action restore)
+        {
             string profile = Path.Combine(Path.GetTempPath(), "newplayer-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(profile, File.ReadAllText(TestGame.RepoFile("stubs/GameServer/data/profile.json")).Replace("\"guideVar\": 11", "\"guideVar\": 0"));
             var log = new List<string>();
@@ -35,32 +86,12 @@ namespace Game.Tests
                     var clock = Stopwatch.StartNew(); // 封面连上登录服之前点登录, CSLogin 发不出去
                     while (!TCP.isConnected && clock.Elapsed.TotalSeconds < 10) game.Player.RunFrames(0.05);
                     game.Run("click ui_cover(Clone)/buttonEnterGame");
-
-                    // 引导战斗: 说话点一下, 移动和吃魂要拖动队长 (两次拖动方向稍不同, 同一方向只发一次)
-                    string tap = "click " + Guide + "swallowTouch";
-                    string[] drag = { "drag " + Guide + "swallowTouch 200 50", "drag " + Guide + "swallowTouch 200 60" };
-                    string[] dragRight = { "drag " + Guide + "swallowTouch 200 0", "drag " + Guide + "swallowTouch 200 10" };
-                    Step(game, "欢迎进入_新引导", tap);
-                    Step(game, "基础的事情_新引导", tap);
-                    Step(game, "摇杆移动_新引导", drag);
-                    Step(game, "如何召唤小兵_新引导", tap);
-                    Step(game, "准备召唤_新引导", dragRight);
-                    Step(game, "召唤了刺客_新引导", tap);
-                    Step(game, "更多刺客_新引导", tap);
-                    Step(game, "好多资源球_新引导", dragRight);
-                    Step(game, "军团完成_新引导", tap);
-
-                    // 引导后是对机器人的战斗 (其他组上了比分板), 跳过回大厅
-                    game.WaitFor("ui_zhandou/nodeScorePanel/nodeScorePanelNode/1/root/labelName", 20);
-                    Assert.DoesNotContain(Guide + "msg", game.Run("screen"));
-                    game.Run("click ui_zhandou_tiaoguo(Clone)/buttonTiaoguo");
-                    game.WaitFor("ui_zhujiemian(Clone)", 20);
-                    Assert.Equal(1, UserManager.GetUserProfile().guideVar);
-                    lock (log) Assert.Contains("<- CSUpdateGuidevar", log);
+                    tutorial(game, log);
                 }
             }
             finally
             {
+                restore();
                 File.Delete(profile);
             }
         }

@@ -18,7 +18,7 @@ namespace obneto.game.ls
 
         protected void FixedUpdate()
         {
-            if (LSNetwork.instance.isConnected || ReplayManager.IsPlayingBack)
+            if (LSNetwork.instance.isConnected || ReplayManager.IsPlayingBack || LSNetwork.instance.pauseSimulate)
             {
                 return;
             }
