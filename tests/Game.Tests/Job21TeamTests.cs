@@ -46,6 +46,8 @@ namespace Game.Tests
                 Assert.DoesNotContain(Team + "wanjia/wanjia1", screen);
                 game.player.Run("key escape");
                 game.WaitFor(Fight + "tuanzhan_anim/tuanzhan");
+                var clock = Stopwatch.StartNew(); // 离队的 DSCUserBase 可能在大厅出现之后才到
+                while (UserManager.GetUserProfile().playerState != OnlineStat.online && clock.Elapsed.TotalSeconds < 5) game.player.RunFrames(0.05);
                 Assert.Equal(OnlineStat.online, UserManager.GetUserProfile().playerState);
 
                 // 客人邀请, 游戏接受: 两人都在队里, 队长在前; 游戏是队员, 等队长开始
