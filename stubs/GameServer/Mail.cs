@@ -42,7 +42,7 @@ namespace GameServer
 				}
 			}
 			Send(session, new SCMailReceiveReward { code = ResponseCode.success, result = result });
-			GiveRewards(session, rewards, 0);
+			GiveRewards(session, rewards);
 		}
 
 		[Answer]

@@ -11,13 +11,13 @@ namespace GameServer
 {
 	public partial class Server
 	{
-		// rewards: gold, diamonds, cups, cards, boxes; boxId: the box they came out of (0: none). They reach the profile
-		// (Give: the profile's changes go out first), then the rewards to show.
-		void GiveRewards(Session session, List<Reward> rewards, int boxId)
+		// rewards: gold, diamonds, cups, cards, boxes. They reach the profile (Give: the profile's changes go out
+		// first), then the rewards to show.
+		void GiveRewards(Session session, List<Reward> rewards)
 		{
 			User user = ProfileOf(session.player);
 			if (user == null || rewards.Count == 0) return;
-			var pushes = new List<DSCPushReward> { new DSCPushReward { boxId = boxId } };
+			var pushes = new List<DSCPushReward> { new DSCPushReward() };
 			foreach (Reward reward in rewards)
 			{
 				if (reward.type != RewardType.RewardBox)

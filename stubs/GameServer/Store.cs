@@ -62,7 +62,7 @@ namespace GameServer
 				{
 					slot.boxState = 2;
 					slot.openTime = now + box.openTime;
-					Push(session, UserProfile.Openboxs_Type, slot.uid, slot);
+					PushRows(session, slot);
 					reply.code = ResponseCode.success;
 				}
 			}
@@ -94,7 +94,7 @@ namespace GameServer
 					Cards(reply.boxRewardList, EnumColor.Purple, box.purpleItemTotal, box.purpleItemCount);
 					Cards(reply.boxRewardList, EnumColor.Orange, box.orangeItemTotal, box.orangeItemCount);
 					slot.itemId = slot.boxState = slot.openTime = 0;
-					Push(session, UserProfile.Openboxs_Type, slot.uid, slot);
+					PushRows(session, slot);
 					Give(session, user, reply.boxRewardList, new User());
 				}
 			}
@@ -121,7 +121,7 @@ namespace GameServer
 					if (reply.code == ResponseCode.success)
 					{
 						have.num -= skin.chipNum;
-						Push(session, UserProfile.Items_Type, have.uid, have);
+						PushRows(session, have);
 					}
 				}
 				else reply.code = Pay(user, buy.moneyType, buy.moneyType == ShoppingType.ShoppingGold ? skin.coin : skin.diamond);
@@ -129,7 +129,7 @@ namespace GameServer
 				{
 					var owned = new UnitSkin { uid = ++_uids, itemId = skin.shortId };
 					user.unitSkins.Add(owned);
-					Push(session, UserProfile.UnitSkins_Type, owned.uid, owned);
+					PushRows(session, owned);
 					Give(session, user, new List<Reward>(), new User());
 				}
 			}
@@ -263,20 +263,12 @@ namespace GameServer
 					Item item = user.items.Find(i => i.itemId == reward.id);
 					if (item == null) user.items.Add(item = new Item { uid = ++_uids, itemId = reward.id });
 					item.num += reward.num;
-					Push(session, UserProfile.Items_Type, item.uid, item);
+					PushRows(session, item);
 				}
 			}
 			changes.gold = user.gold;
 			changes.diamond = user.diamond;
 			Send(session, new DSCUserBase { user = changes });
-		}
-
-		void Push(Session session, uint type, ulong uid, object value)
-		{
-			var push = new DSCPItemArray { op = DSCPItemArray.PItemOP.Update, type = type };
-			push.opUids.Add(uid);
-			push.values.Add(Messages.Bytes(value));
-			Send(session, push);
 		}
 
 		static int Now()
