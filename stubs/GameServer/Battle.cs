@@ -2,7 +2,8 @@
 // what the client sent: the groups in their order, one PlayerBatInfo a group with the honours of the game's own
 // rule (UILSZhandoujieshu.FillHonor) and the sender's hash, and the sender's ladder and stars before and after
 // (free battle: a place up to ILadder.addFree wins a star, from reduceFree on loses one; needStar stars go up to
-// nextLadder), kept in its profile. The tables come from the game's data folder (--data), which a client in the
+// nextLadder), kept in its profile with the battle's score (its group's scoreCur: a survival scene's to the survival
+// score, a first place a win; any other's to the total, the best one kept) and pushed as DSCUserBase. The tables come from the game's data folder (--data), which a client in the
 // same process has already loaded.
 using System;
 using System.Collections;
@@ -55,6 +56,20 @@ namespace GameServer
 				}
 				result.curLadderShortId = user.ladderId;
 				result.curStar = user.ladderStar;
+				int score = place > 0 ? request.groups[place - 1].scoreCur : 0;
+				IScene scene = ProtoItemManager.getIItem<IScene>(request.scene_id);
+				if (scene != null && scene.typeEnum == ISceneType.Survival)
+				{
+					user.curChickenScore += score;
+					if (place == 1) user.eatChickenTimes++;
+				}
+				else
+				{
+					user.pvpAccPoints += score;
+					user.maxPvpPoints = Math.Max(user.maxPvpPoints, score);
+				}
+				Send(session, new DSCUserBase { user = new User { ladderId = user.ladderId, ladderStar = user.ladderStar, pvpAccPoints = user.pvpAccPoints,
+					maxPvpPoints = user.maxPvpPoints, curChickenScore = user.curChickenScore, eatChickenTimes = user.eatChickenTimes } });
 			}
 			result.rewardType = RewardType.RewardEmpty;
 			Send(session, result);

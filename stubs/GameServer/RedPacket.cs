@@ -43,7 +43,8 @@ namespace GameServer
 		}
 
 		// RedPacketToMoneyAction{playeruid, serialId, md5Sign, ...}: code 200 and the red packets leave the profile when
-		// the serial id was issued to that player with that sign and not cashed out yet; else code 400.
+		// the serial id was issued to that player with that sign and not cashed out yet (the new count pushed as DSCUserBase);
+		// else code 400.
 		JsonObject RedPacketToMoney(JsonObject parameters)
 		{
 			string serial = (string)parameters["serialId"] ?? "";
@@ -57,6 +58,7 @@ namespace GameServer
 			}
 			User user = ProfileOf(bags.player);
 			user.curRedBagCount = Math.Max(0, user.curRedBagCount - bags.count);
+			Push(bags.player, new DSCUserBase { user = new User { curRedBagCount = user.curRedBagCount } });
 			return new JsonObject { ["code"] = 200, ["message"] = "", ["data"] = parameters };
 		}
 	}

@@ -178,7 +178,7 @@ namespace Game.Tests
         }
 
         // 任务27：排行榜每页发 CSReqRank，服务器替身按该页的字段给本次运行的玩家排名：段位页 Bob(赢了一局，1 星)在前，
-        // 积分页两人都是 0(先登录的在前)；好友页在本地由好友算出，不发请求；点一行查这个玩家(CSSearchUser)；
+        // 积分页 Bob(那局 120 分)在前；好友页在本地由好友算出，不发请求；点一行查这个玩家(CSSearchUser)；
         // 团战的"上赛季"关掉时回到团战页原来选的好友页(UIRank.cs:187)
         [Fact]
         public void Rankings()
@@ -190,8 +190,8 @@ namespace Game.Tests
             _game.Run("type ui_tanchu_qiming(Clone)/anim/pannel/input Bob");
             Click("ui_tanchu_qiming(Clone)/anim/pannel/anniu_shiyong");
             WaitFor(Hub + "topLeft/anim_topLeft/info/mingzi label \"Bob\"");
-            var result = new msgmodel.CSBattleResult { uid = 1, player_guid = UserManager.GetUserProfile().player_guid };
-            result.groups.Add(new msgmodel.CSBattleResult.Group { uid = 1, name = "Bob" });
+            var result = new msgmodel.CSBattleResult { uid = 1, player_guid = UserManager.GetUserProfile().player_guid, scene_id = 10002 };
+            result.groups.Add(new msgmodel.CSBattleResult.Group { uid = 1, name = "Bob", scoreCur = 120 });
             result.groups.Add(new msgmodel.CSBattleResult.Group { uid = 2, name = "robot" });
             GTCPMessage.CreatMsg(result, new msgmodel.SCBattleResult(), false, null).SendMessage();
             WaitReceived("CSBattleResult");
@@ -204,9 +204,10 @@ namespace Game.Tests
             Assert.DoesNotContain(rows + "#2/duanwei/ui_main_userladderxing/duanwei_4/star/star1/star", screen);
             Click(Rank + "lefttag/jifen/butn");
             rows = Rank + "jifen/scrollview_zongpaiming/scrollview/grid/item(Clone)";
-            screen = WaitFor(rows + "#2/name label \"Bob\"");
-            Assert.Contains(rows + "/name label \"Player\"", screen);
-            Assert.Contains(rows + "/jifen label \"0\"", screen);
+            screen = WaitFor(rows + "#2/name label \"Player\"");
+            Assert.Contains(rows + "/name label \"Bob\"", screen);
+            Assert.Contains(rows + "/jifen label \"120\"", screen);
+            Assert.Contains(rows + "#2/jifen label \"0\"", screen);
 
             Click(Rank + "lefttag/ziyou/butn");
             int asked = Received("CSReqRank");
@@ -247,7 +248,7 @@ namespace Game.Tests
         }
 
         // 任务29：对战页生存模式上的红包(模板 10 个，等于提现下限)打开说明；提现发 CSReqPickUpRedBag，再把服务器给的流水号与签名
-        // 经 HTTP RedPacketToMoneyAction 交给它；兑现后服务器那里红包没了，再提现被拒
+        // 经 HTTP RedPacketToMoneyAction 交给它；兑现后服务器推来红包数，对战页上是 0
         [Fact]
         public void RedPackets()
         {
@@ -260,10 +261,7 @@ namespace Game.Tests
             WaitForMessage("Cash-out request sent");
             WaitReceived("CSReqPickUpRedBag");
             WaitReceived("http RedPacketToMoneyAction");
-            Click(RedbagDes + "an_tixian");
-            WaitForMessage("Not enough red packets");
-            WaitReceived("CSReqPickUpRedBag", 2);
-            Assert.Equal(1, Received("http RedPacketToMoneyAction"));
+            WaitFor(Redbag + "an_hongbao/shu_hongbao label \"x0\"");
         }
 
         // 红包不到提现下限(parameters.json 的 10)时客户端自己拒绝，不问服务器

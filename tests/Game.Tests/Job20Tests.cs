@@ -247,7 +247,7 @@ namespace Game.Tests
         }
 
         // 任务37: 自由战斗到时间: 结束一次, CSBattleResult 带着它的 hash 到服务器, 结算 (名次), 段位变化 (前三加星),
-        // 战绩一览, 返回大厅
+        // 战绩一览, 返回大厅 (替身推来的星到了客户端的玩家数据)
         [Fact]
         public void FinishAFreeBattle()
         {
@@ -280,6 +280,7 @@ namespace Game.Tests
 
                 game.player.Run("click " + Paiming + "goFanhui");
                 game.WaitFor(Fight + "ziyou_anim/ziyou");
+                Assert.Equal(place <= 3 ? 1 : 0, UserManager.GetUserProfile().ladderStar);
             }
         }
 

@@ -45,7 +45,10 @@ namespace msgmodel
 		public bool ladderIdSpecified { get { return _ladderId != null; } }
 		private bool ShouldSerializeladderId() { return _ladderId != null; }
 		[ProtoMember(13, Name=@"ladderLv")] public int ladderLv { get; set; }
-		[ProtoMember(14, Name=@"ladderStar")] public int ladderStar { get; set; }
+		private int? _ladderStar;
+		[ProtoMember(14, Name=@"ladderStar")]
+		public int ladderStar { get { return _ladderStar ?? default(int); } set { _ladderStar = value; } }
+		private bool ShouldSerializeladderStar() { return _ladderStar != null; }
 		[ProtoMember(15, Name=@"ladderHighestId")] public int ladderHighestId { get; set; }
 		[ProtoMember(16, Name=@"ladderHighestStar")] public int ladderHighestStar { get; set; }
 		[ProtoMember(17, Name=@"pvpTimes")] public int pvpTimes { get; set; }
@@ -96,7 +99,10 @@ namespace msgmodel
 		public bool playerStateSpecified { get { return _playerState != null; } }
 		private bool ShouldSerializeplayerState() { return _playerState != null; }
 		[ProtoMember(48, Name=@"CurBatConfigIndex")] public int CurBatConfigIndex { get; set; }
-		[ProtoMember(49, Name=@"curRedBagCount")] public int curRedBagCount { get; set; }
+		private int? _curRedBagCount;
+		[ProtoMember(49, Name=@"curRedBagCount")]
+		public int curRedBagCount { get { return _curRedBagCount ?? default(int); } set { _curRedBagCount = value; } }
+		private bool ShouldSerializecurRedBagCount() { return _curRedBagCount != null; }
 		[ProtoMember(50, Name=@"curRemainCount")] public int curRemainCount { get; set; }
 		[ProtoMember(51, Name=@"nextStartTime")] public int nextStartTime { get; set; }
 		[ProtoMember(52, Name=@"sSurvivalBatConfig")] public SurvivalBatConfig sSurvivalBatConfig { get; set; }
