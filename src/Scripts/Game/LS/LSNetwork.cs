@@ -85,11 +85,12 @@ namespace obneto.game.ls
         }
 
         /// <summary>
-        /// 本地战斗: 排队的命令合成当前帧并执行. 这一帧已执行过 (在模拟中又要立即结算) 时, 新命令补进这一帧, 只执行新命令
+        /// 本地战斗: 排队的命令合成当前帧并执行. 这一帧已执行过 (在模拟中又要立即结算) 时, 新命令补进这一帧, 只执行新命令.
+        /// 战斗离开后 (帧已清掉, 大厅还在加载) 不再出帧
         /// </summary>
         public void SimulateFrame()
         {
-            if (pauseSimulate)
+            if (pauseSimulate || !LockstepManager.GameStarted)
             {
                 return;
             }
