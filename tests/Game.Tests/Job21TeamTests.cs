@@ -110,6 +110,9 @@ namespace Game.Tests
                 game.player.RunFrames(1);
                 Assert.True(Group(0).captain.Body.Position.x > tigerAt.x);
                 Assert.True(Group(1).captain.Body.Position.y > mine.y);
+                // 团战的积分面板: 队的分数, 最后一行是自己 (名字, 分数, 队的名次)
+                string hud = game.WaitFor("ui_zhandou/nodeTeamPanel/nodeTeamPanelNode/3/root/labelName label \"" + Group(1).name + "\"");
+                Assert.Contains("ui_zhandou/nodeTeamPanel/nodeTeamPanelNode/0/root/labelScore label", hud);
 
                 // 客人收到的帧也带着游戏的命令, 帧号连续
                 int index = -1;

@@ -63,6 +63,21 @@ namespace Game.Tests
                 game.WaitFor("ui_zhujiemian(Clone)", 20);
                 Assert.Equal(1, UserManager.GetUserProfile().guideVar);
                 lock (log) Assert.Contains("<- CSUpdateGuidevar", log);
+
+                // 取名后的主界面引导: 指着第一个宝箱位, 点了打开宝箱弹窗, 说明之后指着它的解锁 ("开始解锁"), 点了就解锁
+                const string MainGuide = "ui_main_guide(Clone)/";
+                game.WaitFor("ui_tanchu_qiming(Clone)/anim/pannel/anniu_shiyong", 20);
+                game.Run("type ui_tanchu_qiming(Clone)/anim/pannel/input Hero");
+                game.Run("click ui_tanchu_qiming(Clone)/anim/pannel/anniu_shiyong");
+                game.WaitFor(MainGuide + "cloneTransform/bx_wei0(Clone)");
+                game.Run("click " + MainGuide + "buttonAssist");
+                game.WaitFor(MainGuide + "msgPerD/txt label \"" + LSData.Local("宝箱介绍_主界面引导") + "\"");
+                game.Run("click " + MainGuide + "swallowTouch");
+                game.WaitFor(MainGuide + "msgPerD/txt label \"" + LSData.Local("解锁宝箱_主界面引导") + "\"");
+                game.Run("click " + MainGuide + "buttonAssist");
+                game.Run("wait 1");
+                lock (log) Assert.Contains("<- CSUnLockBox", log);
+                Assert.Equal(UIMainGuide.Var_FirstUnlockBox, UIMainGuide.Var_MainGuide);
             }, () => { });
         }
 
