@@ -47,7 +47,8 @@ public class Player
 	{
 		if (scene.name == "boot")
 		{
-			new GameObject("Main").AddComponent<obneto.game.Main>();
+			// the overseas build's boot scene: its SDK (the gateway's "usesdk" toggle, off, has the cover use none)
+			new GameObject("Main").AddComponent<obneto.game.Main>().sdkType = msgmodel.VerfiyType.Cymevel_Haiwai;
 			return;
 		}
 		var root = new GameObject("UI Root");

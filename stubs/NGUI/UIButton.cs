@@ -1,6 +1,7 @@
 // Replaces NGUI (stubs/NGUI, see README "Stand-ins and replacements"): the controls. UIButton (isEnabled: a
-// disabled button shows disabledColor and takes no taps), UIToggle (a tap flips it), UIInput (value, shown by its
-// label; Submit runs onSubmit), UIProgressBar/UISlider (value 0..1, onChange).
+// disabled button shows disabledColor and takes no taps), UIToggle (a tap flips it, functionName goes to its
+// eventReceiver), UIInput (value, shown by its label; Submit runs onSubmit), UIProgressBar/UISlider (value 0..1,
+// onChange).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,8 +40,16 @@ public class UIButton : UIButtonColor
 public class UIToggle : UIWidgetContainer
 {
 	public bool value;
+	// What a prefab may set: the message (functionName) its change sends to eventReceiver.
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
 
-	void OnClick() { if (enabled) value = !value; }
+	void OnClick()
+	{
+		if (!enabled) return;
+		value = !value;
+		if (eventReceiver != null) eventReceiver.transform.SendMessage(functionName, value);
+	}
 }
 
 public class UIInput : MonoBehaviour

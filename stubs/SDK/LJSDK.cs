@@ -1,9 +1,11 @@
 // Stands in for the LJ ("LJ_3rdSDK" Android/iOS) login and payment SDK that the game's files use: its names, and
-// its Java side as far as payment goes; the plugin's SDKScript and SDKDefine are in src. The SDK is reached only
-// through the engine's Java bridge (AndroidJavaClass). Login and the other calls go unanswered: not logged in.
-// There is no store here: a payment (LJApplication.LJPay, the overseas SDK) is answered "not paid" (code 0), the way
-// the SDK answers, as a native message the game's NativeObject registry hands to the "LJMessage" callback. A test
-// that wants a payment made sets LJApplication.pays: the next LJPay is answered paid (code 1).
+// its Java side as far as the overseas login and payment go; the plugin's SDKScript and SDKDefine are in src. The SDK
+// is reached only through the engine's Java bridge (AndroidJavaClass); it answers the way the SDK does, as a native
+// message the game's NativeObject registry hands to the "LJMessage" callback. There is no sign-in service here: the
+// overseas login (LJApplication.loginCustom) signs the guest style in as this machine's guest (the same account on
+// every start, bound to nothing) and answers the other styles (Google, Facebook) "not signed in" (code 0). The other
+// calls go unanswered. There is no store here: a payment (LJApplication.LJPay, the overseas SDK) is answered "not
+// paid" (code 0). A test that wants a payment made sets LJApplication.pays: the next LJPay is answered paid (code 1).
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -26,7 +28,7 @@ namespace obneto.game
         login_type_ixinhuang = 8
     }
 
-    /// <summary>The Java class com.cymevel.application.LJApplication: payment only.</summary>
+    /// <summary>The Java class com.cymevel.application.LJApplication: the overseas login and payment.</summary>
     public static class LJApplication
     {
         public static bool pays;
@@ -37,10 +39,19 @@ namespace obneto.game
         {
             AndroidJavaObject.standIns["com.cymevel.application.LJApplication"] = (method, args) =>
             {
-                if (method != "LJPay") return;
-                var json = new Dictionary<string, object> { { "code", pays ? "1" : "0" } };
-                if (!pays) json["error"] = "not paid";
-                pays = false;
+                Dictionary<string, object> json;
+                if (method == "loginCustom" && (int)args[0] == (int)LJLoginType.login_type_guest)
+                    json = new Dictionary<string, object> { { "code", "1" }, { "accountid", "guest-" + Environment.MachineName },
+                        { "session", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString() }, { "bind", new Dictionary<string, object>() } };
+                else if (method == "loginCustom")
+                    json = new Dictionary<string, object> { { "code", "0" }, { "error", "not signed in" } };
+                else if (method == "LJPay")
+                {
+                    json = new Dictionary<string, object> { { "code", pays ? "1" : "0" } };
+                    if (!pays) json["error"] = "not paid";
+                    pays = false;
+                }
+                else return;
                 // as UnitySendMessage does: the game's receiver found by its name
                 Type.GetType("obneto.game.NativeObject, Game").GetMethod("OnMessage").Invoke(null, new object[] { "LJMessage", json });
             };

@@ -75,7 +75,7 @@ namespace UnityEngine
 		// inactive: a template the code clones, a part it shows when needed), bare (nothing made on demand); a component
 		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData;
 		// Class.field=VALUE sets a field the prefab set: a text, a list of names (items with a name field), or
-		// for a component the path of the object of the view that holds it.
+		// for a component or GameObject the path of the object of the view that holds it.
 		GameObject Hold(GameObject asset, string[] words)
 		{
 			var go = words[0] == "." ? asset : asset.transform.Find(words[0].TrimEnd('/')).gameObject;
@@ -97,6 +97,7 @@ namespace UnityEngine
 		{
 			object v = value;
 			if (typeof(Component).IsAssignableFrom(f.FieldType)) v = asset.transform.Find(value).gameObject.GetOrMake(f.FieldType);
+			else if (f.FieldType == typeof(GameObject)) v = asset.transform.Find(value).gameObject;
 			else if (typeof(System.Collections.IList).IsAssignableFrom(f.FieldType))
 			{
 				var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
