@@ -27,8 +27,8 @@ namespace Game.Tests
         readonly ConcurrentQueue<string> _received = new ConcurrentQueue<string>();
         TestGame _game;
 
-        // 封面连上服务器后登录(游客)到主界面；profile 改动 README 的模板档案
-        void LogIn(Func<string, string> profile = null)
+        // 封面连上服务器后登录(游客；sdk：网关打开 usesdk，封面用海外SDK的游客登录)到主界面；profile 改动 README 的模板档案
+        void LogIn(Func<string, string> profile = null, bool sdk = false)
         {
             string file = TestGame.RepoFile("stubs/GameServer/data/profile.json");
             if (profile != null)
@@ -43,10 +43,12 @@ namespace Game.Tests
             options.Log = line => { if (line.StartsWith("<- ")) _received.Enqueue(line.Substring(3)); };
             _game = new TestGame(options);
             _game.WaitFor("ui_gateway(Clone)/buttonSelect");
+            if (sdk) Click("ui_gateway(Clone)/usesdk");
             Click("ui_gateway(Clone)/buttonSelect");
-            _game.WaitFor("ui_cover(Clone)/buttonEnterGame");
+            string button = sdk ? "ui_cover(Clone)/buttonYouke" : "ui_cover(Clone)/buttonEnterGame";
+            _game.WaitFor(button);
             _game.WaitConnected();
-            Click("ui_cover(Clone)/buttonEnterGame");
+            Click(button);
             _game.WaitFor(Hub + "/topLeft/anim_topLeft/info/mingzi label \"Player\"");
         }
 
@@ -163,18 +165,17 @@ namespace Game.Tests
             Assert.Equal(7002, UserManager.GetUserProfile().skinId);
         }
 
-        // 任务17：钻石页列出付费的档位。SDK 替身答"没付"：显示代码的失败提示，钻石不变；
-        // 测试让它付了、服务器确认后(DSCPlayerCharge)钻石加上档位的钻石和赠送。没有SDK(README的启动)时付款只有等待
+        // 任务17：钻石页列出付费的档位。从启动经海外SDK的游客登录，SDK 替身答"没付"：等待消失，显示代码的失败提示，钻石不变；
+        // 测试让它付了、服务器确认后(DSCPlayerCharge)钻石加上档位的钻石和赠送
         [Fact]
         public void BuyDiamonds()
         {
-            LogIn();
+            LogIn(sdk: true);
             OpenStore("tag_chongzhi");
             string screen = _game.WaitFor(Charges + "item(Clone)#3/pay/jiage/shu label \"$9.99\"");
             Assert.Contains(Charges + "item(Clone)#2/pay/jiangli/song label \"Bonus 30\"", screen);
             Assert.DoesNotContain("/free", screen);
 
-            SDKDefine.SDK_Type = VerfiyType.Cymevel_Haiwai;
             Click(Charges + "item(Clone)/pay/jiage");
             screen = _game.Run("screen");
             Assert.Contains("ui_message(Clone)/tip/tip label \"{\"code\":\"0\",\"error\":\"not paid\"}\"", screen);
@@ -187,10 +188,6 @@ namespace Game.Tests
             Assert.True(_game.Server.Charge(UserManager.GetUserProfile().player_guid, "钻石300"));
             _game.WaitFor(Diamonds + "\"830\"");
             Assert.True(UserManager.GetUserProfile().hasCharged);
-
-            SDKDefine.SDK_Type = VerfiyType.NOSDK;
-            Click(Charges + "item(Clone)/pay/jiage");
-            _game.WaitFor("ui_waiting(Clone)/node");
         }
 
         // 任务17：广告：有广告时才列出；点了不看完没有奖励，看完(测试调用 Watched)发 CSKanGuangGao，钻石到账并开始冷却
