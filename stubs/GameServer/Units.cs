@@ -1,8 +1,9 @@
 // The game server stand-in (not the game's server): soldiers and kings. Composing one (CSBuy of a king or soldier)
 // and upgrading one (CSLevelUpUnit) cost what the game's tables (--data) say: IUnit/IKing chipNum cards and coin
 // gold by the row's shopping type, upgradeChip and upgradeCoin[level - 1]; a shortfall is refused with its code.
-// Changing the king (CSChangeKing) takes an owned one. The profile's changed rows reach the client as it merges them
-// (DSCPItemArray, DSCUserBase) before the reply. CSBuy of a skin is the store's (Store.cs); of an emoji, the generic answer.
+// Changing the king (CSChangeKing) takes an owned one; a changed line-up (CSChangeBatConfig) is kept in the profile's
+// config. The profile's changed rows reach the client as it merges them (DSCPItemArray, DSCUserBase) before the reply.
+// CSBuy of a skin is the store's (Store.cs); of an emoji, the generic answer.
 using System;
 using System.Collections.Generic;
 using msgmodel;
@@ -100,6 +101,36 @@ namespace GameServer
 				if (owned) user.kingId = change.kingId;
 			}
 			Send(session, new SCChangeKing { code = owned ? ResponseCode.success : ResponseCode.king_not_enough });
+		}
+
+		// A line-up tab (batConfigUid: its index in config) takes the owned king and soldiers named by uid (0: kept)
+		// and becomes the battle's (CurBatConfigIndex), as the client changes its own copy.
+		[Answer]
+		void ChangeBatConfig(Session session, CSChangeBatConfig change)
+		{
+			User user = ProfileOf(session.player);
+			bool kept;
+			lock (_profiles)
+			{
+				kept = (int)change.batConfigUid < user.config.Count;
+				if (kept)
+				{
+					BatConfig config = user.config[(int)change.batConfigUid];
+					King king = user.kings.Find(k => k.uid == change.king_uid);
+					if (king != null) config.kingid = king.itemId;
+					config.soldier_1_id = SoldierOf(user, change.soldier_1_uid, config.soldier_1_id);
+					config.soldier_2_id = SoldierOf(user, change.soldier_2_uid, config.soldier_2_id);
+					config.soldier_3_id = SoldierOf(user, change.soldier_3_uid, config.soldier_3_id);
+					user.CurBatConfigIndex = (int)change.batConfigUid;
+				}
+			}
+			Send(session, new SCChangeBatConfig { code = kept ? ResponseCode.success : ResponseCode.fail });
+		}
+
+		static int SoldierOf(User user, ulong uid, int itemId)
+		{
+			Soldier soldier = user.soldiers.Find(s => s.uid == uid);
+			return soldier == null ? itemId : soldier.itemId;
 		}
 
 		// The price of the shopping type: gold, diamonds, cups, cards, or cards and gold (assembling). Paid when the

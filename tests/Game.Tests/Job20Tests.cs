@@ -42,18 +42,24 @@ namespace Game.Tests
                 {
                     WaitFor("ui_gateway(Clone)/buttonSelect");
                     player.Run("click ui_gateway(Clone)/buttonSelect");
-                    WaitFor("ui_cover(Clone)/buttonEnterGame");
-                    game.WaitConnected();
-                    player.Run("click ui_cover(Clone)/buttonEnterGame");
-                    const string naming = "ui_tanchu_qiming(Clone)/anim/pannel/anniu_shiyong"; // 没名字的新用户先取名
-                    if (WaitFor(naming + "|" + Fight + "ziyou_anim/ziyou").Contains(naming)) player.Run("click " + naming);
-                    WaitFor(Fight + "ziyou_anim/ziyou");
+                    LogIn();
                 }
                 catch
                 {
                     Dispose();
                     throw;
                 }
+            }
+
+            // 从封面登录到大厅
+            public void LogIn()
+            {
+                WaitFor("ui_cover(Clone)/buttonEnterGame");
+                game.WaitConnected();
+                player.Run("click ui_cover(Clone)/buttonEnterGame");
+                const string naming = "ui_tanchu_qiming(Clone)/anim/pannel/anniu_shiyong"; // 没名字的新用户先取名
+                if (WaitFor(naming + "|" + Fight + "ziyou_anim/ziyou").Contains(naming)) player.Run("click " + naming);
+                WaitFor(Fight + "ziyou_anim/ziyou");
             }
 
             // 跑帧直到 screen 里出现 text (或 "a|b" 之一), 返回那时的 screen
@@ -135,7 +141,8 @@ namespace Game.Tests
             return line.Split('"')[1];
         }
 
-        // 任务32: 自由战斗打开配兵: 当前配置的国王和兵, 点一个兵换上 (CSChangeBatConfig 到服务器), 图标跟着换
+        // 任务32: 自由战斗打开配兵: 当前配置的国王和兵, 换到第二个配置点一个兵换上 (CSChangeBatConfig 到服务器), 图标跟着换;
+        // 服务器留着它: 重新登录后配兵还是第二个配置和换上的兵
         [Fact]
         public void ChooseALineUp()
         {
@@ -147,10 +154,19 @@ namespace Game.Tests
                 Assert.Contains(Peibing + "duiwu_touxiang/bing_grid/bing_icon1 sprite bing_s_5001", screen);
                 Assert.Contains(Peibing + "duiwu_touxiang/bing_grid/bing_icon3 sprite bing_s_5003", screen);
 
+                game.player.Run("click " + Peibing + "duiwu_touxiang/tags/tag2/butn");
                 Assert.Equal("", game.player.Run("click ui_peibing_color(Clone)/Right/anim_Right/scrollview/scrollview/grid/item(Clone)#2"));
                 game.WaitFor(Peibing + "duiwu_touxiang/bing_grid/bing_icon1 sprite bing_s_5002");
                 Assert.Contains("<- CSChangeBatConfig", game.Log());
-                Assert.Equal(5002, UserManager.GetUserProfile().config[0].soldier_1_id);
+                Assert.Equal(new[] { 5001, 5002 }, UserManager.GetUserProfile().config.Take(2).Select(c => c.soldier_1_id));
+
+                game.player.Run("click " + Peibing + "an_quxiao");
+                game.player.Run("click ui_zhujiemian(Clone)/topRight/anim_topRight/anniu_shezhi");
+                game.player.Run("click ui_zhujiemian(Clone)/center/clickview/ui_shezhi(Clone)/center/anim_center/anniu_tuichu");
+                game.LogIn();
+                Assert.Equal(1, UserManager.GetUserProfile().CurBatConfigIndex);
+                game.player.Run("click " + Fight + "ziyou_anim/ziyou");
+                game.WaitFor(Peibing + "duiwu_touxiang/bing_grid/bing_icon1 sprite bing_s_5002");
             }
         }
 
