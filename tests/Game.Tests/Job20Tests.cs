@@ -224,8 +224,14 @@ namespace Game.Tests
                 game.player.Run("drag " + Hud + "zhenxingInfo -150 0");
                 Assert.Equal(FormationType.Left, Manager.groupCtrlInCtrl.formationType);
                 game.player.Run("drag " + Hud + "gongji/gongjiTouch 0 0");
+                GroupCtrl mine = Manager.groupCtrlInCtrl;
+                mine.ClearCDInGuide(); // 队长技能 (导弹) 充满, 不等它的冷却
+                game.player.RunFrames(0.2);
                 game.player.Run("click " + Hud + "skillIcon/boxCollider");
+                game.player.RunFrames(0.2);
+                Assert.False(mine.captainSkillCDFinish); // 放出去了, 重新充
                 game.player.Run("drag " + Hud + "skillIcon/boxCollider 100 100");
+                Assert.Empty(UnityEngine.Object.FindObjectsOfType<SkillRegion>()); // 瞄准的范围 (fanwei) 拖完收起
                 game.player.Run("click " + Hud + "biaoqing/button");
                 game.player.Run("click " + Hud + "biaoqing/bq_chuxian/bq_1");
 
@@ -250,7 +256,6 @@ namespace Game.Tests
                 Assert.Contains(after.Split('\n').Where(l => l.Contains("/root/labelScore label")), l => l != l.Split('"')[0] + "\"0\"");
 
                 // 队长死了全组死, 死亡界面里复活
-                GroupCtrl mine = Manager.groupCtrlInCtrl;
                 mine.DeadFromForce(mine.captain);
                 game.WaitFor("ui_zhandou_siwang3(Clone)/buttonFuhuo");
                 Assert.Equal(0, mine.heroCount);
