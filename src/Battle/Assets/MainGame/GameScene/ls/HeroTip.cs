@@ -116,16 +116,15 @@ namespace obneto.game.ls
         }
 
         /// <summary>
-        /// 表情: offset 时抬高 (头上有变国王特效)
+        /// 表情: id 是战斗里四个表情的序号 (HUD 的 bq_0..bq_3, 机器人随机 0-3), 图是 biaoqing_id; offset 时抬高 (头上有变国王特效)
         /// </summary>
         public void PlayBiaoqing(bool offset, int id)
         {
-            IEmoji iEmoji = ProtoItemManager.getIItem<IEmoji>(id);
-            if (iEmoji == null || !biaoqing)
+            if (!biaoqing)
             {
                 return;
             }
-            biaoqing.spriteName = iEmoji.icon;
+            biaoqing.spriteName = "biaoqing_" + id;
             biaoqing.gameObject.SetActive(true);
             if (biaoqingPoint)
             {
