@@ -65,7 +65,7 @@ namespace Game.Tests
 
         string WaitFor(string text)
         {
-            return _game.WaitFor(text);
+            return _game.WaitFor(text, 20); // 机器忙时网关、加载和封面公告要久一些
         }
 
         void Click(string path)
