@@ -3,8 +3,8 @@
 // rule (UILSZhandoujieshu.FillHonor) and the sender's hash, and the sender's ladder and stars before and after
 // (free battle: a place up to ILadder.addFree wins a star, from reduceFree on loses one; needStar stars go up to
 // nextLadder), kept in its profile with the battle's score (its group's scoreCur: a survival scene's to the survival
-// score, a first place a win; any other's to the total, the best one kept) and pushed as DSCUserBase. The tables come from the game's data folder (--data), which a client in the
-// same process has already loaded.
+// score, a first place a win; any other's to the total, the best one kept) and pushed as DSCUserBase. The tables
+// come from the game's data folder (--data), which a client in the same process has already loaded.
 using System;
 using System.Collections;
 using msgmodel;

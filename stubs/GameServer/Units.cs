@@ -109,22 +109,17 @@ namespace GameServer
 		void ChangeBatConfig(Session session, CSChangeBatConfig change)
 		{
 			User user = ProfileOf(session.player);
-			bool kept;
 			lock (_profiles)
 			{
-				kept = (int)change.batConfigUid < user.config.Count;
-				if (kept)
-				{
-					BatConfig config = user.config[(int)change.batConfigUid];
-					King king = user.kings.Find(k => k.uid == change.king_uid);
-					if (king != null) config.kingid = king.itemId;
-					config.soldier_1_id = SoldierOf(user, change.soldier_1_uid, config.soldier_1_id);
-					config.soldier_2_id = SoldierOf(user, change.soldier_2_uid, config.soldier_2_id);
-					config.soldier_3_id = SoldierOf(user, change.soldier_3_uid, config.soldier_3_id);
-					user.CurBatConfigIndex = (int)change.batConfigUid;
-				}
+				BatConfig config = user.config[(int)change.batConfigUid];
+				King king = user.kings.Find(k => k.uid == change.king_uid);
+				if (king != null) config.kingid = king.itemId;
+				config.soldier_1_id = SoldierOf(user, change.soldier_1_uid, config.soldier_1_id);
+				config.soldier_2_id = SoldierOf(user, change.soldier_2_uid, config.soldier_2_id);
+				config.soldier_3_id = SoldierOf(user, change.soldier_3_uid, config.soldier_3_id);
+				user.CurBatConfigIndex = (int)change.batConfigUid;
 			}
-			Send(session, new SCChangeBatConfig { code = kept ? ResponseCode.success : ResponseCode.fail });
+			Send(session, new SCChangeBatConfig { code = ResponseCode.success });
 		}
 
 		static int SoldierOf(User user, ulong uid, int itemId)
