@@ -31,6 +31,7 @@ namespace Game.Tests
 
             public void Dispose()
             {
+                if (TCP.isConnected) TCP.Destroy(); // 停服务器之前断开(同 TestGame)
                 server.Stop();
             }
         }

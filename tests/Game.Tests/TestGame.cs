@@ -81,10 +81,10 @@ namespace Game.Tests
         // 进程里的游戏回到新启动的样子：清掉登录的数据(同退出游戏)，断开连接，场景里的界面和音效池都去掉
         public void Dispose()
         {
-            Server.Stop();
             Manager.ClearData();
             UIMainGuide.IsGuiding = false; // 进行中的主界面引导(会藏起后来的公告)
-            if (TCP.isConnected) TCP.Destroy(); // 断开，免得客户端去重连已停的替身
+            if (TCP.isConnected) TCP.Destroy(); // 停服务器之前断开：停了再断，客户端可能正在断开，下一局的连接就被拒了
+            Server.Stop();
             UnityEngine.Object.Destroy(Pools.audioPool.gameObject);
             SceneManager.LoadScene("empty");
             Player.RunFrames(0);
