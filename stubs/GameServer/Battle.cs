@@ -2,9 +2,12 @@
 // what the client sent: the groups in their order, one PlayerBatInfo a group with the honours of the game's own
 // rule (UILSZhandoujieshu.FillHonor) and the sender's hash, and the sender's ladder and stars before and after
 // (free battle: a place up to ILadder.addFree wins a star, from reduceFree on loses one; needStar stars go up to
-// nextLadder), kept in its profile with the battle's score (its group's scoreCur: a survival scene's to the survival
-// score, a first place a win; any other's to the total, the best one kept) and pushed as DSCUserBase. The tables
-// come from the game's data folder (--data), which a client in the same process has already loaded.
+// nextLadder), kept in its profile with the battle's score (its group's scoreCur to the total, the best one kept) and
+// pushed as DSCUserBase. A survival battle ends with CSSurvivalModeBatResult: the place is the scene's playerMax less
+// the groups out before the sender (the last one left is first), the survival score it adds one for each group it
+// outlasted and one for each kill; kept (the best survival score, a first place a win) and pushed as DSCUserBase, the
+// ladder and stars unchanged. The tables come from the game's data folder (--data), which a client in the same
+// process has already loaded.
 using System;
 using System.Collections;
 using msgmodel;
@@ -57,19 +60,35 @@ namespace GameServer
 				result.curLadderShortId = user.ladderId;
 				result.curStar = user.ladderStar;
 				int score = place > 0 ? request.groups[place - 1].scoreCur : 0;
-				IScene scene = ProtoItemManager.getIItem<IScene>(request.scene_id);
-				if (scene != null && scene.typeEnum == ISceneType.Survival)
-				{
-					user.curChickenScore += score;
-					if (place == 1) user.eatChickenTimes++;
-				}
-				else
-				{
-					user.pvpAccPoints += score;
-					user.maxPvpPoints = Math.Max(user.maxPvpPoints, score);
-				}
+				user.pvpAccPoints += score;
+				user.maxPvpPoints = Math.Max(user.maxPvpPoints, score);
 				Send(session, new DSCUserBase { user = new User { ladderId = user.ladderId, ladderStar = user.ladderStar, pvpAccPoints = user.pvpAccPoints,
-					maxPvpPoints = user.maxPvpPoints, curChickenScore = user.curChickenScore, eatChickenTimes = user.eatChickenTimes } });
+					maxPvpPoints = user.maxPvpPoints } });
+			}
+			result.rewardType = RewardType.RewardEmpty;
+			Send(session, result);
+		}
+
+		[Answer]
+		void SurvivalResult(Session session, CSSurvivalModeBatResult request)
+		{
+			_options.Log("survival result of " + request.playerGuid + ": " + request.deadIndex + " out before");
+			LoadTables();
+			var result = (SCSurvivalModeBatResult)Messages.Answer(typeof(SCSurvivalModeBatResult), request);
+			result.playerNum = LSData.DefaultSurvivalScene().playerMax;
+			result.nRankIndex = result.playerNum - request.deadIndex;
+			result.chickenScoreAdd = request.deadIndex + request.killPlayer;
+			bool created;
+			User user = Profile(request.playerGuid, GMLanguageType.Chinese, out created);
+			lock (_profiles)
+			{
+				result.chickenScore = user.curChickenScore += result.chickenScoreAdd;
+				user.maxChickenScore = Math.Max(user.maxChickenScore, user.curChickenScore);
+				if (result.nRankIndex == 1) user.eatChickenTimes++;
+				result.lastStar = result.curStar = user.ladderStar;
+				result.lastLadderShortId = result.curLadderShortId = user.ladderId;
+				Send(session, new DSCUserBase { user = new User { curChickenScore = user.curChickenScore, maxChickenScore = user.maxChickenScore,
+					eatChickenTimes = user.eatChickenTimes } });
 			}
 			result.rewardType = RewardType.RewardEmpty;
 			Send(session, result);

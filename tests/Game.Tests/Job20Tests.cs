@@ -22,6 +22,8 @@ namespace Game.Tests
         const string Hud = "ui_zhandou/";
         const string Jieshu = "ui_zhandoujieshu2(Clone)/";
         const string Paiming = "ui_zhandoujieshu_ninpaiming(Clone)/";
+        const string Chiji = "ui_zhandoujieshu_chiji(Clone)/";
+        const string Rank = "ui_zhujiemian(Clone)/center/grids/item(Clone)/ui_paihangbang(Clone)/center/anim_center/";
 
         // 登录到大厅的一局游戏 (TestGame: 服务器替身在空闲端口, README 启动时的文件): 替身记下它收发的消息
         internal sealed class Game : IDisposable
@@ -302,6 +304,50 @@ namespace Game.Tests
                 game.player.Run("click " + Paiming + "goFanhui");
                 game.WaitFor(Fight + "ziyou_anim/ziyou");
                 Assert.Equal(place <= 3 ? 1 : 0, UserManager.GetUserProfile().ladderStar);
+            }
+        }
+
+        // 任务 27, 37: 生存模式 (段位够了) 到时间: CSSurvivalModeBatResult, 结算显示名次和替身加的积分, 返回到大厅; 排行榜的生存积分里有这个玩家
+        [Fact]
+        public void FinishASurvivalBattle()
+        {
+            using (var game = new Game())
+            {
+                IScene scene = ProtoItemManager.getIItem<IScene>("大逃杀关卡-1");
+                int battleTime = scene.battleTime, matchTime = LSSetting.SettingMatchRobotTime;
+                try
+                {
+                    GlobalDefinition.ClientParmeter.survivalBattleLadderLimit = 1001;
+                    scene.battleTime = 5;
+                    LSSetting.SettingMatchRobotTime = 0;
+                    game.player.Run("click " + Fight + "dataosha_anim/dataosha");
+                    var clock = Stopwatch.StartNew();
+                    while (!(LockstepManager.GameStarted && Manager.groupCtrlInCtrl != null) && clock.Elapsed.TotalSeconds < 30) game.player.RunFrames(0.05);
+                    Assert.Equal(scene.playerMax, Manager.groupCtrlsSorts.Count);
+                    // 自己的组打死一个机器人的队长: 一个组在自己之前出局, 一次击杀
+                    HeroDamage damage;
+                    HeroDamage.Create(out damage, Manager.groupCtrlInCtrl, 1L);
+                    GroupCtrl robot = Manager.groupCtrlsSorts.First(g => !g.inControl);
+                    robot.DoDestroyFromDead(robot.captain, ref damage, false, false);
+                    // 到时间: 名次 = 20 - 1, 积分 = 比它先出局的组 1 + 击杀 1 (替身的规则)
+                    string screen = game.WaitFor(Chiji + "buttonFanhui", 40);
+                    Assert.Contains(Chiji + "labelMingci/0 label \"#" + (scene.playerMax - 1) + "\"", screen);
+                    Assert.Contains(Chiji + "miediLabel label \"1\"", screen);
+                    Assert.Contains(Chiji + "labelFenshu label \"2([00ff00]+2[-])\"", screen);
+                    game.player.Run("click " + Chiji + "buttonFanhui");
+                    game.WaitFor(Fight + "ziyou_anim/ziyou");
+                    game.player.Run("click ui_zhujiemian(Clone)/bottom/anim_bottom/anniu_xia/3_paihang");
+                    game.WaitFor(Rank + "ziyou/scrollview_zongpaiming/scrollview/grid/item(Clone)/name");
+                    game.player.Run("click " + Rank + "lefttag/dataosha/butn");
+                    string row = Rank + "dataosha/scrollview_jifen/scrollview/grid/item(Clone)/";
+                    screen = game.WaitFor(row + "name label \"" + UserManager.GetUserProfile().name + "\"");
+                    Assert.Contains(row + "jifen label \"2\"", screen);
+                }
+                finally
+                {
+                    scene.battleTime = battleTime;
+                    LSSetting.SettingMatchRobotTime = matchTime;
+                }
             }
         }
 
