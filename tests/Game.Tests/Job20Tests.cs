@@ -232,8 +232,15 @@ namespace Game.Tests
                 Assert.False(mine.captainSkillCDFinish); // 放出去了, 重新充
                 game.player.Run("drag " + Hud + "skillIcon/boxCollider 100 100");
                 Assert.Empty(UnityEngine.Object.FindObjectsOfType<SkillRegion>()); // 瞄准的范围 (fanwei) 拖完收起
+                game.player.Run("click touch 0 340"); // 走到摄像机看不见地图中心的地方发表情: 队长头顶 (他的名字那个提示) 显示它
+                game.player.RunFrames(3);
+                game.player.Run("click touch 0 340");
+                game.player.RunFrames(3);
+                Assert.True(captain.transform.position.z > 10);
                 game.player.Run("click " + Hud + "biaoqing/button");
                 game.player.Run("click " + Hud + "biaoqing/bq_chuxian/bq_1");
+                string kingName = "/kingName label \"" + mine.name + "\"";
+                game.WaitFor(game.WaitFor(kingName).Split('\n').First(l => l.EndsWith(kingName)).Replace(kingName, "/biaoqing sprite biaoqing_1"));
 
                 HeroAgent enemy = Manager.groupCtrlsSorts.First(g => g != Manager.groupCtrlInCtrl && g.captain).captain;
                 Vector3 onScreen = Scene.cameraMain.WorldToScreenPoint(enemy.transform.position);

@@ -41,12 +41,12 @@ namespace obneto.game
 
 		private static SpawnPool _poolParticle, _poolBullet, _poolAgentCache, _poolAgentCacheAir, _poolHunCache, _poolOverlap, _aiPool, _poolBgAnim2;
 
-		// 战斗的池子在场景里: 离开场景时随它销毁 (池里对象的预制体随包卸载了, 下一场是新的)
+		// 战斗的池子在场景里: 离开场景时随它销毁 (池里对象的预制体随包卸载了, 下一场是新的); 场景摆了同名的 (平放的地面上) 就用它
 		private static SpawnPool GetPool(ref SpawnPool pool, string name)
 		{
 			if (!pool)
 			{
-				pool = new GameObject(name).AddComponent<SpawnPool>();
+				pool = (GameObject.Find(name) ?? new GameObject(name)).AddComponent<SpawnPool>();
 			}
 			return pool;
 		}

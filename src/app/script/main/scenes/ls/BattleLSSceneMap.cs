@@ -7,7 +7,7 @@ namespace obneto.game.ls
     /// <summary>
     /// 战斗场景的包 (scenes/{IScene.prefab}) 不在这里: 场景启动时按 IScene 摆出场景里的东西, 是它说的最简单的地图 ——
     /// 平地, 宽高都是 mapWidth, 以原点为中心, 没有机关 (所以没有 LSSaverBlock):
-    /// 场景的 3D 根 (layer 0 的 UIRoot: 地面各层面板, 俯视地面 (x, z) 的主摄像机),
+    /// 场景的 3D 根 (layer 0 的 UIRoot, 绕 x 转 90° 平放: 它的 (x, y) 是地面的 (x, z); 地面各层面板, 战斗单位和头顶提示的池子, 俯视地面的主摄像机),
     /// 界面根下的触摸层 touch, Env (地图的四边 left/right/top/bottom, 和 LSBattleManager)
     /// </summary>
     public static class BattleLSSceneMap
@@ -19,15 +19,19 @@ namespace obneto.game.ls
         public static void Make(IScene iScene)
         {
             GameObject root = new GameObject("ls_scene");
+            root.transform.localEulerAngles = new Vector3(90, 0, 0);
             root.AddComponent<UIRoot>();
             root.AddComponent<UIPanel>();
             foreach (string panel in new[] { "bg_noanim", "bg_anim1", "hero", "bg_anim2", "hero_air" })
             {
                 Child(root, panel, Vector3.zero).AddComponent<UIPanel>();
             }
-            GameObject camera = Child(Child(root, "camera_pivot", new Vector3(0, CameraHeight, 0)), "Camera", Vector3.zero);
+            foreach (string pool in new[] { "poolAgentCache", "poolAgentCacheAir", "poolHunCache", "poolBullet", "poolOverlap", "poolBgAnim2" })
+            {
+                Child(root, pool, Vector3.zero);
+            }
+            GameObject camera = Child(Child(root, "camera_pivot", new Vector3(0, 0, -CameraHeight)), "Camera", Vector3.zero);
             camera.tag = "MainCamera";
-            camera.transform.localEulerAngles = new Vector3(90, 0, 0);
             camera.AddComponent<Camera>().orthographicSize = CameraSize;
 
             foreach (UIRoot uiRoot in UIRoot.list)
