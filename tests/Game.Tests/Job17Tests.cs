@@ -253,10 +253,10 @@ namespace Game.Tests
         public void OpenBattleChests()
         {
             LogIn();
-            _game.WaitFor(Slots + "bx_wei1/jiesuo/time_txt label \"0m5s\"");
+            _game.WaitFor(Slots + "bx_wei1/jiesuo/time_txt label \"0m3s\"");
             Click(Slots + "bx_wei1");
             const string Chest = "ui_tanchu_baoxiangkai(Clone)/anim/pannel1/";
-            Assert.Contains(Chest + "jiesuo/an_jiesuo_goumai/time label \"0m5s\"", _game.Run("screen"));
+            Assert.Contains(Chest + "jiesuo/an_jiesuo_goumai/time label \"0m3s\"", _game.Run("screen"));
             Click(Chest + "jiesuo/an_jiesuo_goumai");
             string screen = _game.WaitFor(Slots + "bx_wei1/jiesuozhong/time_txt");
             Assert.Contains(Slots + "bx_wei0/weijiesuo", screen);

@@ -24,6 +24,8 @@ namespace obneto.game
             soldierGrid = Find("center/anim_center/bingzhong/scrollview/grid").GetComponent<UIGrid>();
             kingGrid.transform.Find("item").gameObject.SetActive(false);
             soldierGrid.transform.Find("item").gameObject.SetActive(false);
+            // 兵种部分(主界面引导的"兵种")：点它从头看兵种
+            UIEventListener.Get(Find("center/anim_center/bingzhong").gameObject, true).onClick = go => soldierGrid.transform.parent.GetComponent<UIScrollView>().ResetPosition();
         }
 
         public override void DoMVShow()
