@@ -78,14 +78,36 @@ namespace Game.Tests
                 game.Run("wait 1");
                 lock (log) Assert.Contains("<- CSUnLockBox", log);
                 Assert.Equal(UIMainGuide.Var_FirstUnlockBox, UIMainGuide.Var_MainGuide);
-            }, () => { });
+
+                // 宝箱 (第一格的新手宝箱, 3 秒) 好了就指着它, 点了打开 (CSOpenBox); 卡牌之后第二个模块 (档案里还没有导弹队长):
+                // 部队, 导弹队长, 他的招募 (CSBuy, 第 5 步), 招募画面
+                foreach (string key in new[] { "打开宝箱_主界面引导", "获得导弹队长_主界面引导", "锁定导弹队长_主界面引导", "招募导弹队长_主界面引导" })
+                {
+                    string text = "/txt label \"" + LSData.Local(key) + "\"";
+                    for (int i = 0; i < 100 && !game.Run("screen").Contains(text); i++)
+                    {
+                        game.Run("click ui_baoxiang_color(Clone)/bgbutton"); // 宝箱的卡牌: 一张张翻开, 再点关上
+                        game.Run("wait 0.2");
+                    }
+                    game.WaitFor(text, 0);
+                    game.Run("click " + MainGuide + "buttonAssist");
+                }
+                game.WaitFor("ui_bingzhong_hecheng_anim(Clone)");
+                lock (log) Assert.Contains("<- CSOpenBox", log);
+                lock (log) Assert.Contains("<- CSBuy", log);
+                Assert.Equal(UIMainGuide.Var_FirstBuyKing, UIMainGuide.Var_MainGuide);
+            }, () => { }, "\"kings\": [ { \"uid\": 1, \"itemId\": 6001, \"level\": 1 } ]", "\"kings\": []",
+                "\"itemId\": 3002, \"boxState\": 1 }, { \"uid\": 62, \"itemId\": 3001", "\"itemId\": 3001, \"boxState\": 1 }, { \"uid\": 62, \"itemId\": 3002");
         }
 
-        // guideVar 0 的新玩家 (模板档案改成 guideVar 0, README: 同一行 sed) 登录到引导战斗; 替身记下它收到的消息
-        static void NewPlayer(Action<TestGame, List<string>> tutorial, Action restore)
+        // guideVar 0 的新玩家 (模板档案改成 guideVar 0, 再按 edits 一对对 (原文, 新文) 替换; README: 同一行 sed) 登录到引导战斗;
+        // 替身记下它收到的消息
+        static void NewPlayer(Action<TestGame, List<string>> tutorial, Action restore, params string[] edits)
         {
             string profile = Path.Combine(Path.GetTempPath(), "newplayer-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(profile, File.ReadAllText(TestGame.RepoFile("stubs/GameServer/data/profile.json")).Replace("\"guideVar\": 11", "\"guideVar\": 0"));
+            string text = File.ReadAllText(TestGame.RepoFile("stubs/GameServer/data/profile.json")).Replace("\"guideVar\": 11", "\"guideVar\": 0");
+            for (int i = 0; i < edits.Length; i += 2) text = text.Replace(edits[i], edits[i + 1]);
+            File.WriteAllText(profile, text);
             var log = new List<string>();
             GameServer.ServerOptions options = TestGame.Options();
             options.ProfileFile = profile;
