@@ -72,11 +72,9 @@ namespace GameServer
 		[Answer]
 		void SurvivalResult(Session session, CSSurvivalModeBatResult request)
 		{
-			_options.Log("survival result of " + request.playerGuid + ": " + request.deadIndex + " out before");
 			LoadTables();
 			var result = (SCSurvivalModeBatResult)Messages.Answer(typeof(SCSurvivalModeBatResult), request);
-			result.playerNum = LSData.DefaultSurvivalScene().playerMax;
-			result.nRankIndex = result.playerNum - request.deadIndex;
+			result.nRankIndex = LSData.DefaultSurvivalScene().playerMax - request.deadIndex;
 			result.chickenScoreAdd = request.deadIndex + request.killPlayer;
 			bool created;
 			User user = Profile(request.playerGuid, GMLanguageType.Chinese, out created);
