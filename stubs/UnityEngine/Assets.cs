@@ -74,8 +74,8 @@ namespace UnityEngine
 		// components by class name (the game's with their references), its layer (layer=N), hidden (it starts
 		// inactive: a template the code clones, a part it shows when needed), bare (nothing made on demand); a component
 		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData;
-		// Class.field=VALUE sets a field the prefab set: a text, a list of names (items with a name field), or
-		// for a component or GameObject the path of the object of the view that holds it.
+		// Class.field=VALUE sets a field the prefab set (public or serialized private): a text, a list of names (items
+		// with a name field), or for a component or GameObject the path of the object of the view that holds it.
 		GameObject Hold(GameObject asset, string[] words)
 		{
 			var go = words[0] == "." ? asset : asset.transform.Find(words[0].TrimEnd('/')).gameObject;
@@ -87,7 +87,7 @@ namespace UnityEngine
 				if (pair[0] == "bare") { go.placeholder = false; continue; } // it holds only what the view lists
 				var field = pair[0].Split('.');
 				var c = go.GetOrMake(ComponentType(field[0]));
-				if (field.Length > 1) Set(asset, c, c.GetType().GetField(field[1]), pair[1]);
+				if (field.Length > 1) Set(asset, c, c.GetType().GetField(field[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic), pair[1]);
 				else if (pair.Length > 1) Messages.Send(c, "OnPrefabData", File.ReadAllText(Path.Combine(Path.GetDirectoryName(name), pair[1])));
 			}
 			return go;
@@ -96,7 +96,7 @@ namespace UnityEngine
 		static void Set(GameObject asset, Component c, System.Reflection.FieldInfo f, string value)
 		{
 			object v = value;
-			if (typeof(Component).IsAssignableFrom(f.FieldType)) v = asset.transform.Find(value).gameObject.GetOrMake(f.FieldType);
+			if (typeof(Component).IsAssignableFrom(f.FieldType)) v = (value == "." ? asset : asset.transform.Find(value).gameObject).GetOrMake(f.FieldType);
 			else if (f.FieldType == typeof(GameObject)) v = asset.transform.Find(value).gameObject;
 			else if (typeof(System.Collections.IList).IsAssignableFrom(f.FieldType))
 			{

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Lockstep;
 using msgmodel;
@@ -13,7 +14,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 战斗的规则: 伤害矩阵, 阵型的位置, 本地战斗的帧
+    // 战斗的规则: 伤害矩阵, 阵型的位置, 本地战斗的帧, 队长技导弹和出局
     public class BattleTests
     {
         internal static void LoadTables()
@@ -101,6 +102,41 @@ namespace Game.Tests
             formation.Remove(a);
             formation.Remove(b);
             Assert.Empty(formation.lines);
+        }
+
+        // 瞄准的队长技导弹飞到瞄准的地方落下 (飞着时区域还在, 落下后收回), 伤到站在那里的敌人; 血每秒只回 1%:
+        // 几发打死一个机器人的队长, 全组出局, 击杀记在放导弹的组上
+        [Fact]
+        public void AnAimedMissileHurtsTheGroupThereUntilItIsOut()
+        {
+            using (var game = new Job20Tests.Game())
+            {
+                game.Battle("danji", 120);
+                LSBattleManager manager = LSBattleManager.instance;
+                GroupCtrl mine = manager.groupCtrlInCtrl;
+                game.player.RunFrames(4); // 机器人出生
+                GroupCtrl robot = manager.groupCtrlsSorts.First(g => g != mine && g.captain);
+                HeroAgent enemy = robot.captain;
+                for (int i = 0; i < 100 && robot.buff_wudi; i++) game.player.RunFrames(0.1); // 出生保护过了
+                Vector2d aim = new Vector2d(7 * FixedMath.One, 0);
+                for (int shot = 0; !enemy.isDead && shot < 20; shot++)
+                {
+                    enemy.Body.Position = mine.captain.Body.Position + aim;
+                    long hp = enemy.heroData.hpCur;
+                    mine.ClearCDInGuide();
+                    game.player.RunFrames(0.1);
+                    manager.SendCaptainSkill(mine, aim);
+                    game.player.RunFrames(0.2);
+                    SkillRegionAgent missile = Object.FindObjectsOfType<SkillRegionAgent>().Single(m => m.IsActive);
+                    Assert.True(enemy.heroData.hpCur >= hp); // 还在飞
+                    game.player.RunFrames(0.6);
+                    Assert.False(missile.IsActive);
+                    Assert.True(enemy.isDead || enemy.heroData.hpCur < hp);
+                }
+                for (int i = 0; i < 20 && robot.heroCount > 0; i++) game.player.RunFrames(0.1);
+                Assert.Equal(0, robot.heroCount);
+                Assert.Equal(1, mine.killCount);
+            }
         }
 
         class Recorder : BehaviourHelper
