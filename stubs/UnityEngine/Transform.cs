@@ -119,11 +119,12 @@ namespace UnityEngine
 
 		public Transform Find(string n) { return FindPath(n, go.placeholder); }
 
-		// Each step of the path names a direct child; a placeholder (make) makes the missing ones.
+		// Each step of the path names a direct child (an empty one names none: "a/b/" is a/b); a placeholder (make)
+		// makes the missing ones.
 		internal Transform FindPath(string path, bool make)
 		{
 			var t = this;
-			foreach (var part in path.Split('/'))
+			foreach (var part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				Transform next = null;
 				foreach (var c in t.children)

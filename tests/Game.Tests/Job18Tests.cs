@@ -52,7 +52,8 @@ namespace Game.Tests
         }
 
         // 任务21：部队页列出国王和兵种的等级与卡片；骑士卡片够(15/10)，预览里升级(CSLevelUpUnit)：列表变成 2 级、卡片 5/20、金币少 100；
-        // 国王-飞斧卡片够(30/30)，合成(CSBuy)后有了 1 级的它，换上(CSChangeKing)它就是使用中；斧头兵卡片不够(5/50)，预览只有"不可合成"
+        // 国王-飞斧卡片够(30/30)，合成(CSBuy)后有了 1 级的它，招募界面显示它的名字，换上(CSChangeKing)它就是使用中；国王-导弹升级被拒时提示是句话；
+        // 斧头兵卡片不够(5/50)，预览只有"不可合成"
         [Fact]
         public void SoldiersAndKings()
         {
@@ -74,8 +75,17 @@ namespace Game.Tests
                 Click(game, axeKing.TrimEnd('/'), "ui_guowang_yulan(Clone)/anim/ban/anniu_hecheng");
                 screen = Click(game, "ui_guowang_yulan(Clone)/anim/ban/anniu_hecheng", axeKing + "level label \"Level 1\"");
                 Assert.Contains(axeKing + "jindu label \"0/10\"", screen);
+                game.WaitFor("ui_bingzhong_hecheng_anim(Clone)/anim/txt/bingzhong_name label \"Axe captain\"");
                 screen = Click(game, axeKing + "an_shiyong", axeKing + "shiyongzhong");
                 Assert.Contains(Units + "guowang/scrollview/grid/国王-导弹/an_shiyong", screen);
+
+                // 国王-导弹的卡片(10)只够升一级：回复前再点一次升级，第二次被拒(no_king_chip)，提示是那句话(只显示一帧)
+                Click(game, Units + "guowang/scrollview/grid/国王-导弹", "ui_guowang_yulan(Clone)/anim/ban/anniu_shengji");
+                game.Run("click ui_guowang_yulan(Clone)/anim/ban/anniu_shengji");
+                game.Run("click ui_guowang_yulan(Clone)/anim/ban/anniu_shengji");
+                var clock = Stopwatch.StartNew();
+                while (!(screen = game.Run("screen")).Contains("/jiangli/txt/text label \"Not enough captain cards") && clock.Elapsed.TotalSeconds < 10) game.Player.Frame();
+                Assert.Contains("/jiangli/txt/text label \"Not enough captain cards to recruit or upgrade\"", screen);
 
                 screen = Click(game, Units + "bingzhong/scrollview/grid/斧头兵", Perview + "anniu_bukehecheng");
                 Assert.Contains(Perview + "tiao/meiman/shuliang label \"5/50\"", screen);
