@@ -322,15 +322,21 @@ namespace Game.Tests
             {
                 IScene scene = ProtoItemManager.getIItem<IScene>("大逃杀关卡-1");
                 int battleTime = scene.battleTime, matchTime = LSSetting.SettingMatchRobotTime;
+                long fogMove = scene.fogMoveX;
                 try
                 {
                     GlobalDefinition.ClientParmeter.survivalBattleLadderLimit = 1001;
                     scene.battleTime = 5;
+                    scene.fogMoveX = scene.fogMoveY = fogMove * 1000; // 毒雾一两帧缩一格 (场景的是 100 秒一格)
                     LSSetting.SettingMatchRobotTime = 0;
                     game.player.Run("click " + Fight + "dataosha_anim/dataosha");
                     var clock = Stopwatch.StartNew();
                     while (!(LockstepManager.GameStarted && Manager.groupCtrlInCtrl != null) && clock.Elapsed.TotalSeconds < 30) game.player.RunFrames(0.05);
                     Assert.Equal(scene.playerMax, Manager.groupCtrlsSorts.Count);
+                    // 毒雾的边从 32 缩进来, 不动的自己的组站到了外面: 受毒雾每秒的伤害 (记在组受的伤害里)
+                    GroupCtrl mine = Manager.groupCtrlInCtrl;
+                    while (!(Manager.IsInFog(mine.captain) && mine.beDamagedValue > 0) && clock.Elapsed.TotalSeconds < 30) game.player.RunFrames(0.05);
+                    Assert.True(Manager.IsInFog(mine.captain) && mine.beDamagedValue > 0);
                     // 自己的组打死一个机器人的队长: 一个组在自己之前出局, 一次击杀
                     HeroDamage damage;
                     HeroDamage.Create(out damage, Manager.groupCtrlInCtrl, 1L);
@@ -353,6 +359,7 @@ namespace Game.Tests
                 finally
                 {
                     scene.battleTime = battleTime;
+                    scene.fogMoveX = scene.fogMoveY = fogMove;
                     LSSetting.SettingMatchRobotTime = matchTime;
                 }
             }

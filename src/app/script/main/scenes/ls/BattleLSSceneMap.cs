@@ -1,5 +1,6 @@
 using Lockstep;
 using obneto.game.model;
+using PathologicalGames;
 using UnityEngine;
 
 namespace obneto.game.ls
@@ -7,7 +8,8 @@ namespace obneto.game.ls
     /// <summary>
     /// 战斗场景的包 (scenes/{IScene.prefab}) 不在这里: 场景启动时按 IScene 摆出场景里的东西, 是它说的最简单的地图 ——
     /// 平地, 宽高都是 mapWidth, 以原点为中心, 没有机关 (所以没有 LSSaverBlock):
-    /// 场景的 3D 根 (layer 0 的 UIRoot, 绕 x 转 90° 平放: 它的 (x, y) 是地面的 (x, z); 地面各层面板, 战斗单位和头顶提示的池子, 俯视地面的主摄像机),
+    /// 场景的 3D 根 (layer 0 的 UIRoot, 绕 x 转 90° 平放: 它的 (x, y) 是地面的 (x, z); 地面各层面板, 战斗单位和头顶提示的池子, 俯视地面的主摄像机;
+    /// 有毒雾的场景还有 duwu_node: 毒雾格子的模板 (空白的) 和它的池子, 交给场景的 BattleLSSceneInfo),
     /// 界面根下的触摸层 touch, Env (地图的四边 left/right/top/bottom, 和 LSBattleManager)
     /// </summary>
     public static class BattleLSSceneMap
@@ -33,6 +35,14 @@ namespace obneto.game.ls
             GameObject camera = Child(Child(root, "camera_pivot", new Vector3(0, 0, -CameraHeight)), "Camera", Vector3.zero);
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>().orthographicSize = CameraSize;
+            if (iScene.isHaveFog)
+            {
+                DuwuNode duwu = Child(root, "duwu_node", Vector3.zero).AddComponent<DuwuNode>();
+                duwu.duwu_prefab = Child(duwu.gameObject, "duwu", Vector3.zero);
+                duwu.duwu_prefab.SetActive(false);
+                duwu.duwu_pool = Child(duwu.gameObject, "duwu_pool", Vector3.zero).AddComponent<SpawnPool>();
+                root.AddComponent<BattleLSSceneInfo>().duwu_node = duwu;
+            }
 
             foreach (UIRoot uiRoot in UIRoot.list)
             {
