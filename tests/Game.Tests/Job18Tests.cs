@@ -79,7 +79,7 @@ namespace Game.Tests
                 screen = Click(game, axeKing + "an_shiyong", axeKing + "shiyongzhong");
                 Assert.Contains(Units + "guowang/scrollview/grid/国王-导弹/an_shiyong", screen);
 
-                // 国王-导弹的卡片(10)只够升一级：回复前再点一次升级，第二次被拒(no_king_chip)，提示是那句话(只显示一帧)
+                // 国王-导弹的卡片(10)只够升一级：回复前再点一次升级，第二次被拒(no_king_chip)，提示是那句话
                 Click(game, Units + "guowang/scrollview/grid/国王-导弹", "ui_guowang_yulan(Clone)/anim/ban/anniu_shengji");
                 game.Run("click ui_guowang_yulan(Clone)/anim/ban/anniu_shengji");
                 game.Run("click ui_guowang_yulan(Clone)/anim/ban/anniu_shengji");
