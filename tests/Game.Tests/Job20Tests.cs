@@ -241,8 +241,11 @@ namespace Game.Tests
                 Assert.True(captain.transform.position.z > 10);
                 game.player.Run("click " + Hud + "biaoqing/button");
                 game.player.Run("click " + Hud + "biaoqing/bq_chuxian/bq_1");
-                string kingName = "/kingName label \"" + mine.name + "\"";
-                game.WaitFor(game.WaitFor(kingName).Split('\n').First(l => l.EndsWith(kingName)).Replace(kingName, "/biaoqing sprite biaoqing_1"));
+                string kingName = "/kingName label \"" + mine.name + "\""; // 机器人的名字是随机的, 也许和自己的一样
+                Func<string, bool> shown = screen => screen.Split('\n').Any(l => l.EndsWith(kingName) && screen.Contains(l.Replace(kingName, "/biaoqing sprite biaoqing_1")));
+                var wait = Stopwatch.StartNew();
+                while (!shown(game.player.Run("screen")) && wait.Elapsed.TotalSeconds < 20) game.player.RunFrames(0.05);
+                Assert.True(shown(game.player.Run("screen")));
 
                 HeroAgent enemy = Manager.groupCtrlsSorts.First(g => g != Manager.groupCtrlInCtrl && g.captain).captain;
                 Vector3 onScreen = Scene.cameraMain.WorldToScreenPoint(enemy.transform.position);
