@@ -11,6 +11,7 @@
 // WWW does a real HTTP GET/POST (System.Net.Http) or reads a file:// URL.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -74,8 +75,9 @@ namespace UnityEngine
 		// components by class name (the game's with their references), its layer (layer=N), hidden (it starts
 		// inactive: a template the code clones, a part it shows when needed), bare (nothing made on demand); a component
 		// named Class=FILE also gets the text of FILE, beside the bundle file, in its message OnPrefabData;
-		// Class.field=VALUE sets a field the prefab set (public or serialized private): a text, a list of names (items
-		// with a name field), or for a component or GameObject the path of the object of the view that holds it.
+		// Class.field=VALUE sets a field the prefab set (public or serialized private): a text, a number, a point x,y,z, a
+		// list of names (items with a name field), or for a component or GameObject the path of the object of the view
+		// that holds it.
 		GameObject Hold(GameObject asset, string[] words)
 		{
 			var go = words[0] == "." ? asset : asset.transform.Find(words[0].TrimEnd('/')).gameObject;
@@ -98,6 +100,8 @@ namespace UnityEngine
 			object v = value;
 			if (typeof(Component).IsAssignableFrom(f.FieldType)) v = (value == "." ? asset : asset.transform.Find(value).gameObject).GetOrMake(f.FieldType);
 			else if (f.FieldType == typeof(GameObject)) v = asset.transform.Find(value).gameObject;
+			else if (f.FieldType == typeof(Vector3)) { var n = Array.ConvertAll(value.Split(','), s => float.Parse(s, CultureInfo.InvariantCulture)); v = new Vector3(n[0], n[1], n[2]); }
+			else if (f.FieldType.IsPrimitive) v = Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture);
 			else if (typeof(System.Collections.IList).IsAssignableFrom(f.FieldType))
 			{
 				var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);

@@ -129,7 +129,7 @@ namespace Game.Tests
                     else if (c.code == Command.Type.GroupOper)
                     {
                         CommandGroupOperation operation = c.GetCommand<CommandGroupOperation>(null);
-                        list.Add("GroupOper " + operation.type + (operation.xSpecified ? " aimed" : ""));
+                        list.Add("GroupOper " + operation.type + (operation.xSpecified ? FormattableString.Invariant($" aimed {operation.x.ToFloat():0.00},{operation.y.ToFloat():0.00}") : ""));
                     }
                     else if (c.code == Command.Type.HeroOper) list.Add("HeroOper " + c.GetCommand<CommandHeroOperation>(null).type);
                 }
@@ -232,8 +232,16 @@ namespace Game.Tests
                 game.player.Run("click " + Hud + "skillIcon/boxCollider");
                 game.player.RunFrames(0.2);
                 Assert.False(mine.captainSkillCDFinish); // 放出去了, 重新充
-                game.player.Run("drag " + Hud + "skillIcon/boxCollider 100 100");
+                mine.ClearCDInGuide();
+                game.player.RunFrames(0.2);
+                game.player.Run("drag " + Hud + "skillIcon/boxCollider 0 250"); // 拖到取消区 (图标上方) 松手: 不放, 还充满着
+                game.player.RunFrames(0.2);
+                Assert.DoesNotContain(Commands(), c => c.StartsWith("GroupOper Skill aimed"));
+                Assert.True(mine.captainSkillCDFinish);
+                game.player.Run("drag " + Hud + "skillIcon/boxCollider 30 20"); // 短短一拖: 瞄准那里 (圈的 125 像素是技能的 8 米)
                 Assert.Empty(UnityEngine.Object.FindObjectsOfType<SkillRegion>()); // 瞄准的范围 (fanwei) 拖完收起
+                game.player.RunFrames(0.2);
+                Assert.False(mine.captainSkillCDFinish);
                 game.player.Run("click touch 0 340"); // 走到摄像机看不见地图中心的地方发表情: 队长头顶 (他的名字那个提示) 显示它
                 game.player.RunFrames(3);
                 game.player.Run("click touch 0 340");
@@ -254,7 +262,7 @@ namespace Game.Tests
 
                 List<string> commands = Commands();
                 foreach (string c in new[] { "Pos Click", "Pos Drag", "Pos DragCancel", "GroupOper FormationClick", "GroupOper FormationOpen",
-                    "GroupOper AttackOpen", "GroupOper AttackClose", "GroupOper Skill", "GroupOper Skill aimed", "GroupOper Emoji", "HeroOper Converge" })
+                    "GroupOper AttackOpen", "GroupOper AttackClose", "GroupOper Skill", "GroupOper Skill aimed 1.92,1.28", "GroupOper Emoji", "HeroOper Converge" })
                 {
                     Assert.Contains(c, commands);
                 }
