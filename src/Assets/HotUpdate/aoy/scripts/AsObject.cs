@@ -69,6 +69,7 @@ namespace obneto.game
             if (obj is List<object>)
             {
                 if (json == null) { json = new ArrayList(); }
+                else if (key != null) { ArrayList inList = new ArrayList(); (json as Dictionary<string, object>).Add(key, inList); json = inList; }
                 List<object> listObj = obj as List<object>;
                 int listCount = listObj.Count;
                 if (listCount > 0)
@@ -95,6 +96,7 @@ namespace obneto.game
             else if (obj is AsObject)
             {
                 if (json == null) { json = new Dictionary<string, object>(); }
+                else if (key != null) { Dictionary<string, object> inJson = new Dictionary<string, object>(); (json as Dictionary<string, object>).Add(key, inJson); json = inJson; }
                 PropertyInfo[] properties = ReflectUtil.GetProperties(obj.GetType());
                 AsObject asObject = obj as AsObject;
                 for (int i = 0; i < properties.Length; i++)
@@ -148,10 +150,10 @@ namespace obneto.game
         /// </summary>
         private void _parseBaseTypeIntoJsonObj(object obj, object json, string key, int arrayIndex)
         {
-            if (arrayIndex > 0)
+            if (key == null)
             {
                 if (json == null) { json = new ArrayList(); }
-                List<object> list = json as List<object>;
+                IList list = json as IList;
                 list.Insert(arrayIndex, obj);
             }
             else
@@ -215,12 +217,14 @@ namespace obneto.game
             }
             else if (jsonObj is List<object>)
             {
-                if (jsonObj is List<object>)//不包含泛型，则代表 List<对象> 或 数值类型，如 List<int> List<string> 
+                object listPro = _getTargetPropertyValue(target, targetKey);
+                if (!(listPro is List<List<int>> || listPro is List<List<float>> || listPro is List<List<string>>
+                    || listPro is List<Dictionary<string, int>> || listPro is List<Dictionary<string, float>> || listPro is List<Dictionary<string, string>>))//不包含泛型，则代表 List<对象> 或 数值类型，如 List<int> List<string> 
                 {
                     List<object> jsonArray = jsonObj as List<object>;
                     target.SetProperty(targetKey, jsonArray);
                 }
-                else if (jsonObj is List<List<object>> || jsonObj is List<Dictionary<string, object>>)
+                else
                 {
                     //List<List<string>> List<List<int>> List<List<float>> 类型结构，按值类型解析情况
                     Type type = ReflectUtil.GetType(target.GetType().FullName);
@@ -232,19 +236,22 @@ namespace obneto.game
             }
             else if (jsonObj is Dictionary<string, object>)
             {
+                object dicPro = _getTargetPropertyValue(target, targetKey);
                 if (jsonObj is Dictionary<string, int> || jsonObj is Dictionary<string, float>
                     || jsonObj is Dictionary<string, long> || jsonObj is Dictionary<string, string>) //基本类型
                 {
                     Dictionary<string, object> jsonDic = jsonObj as Dictionary<string, object>;
                     target.SetProperty(targetKey, jsonDic);
                 }
-                else if (jsonObj is Dictionary<string, List<object>> || jsonObj is Dictionary<string, Dictionary<string, object>>) ////Dictionary<string, List<int>>，Dictionary<string, List<float>>，Dictionary<string, List<string>> // Dictionary<string, Dictionary<string, int>>，Dictionary<string, Dictionary<string, float>>，Dictionary<string, Dictionary<string, string>> 类型结构，按值类型解析情况
+                else if (dicPro is Dictionary<string, List<int>> || dicPro is Dictionary<string, List<float>> || dicPro is Dictionary<string, List<string>>
+                    || dicPro is Dictionary<string, Dictionary<string, int>> || dicPro is Dictionary<string, Dictionary<string, float>> || dicPro is Dictionary<string, Dictionary<string, string>>) ////Dictionary<string, List<int>>，Dictionary<string, List<float>>，Dictionary<string, List<string>> // Dictionary<string, Dictionary<string, int>>，Dictionary<string, Dictionary<string, float>>，Dictionary<string, Dictionary<string, string>> 类型结构，按值类型解析情况
                 {
                     Type type = ReflectUtil.GetType(target.GetType().FullName);
                     PropertyInfo property = type.GetProperty(targetKey);
                     IDictionary pro = property.GetValue(target, null) as IDictionary;
                     IDictionary jsonDic = jsonObj as IDictionary;
                     _parseJsonObjectToDic(pro, jsonDic);
+                    return;
                 }
 
                 //普通字典结构
@@ -269,6 +276,7 @@ namespace obneto.game
                 PropertyInfo[] props = type.GetProperties();
                 for (int i = 0; i < props.Length; i++)
                 {
+                    if (props[i].GetIndexParameters().Length > 0) { continue; }
                     object jValue = props[i].GetValue(jsonObj, null);
                     parseJsonObjIntoObject(target, jValue, props[i].Name);
                 }
@@ -277,6 +285,13 @@ namespace obneto.game
             {
                 target.SetProperty(targetKey, jsonObj);
             }
+        }
+
+        private static object _getTargetPropertyValue(AsObject target, string targetKey)
+        {
+            if (string.IsNullOrEmpty(targetKey)) { return null; }
+            PropertyInfo property = ReflectUtil.GetType(target.GetType().FullName).GetProperty(targetKey);
+            return property == null ? null : property.GetValue(target, null);
         }
 
         /// <summary>
@@ -469,10 +484,10 @@ namespace obneto.game
         {
             Type type = ReflectUtil.GetType(this.GetType().FullName);
             FieldInfo propertyInfo = type.GetField(key);
-            bool hasFieldInfo = (propertyInfo == null) ? false : true;
+            bool hasFieldInfo = (propertyInfo == null) ? (type.GetProperty(key) != null || _props.ContainsKey(key)) : true;
             if (hasFieldInfo)
             {
-                value  = GetProperty(key);
+                value  = (propertyInfo != null) ? propertyInfo.GetValue(this) : GetProperty(key);
                 return true;
             }else
             {
