@@ -1,6 +1,8 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Security.Cryptography;
 using UnityEngine;
 
 namespace obneto.game.tcp.pro
@@ -45,7 +47,7 @@ namespace obneto.game.tcp.pro
                 }
                 WWW res = new WWW(gateway.cdnResURL + onlinePath + "/" + kv.Key);
                 yield return res;
-                if (!string.IsNullOrEmpty(res.error))
+                if (!string.IsNullOrEmpty(res.error) || !Md5Matches(res.bytes, kv.Value))
                 {
                     Debug.LogError("cdn item error " + res.error + ", name = " + kv.Key);
                     yield return InitLocal();
@@ -56,6 +58,15 @@ namespace obneto.game.tcp.pro
             }
             Save.SetString(cdnSaveKey, MiniJSON.Serialize(savedMap));
             InitOnline();
+        }
+
+        private static bool Md5Matches(byte[] bytes, object expected)
+        {
+            using (MD5 md5 = MD5.Create())
+            {
+                string hex = BitConverter.ToString(md5.ComputeHash(bytes)).Replace("-", "");
+                return string.Equals(hex, expected as string, StringComparison.OrdinalIgnoreCase);
+            }
         }
     }
 }
