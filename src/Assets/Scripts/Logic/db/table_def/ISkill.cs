@@ -850,7 +850,7 @@ namespace obneto.game.model{
             {
                 if (_e_castEffect == null && !string.IsNullOrEmpty(castEffect))
                 {
-                    _e_castEffect = new AssetName("battle/ui", castEffect);
+                    _e_castEffect = new AssetName("battle/particle", castEffect);
                 }
                 return _e_castEffect;
             }
