@@ -560,7 +560,7 @@ namespace obneto.game.ls
 			}
 
 			_info.gridChengjiu.gameObject.SetActive(true);
-			var count = myrewards.Count;
+			var count = myrewards != null ? myrewards.Count : 0;
 			var rewards = new List<SCBattleResult.HonorReward>(count);
 			for (int i = 0; i < count; i++)
 			{
