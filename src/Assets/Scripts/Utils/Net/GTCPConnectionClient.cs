@@ -147,7 +147,7 @@ namespace obneto.game.tcp.pro
 
         public override void disconnect()
         {
-            if (_client.Connected)
+            if (_connected || _client.Connected)
             {
                 onDisconnect();
                 _client.Close();
@@ -338,16 +338,25 @@ namespace obneto.game.tcp.pro
                 { 
 
                     bytesRead = _stream.EndRead(ar);
-                    if (bytesRead < 0)
+                    if (bytesRead <= 0)
                     {
                         Debug.Log("bytesRead:" + bytesRead);
+                        throw new IOException("connection closed");
                     }
                 }
                 int bufferIndex = 0;
                 int headSize = 12;
               
 
-                if (_receiveTokenSize > 0)
+                if (_receiveTokenSize > 0 && _receiveTokenSize < headSize)
+                {
+                    int headNeed = Math.Min(headSize - _receiveTokenSize, bytesRead);
+                    Array.Copy(_receiveBuffer, 0, _receiveTokenBuffer, _receiveTokenSize, headNeed);
+                    _receiveTokenSize += headNeed;
+                    bufferIndex = headNeed;
+                }
+
+                if (_receiveTokenSize >= headSize)
                 {
                     ushort aLength = BitConverter.ToUInt16(_receiveTokenBuffer, 0);
                     uint msgId = BitConverter.ToUInt32(_receiveTokenBuffer, 2);
@@ -359,16 +368,17 @@ namespace obneto.game.tcp.pro
                         throw new InvalidDataException("invalid message length:" + aLength);
                     }
 
-                    if (bytesRead < aLength - _receiveTokenSize)
+                    if (bytesRead - bufferIndex < aLength - _receiveTokenSize)
                     {
+                        Array.Copy(_receiveBuffer, bufferIndex, _receiveTokenBuffer, _receiveTokenSize, bytesRead - bufferIndex);
+                        _receiveTokenSize += bytesRead - bufferIndex;
                         bufferIndex = bytesRead;
-                        Array.Copy(_receiveBuffer, 0, _receiveTokenBuffer, _receiveTokenSize, bufferIndex);
-                        _receiveTokenSize += bytesRead;
                     }
                     else
                     {
-                        bufferIndex = aLength - _receiveTokenSize;
-                        Array.Copy(_receiveBuffer, 0, _receiveTokenBuffer, _receiveTokenSize, bufferIndex);
+                        int bodyNeed = aLength - _receiveTokenSize;
+                        Array.Copy(_receiveBuffer, bufferIndex, _receiveTokenBuffer, _receiveTokenSize, bodyNeed);
+                        bufferIndex += bodyNeed;
                         readMessage(msgId, _receiveTokenBuffer, headSize, aLength - headSize);
                         _receiveTokenSize = 0;
                     }
@@ -376,6 +386,12 @@ namespace obneto.game.tcp.pro
 
                 while (bufferIndex < bytesRead)
                 {
+                    if (bytesRead - bufferIndex < headSize)
+                    {
+                        _receiveTokenSize = bytesRead - bufferIndex;
+                        Array.Copy(_receiveBuffer, bufferIndex, _receiveTokenBuffer, 0, _receiveTokenSize);
+                        break;
+                    }
                     ushort aLength = BitConverter.ToUInt16(_receiveBuffer, bufferIndex + 0);
                     uint msgId = BitConverter.ToUInt32(_receiveBuffer, bufferIndex + 2);
                     ushort sequenceId = BitConverter.ToUInt16(_receiveBuffer, bufferIndex + 6);
