@@ -96,9 +96,9 @@ namespace obneto.game.tcp.pro
             {
                 return;
             }
-            foreach (GTCPMessage msg in msgs)
+            for (int i = 0; i < length; i++)
             {
-                _messageProcessManager.processMessage(msg);
+                _messageProcessManager.processMessage(msgs[i]);
             }
         }
 
