@@ -42,6 +42,9 @@ namespace UnityEngine
 			return new AssetBundle { name = path, view = File.Exists(path) ? File.ReadAllLines(path) : new string[0] };
 		}
 
+		// Unity frees the bundle's file; the assets already taken from it stay.
+		public void Unload(bool unloadAllLoadedObjects) { view = new string[0]; }
+
 		string[] view;
 
 		readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();

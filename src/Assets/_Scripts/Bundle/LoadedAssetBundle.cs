@@ -103,6 +103,10 @@ namespace obneto
 			if (_loaded.TryGetValue(loaded.bundleName, out cur) && cur == loaded)
 			{
 				_loaded.Remove(loaded.bundleName);
+				if (loaded.assetBundle != null)
+				{
+					loaded.assetBundle.Unload(false);
+				}
 			}
 		}
 
