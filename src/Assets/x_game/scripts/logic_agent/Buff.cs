@@ -137,15 +137,15 @@ namespace obneto.game.ls
             this._value = _value.Max(GetLevelValue(param.value, param.valueUpgrade));
             this._value2 = _value2.Max(GetLevelValue(param.value2, param.value2Upgrade));
             var newDuration = GetLevelValue(param.duration, param.durationUpgrade).ToFrame();
+            if (this._type == BuffType.fengkoujiajiansu && !userData.fengkoujiajiansu)
+            {
+                newDuration >>= 1;
+            }
+
             if (_duration - _time < newDuration)
             {
                 this._time = 0;
                 this._duration = newDuration;
-            }
-
-            if (this._type == BuffType.fengkoujiajiansu && !userData.fengkoujiajiansu)
-            {
-                this._duration >>= 1;
             }
         }
 
