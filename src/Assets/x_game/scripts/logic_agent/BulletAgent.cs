@@ -44,7 +44,7 @@ namespace obneto.game.ls
                 }
 
             }
-            _lastPos = Vector2d.zero;
+            _lastPos = _isHitPos ? bulletParam.dstPos : bulletParam.dst.Body.Position;
         }
 
         protected override void OnDeactivate()
