@@ -317,7 +317,7 @@ namespace obneto.game.ls {
             innerCoefficient = FixedMath.Mul(innerCoefficient, outerCoefficient);
             _hpMax = FixedMath.Mul(_hpMaxInit, innerCoefficient);
             if (_hpMax > oldHpMax) {
-                _hpCur = FixedMath.Mul(_hpCur, innerCoefficient);
+                _hpCur = FixedMath.Mul(_hpCur, _hpMax.Div(oldHpMax));
             }
             _hpCur = FixedMath.Clamp(_hpCur, 0, _hpMax);
         }
