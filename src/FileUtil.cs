@@ -162,7 +162,7 @@ namespace obneto.game
 			var www = new WWW(path);
 			Texture2D tex = null;
 	
-			while ( ! www.isDone )
+			while ( ! www.isDone ) { }
 			{
 				var error = www.error;
 				if (string.IsNullOrEmpty(error))
