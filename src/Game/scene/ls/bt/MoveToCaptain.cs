@@ -23,7 +23,7 @@ namespace obneto.game.ls.bt
 
         public override TaskStatus OnUpdate()
         {
-            if (LSTime.time >= _time)
+            if (LSTime.time >= _time && groupCtrl.captain && groupCtrl.captain.IsActive)
             {
                 _time = LSTime.time + _updateTime;
                 move.CanPathfind = true;
