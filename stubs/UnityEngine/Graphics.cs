@@ -144,6 +144,8 @@ namespace UnityEngine
 	public static class ScreenCapture
 	{
 		public static void CaptureScreenshot(string filename) { }
+		// Nothing is drawn: the capture is a blank screen-sized texture.
+		public static Texture2D CaptureScreenshotAsTexture() { return new Texture2D(Screen.width, Screen.height); }
 	}
 
 	public static class GUI

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 namespace obneto.game.ls
@@ -42,7 +43,15 @@ namespace obneto.game.ls
 
         public void Capture(string des)
         {
-            ScreenCapture.CaptureScreenshot(CaptureFile);
+            StartCoroutine(CaptureAtEndOfFrame(des));
+        }
+
+        private IEnumerator CaptureAtEndOfFrame(string des)
+        {
+            yield return new WaitForEndOfFrame();
+            Texture2D tex = ScreenCapture.CaptureScreenshotAsTexture();
+            System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + CaptureFile, tex.EncodeToPNG());
+            Destroy(tex);
             using (AndroidJavaClass jc = new AndroidJavaClass("com.ralratec.MainActivity"))
             {
                 jc.CallStatic("shareImage", Application.persistentDataPath + "/" + CaptureFile, des);
