@@ -40,6 +40,7 @@ namespace obneto.game{
 			this.isDone = false;
 			this.isSuccess = false;
 			this.error = string.Empty;
+			this.isTimeout = false;
 			
 			Scheduler.StartCoroutin(this.DoStart());
 			return this;
