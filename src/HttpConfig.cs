@@ -54,7 +54,7 @@ namespace obneto.game
 
 		public static void SetConfig(string key, string value)
 		{
-			_config.Add(key , value) ;
+			_config[key] = value;
 		}
 
 		internal static string GetConfig(string key, string defaultValue)
