@@ -253,6 +253,13 @@ namespace Game.Tests
             Assert.Equal("", _player.Run("key escape"));
             Assert.Equal(new[] { "ui_fightmode(Clone)" }, Views(WaitUntil(s => Views(s).SequenceEqual(new[] { "ui_fightmode(Clone)" }))));
 
+            // 拖得太短不翻页, 底部按钮照样切换
+            Assert.Equal("", _player.Run("drag " + Hub + "/center 20 0"));
+            Click(Hub + "/bottom/anim_bottom/anniu_xia/" + buttons[1]);
+            Assert.Equal(new[] { views[1] + "(Clone)" }, Views(WaitUntil(s => Views(s).SequenceEqual(new[] { views[1] + "(Clone)" }))));
+            Assert.Equal("", _player.Run("key escape"));
+            WaitUntil(s => Views(s).SequenceEqual(new[] { "ui_fightmode(Clone)" }));
+
             string[] openers = { TopLeft + "icon", Hub + "/topRight/anim_topRight/anniu_youjian", Hub + "/topRight/anim_topRight/anniu_shezhi", Hub + "/bottom/anim_bottom/anniu_shangcheng" };
             string[] opened = { "ui_gerenxinxi(Clone)", "ui_youjian(Clone)", "ui_shezhi(Clone)", "ui_shangcheng(Clone)" };
             for (int i = 0; i < openers.Length; i++)

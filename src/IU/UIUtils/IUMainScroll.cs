@@ -41,6 +41,7 @@ namespace obneto.game
             IUMainScroll bottomScroll = center.GetComponent<IUMainScroll>();
             
             UIEventListener.Get(center).onDragStart = bottomScroll.DragStart;
+            UIEventListener.Get(center).onDragEnd = bottomScroll.DragEnd;
             bottomScroll.listsScroll = listsScroll;
             bottomScroll.listsButs = listsButs;
             bottomScroll.gridPos = center.transform.Find("grids").GetComponent<TweenPositionPro>();
@@ -234,14 +235,14 @@ namespace obneto.game
                 temp.SetActive(true);
                 item.MVShow();
             }            
-            gridPos.onFinished.Add(new EventDelegate(delegate ()
+            EventDelegate.Set(gridPos.onFinished, delegate ()
             {
                 state = State_Ready;
                 if (OnAnimFinish != null)
                 {
                     OnAnimFinish(_viewIndex);
                 }
-            }));
+            });
             if (OnStartAnim != null)
             {
                 OnStartAnim();
