@@ -148,7 +148,10 @@ namespace obneto.game.ls
                     unit.touxiang.spriteName = pInfo.icon;
                 }
 
-                UILSZhanliyilanNinde.SetHonorAdnDianzan(_myGroup.uid, pInfo, _info.tipWidget, _info.tipText, unit, _hasDianZan, _hasAddFirent);
+                if (_myGroup != null)
+                {
+                    UILSZhanliyilanNinde.SetHonorAdnDianzan(_myGroup.uid, pInfo, _info.tipWidget, _info.tipText, unit, _hasDianZan, _hasAddFirent);
+                }
             }
             scrollView.Reposition();
         }
