@@ -200,10 +200,14 @@ namespace obneto.game
 		public static string GetDeviceUniqueId(){
 			if (string.IsNullOrEmpty(_deviceUniqueId))
 			{
+				#if UNITY_IPHONE
+				_deviceUniqueId = SystemInfo.deviceUniqueIdentifier;
+				#else
 				using (AndroidJavaClass cls = new AndroidJavaClass("com.ralratec.MainActivity"))
 				{
 					_deviceUniqueId = cls.CallStatic<String>("getAndroidId");
 				}
+				#endif
 				Debug.Log("_deviceUniqueId == :" + _deviceUniqueId);
 			}
 			return _deviceUniqueId;
@@ -267,7 +271,7 @@ namespace obneto.game
 
 			string Dataparams = string.Format("{0}|{1}|{2}|{3}|{4}|", Const.ServerId, LJChannelid,profile.player_guid,GetLocalIP(),GetDeviceUniqueId());
 			
-			SDKScript.pay(iCharge.productIdentifier, LanguageUtil.GetText(iCharge.name), LanguageUtil.GetText(iCharge.description), (int)iCharge.payment * 100, 1, 1, profile.player_guid + "", profile.name,
+			SDKScript.pay(iCharge.productIdentifier, LanguageUtil.GetText(iCharge.name), LanguageUtil.GetText(iCharge.description), (int)Math.Round(iCharge.payment * 100), 1, 1, profile.player_guid + "", profile.name,
 			              1, 0, Const.ServerId + "", Const.ServerId + "", Dataparams);
         }
 		
