@@ -232,6 +232,7 @@ namespace obneto.game.ls {
         public bool SetLineupSelectChange(int index) {
             if (_lineupIndex != index) {
                 _lineupIndex = index;
+                Refresh();
                 return true;
             }
             return false;
@@ -245,6 +246,7 @@ namespace obneto.game.ls {
         public bool SetLineupKingChagne(int lineupIndex, IKingLv kinglv) {
             if (_lineups[lineupIndex].iKingLv != kinglv) {
                 _lineups[lineupIndex].iKingLv = kinglv;
+                Refresh();
                 return true;
             }
             return false;
