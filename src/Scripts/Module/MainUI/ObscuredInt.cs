@@ -108,12 +108,12 @@ namespace obneto.game.ls{
 				return false;
 
 			ObscuredInt obscured = (ObscuredInt)obj;
-			return hiddenValue == obscured.hiddenValue;
+			return InternalDecrypt() == obscured.InternalDecrypt();
 		}
 		
 		public bool Equals(ObscuredInt obj)
 		{
-			return hiddenValue == obj.hiddenValue;
+			return InternalDecrypt() == obj.InternalDecrypt();
 		}
 		
 		public override int GetHashCode()
