@@ -129,6 +129,7 @@ namespace UnityEngine
 	{
 		float _duration = 5f;
 		bool _playOnAwake = true;
+		MinMaxGradient _startColor = Color.white;
 
 		public MainModule main { get { return new MainModule(this); } }
 
@@ -146,7 +147,7 @@ namespace UnityEngine
 			public float duration { get { return system._duration; } set { system._duration = value; } }
 			public bool playOnAwake { get { return system._playOnAwake; } set { system._playOnAwake = value; } }
 			public MinMaxCurve startLifetime { set { } }
-			public MinMaxGradient startColor { set { } }
+			public MinMaxGradient startColor { get { return system._startColor; } set { system._startColor = value; } }
 		}
 
 		public struct MinMaxCurve
@@ -156,7 +157,9 @@ namespace UnityEngine
 
 		public struct MinMaxGradient
 		{
-			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(); }
+			public Color color;
+
+			public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient { color = color }; }
 		}
 	}
 

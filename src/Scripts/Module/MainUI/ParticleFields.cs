@@ -158,9 +158,10 @@ namespace obneto.game.ls{
 					Cache();
 				}
 				if (_length > 0) {
-					_color.a = value;
 					for (int i = 0; i < _length; i++) {
-						_modules[i].startColor = _color;
+						Color c = _modules[i].startColor.color;
+						c.a = value;
+						_modules[i].startColor = c;
 					}
 				}
 			}
