@@ -49,7 +49,8 @@ namespace obneto.game.ls{
         }
 
 		public bool IsOut () {
-            return ctrlPoint.cachedTransform.localPosition.sqrMagnitude > radius * radius;
+            float sqr = ctrlPoint.cachedTransform.localPosition.sqrMagnitude;
+            return sqr > radius * radius || Mathf.Approximately(sqr, radius * radius);
 		}
 
 		private UISprite _cancelSprite;
