@@ -156,6 +156,10 @@ namespace obneto.game
                     continue;
                 }
                 ITask showTask = ProtoItemManager.getIItem<ITask>(totalTask.requireTask);
+                if (showTask == null)
+                {
+                    continue;
+                }
                 Transform child = Pools.InstantiateUI(item, taskGrid.transform);
 
                 child.gameObject.SetActive(true);
