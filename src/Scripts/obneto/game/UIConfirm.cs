@@ -29,7 +29,7 @@ namespace obneto.game
             if(ctrl)
             {
                 ctrl._text = text;
-                ctrl._confirmOKCB = callback[0];
+                ctrl._confirmOKCB = callback.Length > 0 ? callback[0] : null;
                 if (!string.IsNullOrEmpty(buttonText))
                 {
                     ctrl._buttonText = buttonText;
