@@ -91,7 +91,7 @@ namespace obneto.game
         public override void ButtonSideClick(GameObject go)
         {
             //触摸外部关闭弹窗
-            Finish(1);
+            Finish(0);
         }
 
         public void ButtonClick(GameObject go)
