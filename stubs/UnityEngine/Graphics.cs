@@ -9,6 +9,7 @@ namespace UnityEngine
 	public sealed class Camera : Behaviour
 	{
 		public int cullingMask { get; set; } = -1;
+		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 
 		static IEnumerable<Camera> Enabled()

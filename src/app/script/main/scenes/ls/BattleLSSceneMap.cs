@@ -34,7 +34,9 @@ namespace obneto.game.ls
             }
             GameObject camera = Child(Child(root, "camera_pivot", new Vector3(0, 0, -CameraHeight)), "Camera", Vector3.zero);
             camera.tag = "MainCamera";
-            camera.AddComponent<Camera>().orthographicSize = CameraSize;
+            Camera cam = camera.AddComponent<Camera>();
+            cam.orthographic = true;
+            cam.orthographicSize = CameraSize;
             if (iScene.isHaveFog)
             {
                 DuwuNode duwu = Child(root, "duwu_node", Vector3.zero).AddComponent<DuwuNode>();
