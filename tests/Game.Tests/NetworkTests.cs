@@ -54,6 +54,26 @@ namespace Game.Tests
             return done();
         }
 
+        // 接收缓冲满着时断开: 接收线程不再等缓冲, 断开做完
+        [Fact]
+        public void DisconnectEndsWhileTheReceiveBufferIsFull()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new TcpConnectClient();
+            bool connected = false, disconnected = false;
+            client.Connect("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port, () => connected = true, () => { });
+            using (var peer = listener.AcceptTcpClient())
+            {
+                Assert.True(Until(() => connected));
+                peer.GetStream().Write(new byte[70000], 0, 70000); // 多于 64 KiB 的接收缓冲, 没人读(它的 Update 没人调)
+                System.Threading.Thread.Sleep(300);
+                client.Disconnect(() => disconnected = true);
+                Assert.True(Until(() => disconnected, 3));
+            }
+            listener.Stop();
+        }
+
         [Fact]
         public void ReplyReachesTheCallback()
         {

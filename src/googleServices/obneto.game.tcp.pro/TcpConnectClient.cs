@@ -162,6 +162,10 @@ namespace obneto.game.tcp.pro
 
 		void ConnectSuccessInMainThread()
 		{
+			if (_state != State.Connecting)
+			{
+				return;
+			}
 			_state = State.Connected;
 			if (_connectSuccess != null)
 			{
@@ -357,10 +361,15 @@ namespace obneto.game.tcp.pro
 			}
 
 			_receiveBuff.WriteMove(len);
-			while (_receiveBuff.IsFull())
+			while (_receiveBuff.IsFull() && isConnected)
 			{
 				LogError("_receiveBuff.IsFull()");
 				System.Threading.Thread.Sleep(15);
+			}
+			if (!isConnected)
+			{
+				_beginReceive = false;
+				return;
 			}
 
 			//连续收取
