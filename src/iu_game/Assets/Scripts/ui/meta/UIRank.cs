@@ -359,7 +359,10 @@ namespace obneto.game
                     SCReqRank msg = (SCReqRank)scMsg.GetSCProtoB();
                     if (msg.rank_data != null)
                     {
-                        DoMsgSuccess(type, msg.rank_data);
+                        if (type == _lastType)
+                        {
+                            DoMsgSuccess(type, msg.rank_data);
+                        }
                         lastUpdateTime = TimeUtil.GetCurrentServerTimeMillis();
                     }
                     else
