@@ -47,7 +47,7 @@ namespace obneto.game.tcp.pro
 				Scheduler.StartCoroutin(DoFrameLater(()=>{UIMain.GetUIMain().UpdateRedpoint(type);}));
 			}
 			if(type == UserProfile.Friends_Type &&  user.GetPFriendsItem(key) == null){
-				Scheduler.StartCoroutin(DoFrameLater(()=>{UIMain.GetUIMain().UpdateFriend();}));
+				Scheduler.StartCoroutin(DoFrameLater(()=>{var ui = UIMain.GetUIMain(); if(ui != null) ui.UpdateFriend();}));
 			}
 		}
 		
@@ -55,7 +55,7 @@ namespace obneto.game.tcp.pro
 		{
 			if(Manager.curType != SceneType.MAIN) {	return;}
 			if(type == UserProfile.Friends_Type && user.GetPFriendsItem(key) != null){
-				Scheduler.StartCoroutin(DoFrameLater(()=>{UIMain.GetUIMain().UpdateFriend();}));
+				Scheduler.StartCoroutin(DoFrameLater(()=>{var ui = UIMain.GetUIMain(); if(ui != null) ui.UpdateFriend();}));
 			}
 		}
 
