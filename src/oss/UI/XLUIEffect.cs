@@ -302,7 +302,7 @@ namespace obneto.game
 				{
 					label.material = XLUIEffect.GetInstance(label).GetGrayMat(mat, value);
 				}
-				else
+				else if (value)
 				{
 					Material newMat = new Material(mat);
 					newMat.shader = Shader.Find("UIEffect/Unlit/Text Grayscale");
