@@ -302,7 +302,7 @@ public class SDKScript : MonoBehaviour {
 		string nickName = msgs[10];
 
 		if(stat.Equals("1")){
-			LoginSuccess(chunnel, token, accountType);
+			LoginSuccess(chunnel, token, openid);
 			
 		}else if(errorCallback != null){
 			errorCallback(stat);
