@@ -139,7 +139,7 @@ namespace obneto.game {
         public void MVHide() {
             if (gameObject.activeSelf) {
                 DoMVHide();
-                if (!gameObject.activeSelf && null != OnMVHide) {
+                if (null != OnMVHide) {
                     OnMVHide();
                 }
                 gameObject.SetActive(false);
