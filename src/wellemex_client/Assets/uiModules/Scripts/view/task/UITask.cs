@@ -56,6 +56,7 @@ namespace obneto.game
             Find("center/anim_center/meiri").gameObject.SetActive(type == Type_Daily);
             Find("center/anim_center/chengjiu").gameObject.SetActive(type == Type_Task);
             UIGrid grid = GetGrid(type);
+            foreach (Transform cached in items.Values) cached.gameObject.SetActive(false);
             if (type == Type_Daily)
             {
                 for (int i = 0; i < user.dailytasks.Count; i++)
