@@ -1,4 +1,4 @@
-// The game server stand-in (not the game's server): the store and the chests (jobs 15-19). Prices, contents and
+// The game server stand-in (not the game's server): the store and the chests. Prices, contents and
 // unlock times are the game's own tables, through the game's ProtoItemManager loaded from the data folder of the
 // command line (--data, as for battle results); the gold offers are the parameters file's (--parameters). Changes
 // reach the client as the game expects them: DSCUserBase (gold, diamonds, times) and DSCPItemArray (cards, skins,

@@ -1,4 +1,4 @@
-// The game server stand-in (not the game's server): the teams of this run (job 34), plain state: a team is its
+// The game server stand-in (not the game's server): the teams of this run, plain state: a team is its
 // members' list, the leader first, at most three (the team screen's places). CSCreateTeam makes one of its sender;
 // CSInviteJoinTeam pushes DSCFriendInviteJoinTeam to the invited player; his CSInviteReply (Yes) adds him. Every
 // change reaches the members as DSCTeamMemInfo and each member's state (formTeam, back to online) as DSCUserBase;

@@ -109,7 +109,7 @@ namespace Game.Tests
         [Fact]
         public void AnAimedMissileHurtsTheGroupThereUntilItIsOut()
         {
-            using (var game = new Job20Tests.Game())
+            using (var game = new BattleFlowTests.Game())
             {
                 game.Battle("danji", 120);
                 LSBattleManager manager = LSBattleManager.instance;

@@ -41,7 +41,7 @@ namespace Game.Tests
             return screen;
         }
 
-        // 任务1：选服务器。网关界面列出每个网关，点一项选中它，点 buttonSelect 记下它并进入封面：加载界面、读表、封面的登录按钮
+        // 选服务器。网关界面列出每个网关，点一项选中它，点 buttonSelect 记下它并进入封面：加载界面、读表、封面的登录按钮
         [Fact]
         public void ChooseAServer()
         {
@@ -67,7 +67,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Gateway, screen);
         }
 
-        // 任务2：封面公告。服务器替身 HTTP 端发的公告(README 启动时给它的公告文件)用 UINotice 显示，点确定关掉
+        // 封面公告。服务器替身 HTTP 端发的公告(README 启动时给它的公告文件)用 UINotice 显示，点确定关掉
         [Fact]
         public void SeeTheCoverNotices()
         {

@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 任务 35: 新手引导 (guideVar 0 的新玩家登录后进引导战斗, 按提示操作, 战斗到时或跳过, CSUpdateGuidevar 到服务器, 回大厅)
-    public class Job21TutorialTests
+    // 新手引导 (guideVar 0 的新玩家登录后进引导战斗, 按提示操作, 战斗到时或跳过, CSUpdateGuidevar 到服务器, 回大厅)
+    public class TutorialTests
     {
         const string Guide = "ui_guide(Clone)/";
 

@@ -10,9 +10,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 问题16，任务14(邮件)与任务20(推送的奖励)：像 player 一样启动、登录，服务器替身在同一进程(README 的数据文件：
+    // 邮件与推送的奖励：像 player 一样启动、登录，服务器替身在同一进程(README 的数据文件：
     // 欢迎邮件、补偿邮件 200 金币 20 钻石、宝箱邮件 白银宝箱，其中 60 金币)
-    public class Job16Tests
+    public class MailTests
     {
         const string Hub = "ui_zhujiemian(Clone)";
         const string MailButton = Hub + "/topRight/anim_topRight/anniu_youjian";
@@ -80,7 +80,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Box, game.Run("screen"));
         }
 
-        // 任务14：主界面的 anniu_youjian 打开邮件：三封邮件，读一封(CSReadMail)标成已读、红点消失；没附件的没有领取；
+        // 主界面的 anniu_youjian 打开邮件：三封邮件，读一封(CSReadMail)标成已读、红点消失；没附件的没有领取；
         // 领取(CSMailReceiveReward)后附件进了金币钻石；全部领取、删除已读(CSMailDelet)
         [Fact]
         public void ReadClaimAndDeleteMail()
@@ -125,7 +125,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务20：推送的奖励。全部领取两封带附件的邮件：替身推 DSCPushReward(补偿的金币钻石)和开箱的 DSCPushReward(boxId)；
+        // 推送的奖励。全部领取两封带附件的邮件：替身推 DSCPushReward(补偿的金币钻石)和开箱的 DSCPushReward(boxId)；
         // 先 UIReward 显示 200 金币 20 钻石，再开箱界面显示 60 金币；之后缓存清空
         [Fact]
         public void PushedRewards()

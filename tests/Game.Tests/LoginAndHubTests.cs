@@ -11,8 +11,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 问题13，任务3-7：游客登录、版本被拒、断线重连与返回封面、起名、主界面。像 player 一样启动，服务器替身在同一进程(README 的数据文件)
-    public class Job13Tests : IDisposable
+    // 游客登录、版本被拒、断线重连与返回封面、起名、主界面。像 player 一样启动，服务器替身在同一进程(README 的数据文件)
+    public class LoginAndHubTests : IDisposable
     {
         const string Cover = "ui_cover(Clone)";
         const string Hub = "ui_zhujiemian(Clone)";
@@ -21,7 +21,7 @@ namespace Game.Tests
 
         readonly GameServer.Server _server = new GameServer.Server();
         readonly ConcurrentQueue<string> _received = new ConcurrentQueue<string>();
-        readonly string _runFolder = Path.Combine(Path.GetTempPath(), "job13-test-" + Guid.NewGuid().ToString("N"));
+        readonly string _runFolder = Path.Combine(Path.GetTempPath(), "login-hub-test-" + Guid.NewGuid().ToString("N"));
         Player _player;
 
         static string Data(string file)
@@ -114,7 +114,7 @@ namespace Game.Tests
             return screen.Split('\n').First(l => l.StartsWith(Cover + "/debugInputName/debugLabelName label")).Split('"')[1];
         }
 
-        // 任务3：游客登录。登录链到进入游戏，推送到达，主界面左上与右上显示档案里的名字、段位、金币、钻石；
+        // 游客登录。登录链到进入游戏，推送到达，主界面左上与右上显示档案里的名字、段位、金币、钻石；
         // 进入后加载好友、邮件、聊天；退出再用同一个游客账号登录拿回同一份档案
         [Fact]
         public void LogInAsAGuest()
@@ -148,7 +148,7 @@ namespace Game.Tests
             Assert.DoesNotContain("ui_gonggao", again);
         }
 
-        // 任务4：服务器要求另一个版本：SCLogin 的 version_err 让客户端打开更新页并提示，登录停在封面
+        // 服务器要求另一个版本：SCLogin 的 version_err 让客户端打开更新页并提示，登录停在封面
         [Fact]
         public void VersionRefused()
         {
@@ -172,7 +172,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Hub, screen);
         }
 
-        // 任务5：断线后客户端用 cookie 重连(CSReconnect、CSEnterGame、CSLoadPlayerData)，主界面照旧；
+        // 断线后客户端用 cookie 重连(CSReconnect、CSEnterGame、CSLoadPlayerData)，主界面照旧；
         // DSCReturnLogin 弹出确认框，确认后回到封面，再登录还是同一个玩家
         [Fact]
         public void ReconnectAndReturnToTheCover()
@@ -201,12 +201,12 @@ namespace Game.Tests
             Assert.Equal(guid, UserManager.GetUserProfile().player_guid);
         }
 
-        // 任务6：档案 changeName 为 0 时主界面上出现起名框：an_suiji 填随机名字，空名字与屏蔽字被拒，输入名字点 anniu_shiyong
+        // 档案 changeName 为 0 时主界面上出现起名框：an_suiji 填随机名字，空名字与屏蔽字被拒，输入名字点 anniu_shiyong
         // 发 CSChangeName，主界面显示新名字，(刚过新手战斗的档案)CSUpdateGuidevar 到达服务器
         [Fact]
         public void ChooseAName()
         {
-            string profile = Path.Combine(Path.GetTempPath(), "job13-profile-" + Guid.NewGuid().ToString("N") + ".json");
+            string profile = Path.Combine(Path.GetTempPath(), "login-hub-profile-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(profile, File.ReadAllText(Data("profile.json")).Replace("\"guideVar\": 11", "\"guideVar\": 1"));
             Start(profile: profile);
             ToCover();
@@ -233,7 +233,7 @@ namespace Game.Tests
             Assert.Equal(2, UserManager.GetUserProfile().guideVar);
         }
 
-        // 任务7：主界面。底部按钮切换六个页面，左上头像打开个人信息，邮件、设置、商城按钮打开各自页面，返回键回到对战页
+        // 主界面。底部按钮切换六个页面，左上头像打开个人信息，邮件、设置、商城按钮打开各自页面，返回键回到对战页
         [Fact]
         public void TheHub()
         {

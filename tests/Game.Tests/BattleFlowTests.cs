@@ -14,8 +14,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 任务 32, 33, 36, 37: 配兵, 开战, 战斗操作, 结算 (像 player 一样启动, 服务器替身在进程里); 战斗的确定性; 伤害, buff, 阵型的规则
-    public class Job20Tests
+    // 配兵, 开战, 战斗操作, 结算 (像 player 一样启动, 服务器替身在进程里); 战斗的确定性; 伤害, buff, 阵型的规则
+    public class BattleFlowTests
     {
         const string Fight = "ui_zhujiemian(Clone)/center/grids/item(Clone)/ui_fightmode(Clone)/center/";
         const string Peibing = "ui_peibing_color(Clone)/Center/anim_Center/";
@@ -143,7 +143,7 @@ namespace Game.Tests
             return line.Split('"')[1];
         }
 
-        // 任务32: 自由战斗打开配兵: 当前配置的国王和兵, 换到第二个配置点一个兵换上 (CSChangeBatConfig 到服务器), 图标跟着换;
+        // 自由战斗打开配兵: 当前配置的国王和兵, 换到第二个配置点一个兵换上 (CSChangeBatConfig 到服务器), 图标跟着换;
         // 服务器留着它: 重新登录后配兵还是第二个配置和换上的兵
         [Fact]
         public void ChooseALineUp()
@@ -172,7 +172,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务33: 自由战斗开始: CSReqFight (版本 60) 到服务器, 它答 DSCReqFight{Local}, 本地和机器人打; 我的组是配兵的国王和兵
+        // 自由战斗开始: CSReqFight (版本 60) 到服务器, 它答 DSCReqFight{Local}, 本地和机器人打; 我的组是配兵的国王和兵
         [Fact]
         public void StartAFreeBattle()
         {
@@ -199,7 +199,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务36: 练习里点地面和拖摇杆走, 阵型点和拖, 按攻击, 队长技能 (点和拖着瞄), 表情, 点敌人集火: 各自的命令执行了;
+        // 练习里点地面和拖摇杆走, 阵型点和拖, 按攻击, 队长技能 (点和拖着瞄), 表情, 点敌人集火: 各自的命令执行了;
         // 机器人自己走; HUD 的时间在走, 吃魂的组有了分数; 全组死了在死亡界面复活
         [Fact]
         public void ControlTheBattle()
@@ -287,7 +287,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务37: 自由战斗到时间: 结束一次, CSBattleResult 带着它的 hash 到服务器, 结算 (名次), 段位变化 (前三加星),
+        // 自由战斗到时间: 结束一次, CSBattleResult 带着它的 hash 到服务器, 结算 (名次), 段位变化 (前三加星),
         // 战绩一览, 返回大厅 (替身推来的星到了客户端的玩家数据)
         [Fact]
         public void FinishAFreeBattle()
@@ -325,7 +325,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务 27, 37: 生存模式 (段位够了) 到时间: CSSurvivalModeBatResult, 结算显示名次和替身加的积分, 返回到大厅; 排行榜的生存积分里有这个玩家
+        // 生存模式 (段位够了) 到时间: CSSurvivalModeBatResult, 结算显示名次和替身加的积分, 返回到大厅; 排行榜的生存积分里有这个玩家
         [Fact]
         public void FinishASurvivalBattle()
         {

@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 问题17，任务15-19：商城宝箱、皮肤、钻石、金币，战斗宝箱。像 player 一样启动并登录(README 的数据文件)，服务器替身在同一进程
-    public class Job17Tests : IDisposable
+    // 商城宝箱、皮肤、钻石、金币，战斗宝箱。像 player 一样启动并登录(README 的数据文件)，服务器替身在同一进程
+    public class StoreAndChestTests : IDisposable
     {
         const int TemplateCards = 15 + 5 + 10 + 30; // the template profile's cards (stubs/GameServer/data/profile.json)
         const string Hub = "ui_zhujiemian(Clone)";
@@ -33,7 +33,7 @@ namespace Game.Tests
             string file = TestGame.RepoFile("stubs/GameServer/data/profile.json");
             if (profile != null)
             {
-                string changed = Path.Combine(Path.GetTempPath(), "job17-profile-" + Guid.NewGuid().ToString("N") + ".json");
+                string changed = Path.Combine(Path.GetTempPath(), "store-profile-" + Guid.NewGuid().ToString("N") + ".json");
                 File.WriteAllText(changed, profile(File.ReadAllText(file)));
                 file = changed;
             }
@@ -109,7 +109,7 @@ namespace Game.Tests
             WaitGone(Reveal);
         }
 
-        // 任务15：商城第0页列出段位的商城宝箱；免费的白银宝箱开出表里的金币和卡牌，之后按计时收金币
+        // 商城第0页列出段位的商城宝箱；免费的白银宝箱开出表里的金币和卡牌，之后按计时收金币
         [Fact]
         public void BuyAStoreBox()
         {
@@ -142,7 +142,7 @@ namespace Game.Tests
             Assert.Equal(5060 - 100 + 60, UserManager.GetUserProfile().gold);
         }
 
-        // 任务16：皮肤页预览红衣，用钻石买下(CSBuy)，再使用(CSChangeSkin)：列表和档案都跟着变
+        // 皮肤页预览红衣，用钻石买下(CSBuy)，再使用(CSChangeSkin)：列表和档案都跟着变
         [Fact]
         public void BuyAndUseASkin()
         {
@@ -165,7 +165,7 @@ namespace Game.Tests
             Assert.Equal(7002, UserManager.GetUserProfile().skinId);
         }
 
-        // 任务17：钻石页列出付费的档位。从启动经海外SDK的游客登录，SDK 替身答"没付"：等待消失，显示代码的失败提示，钻石不变；
+        // 钻石页列出付费的档位。从启动经海外SDK的游客登录，SDK 替身答"没付"：等待消失，显示代码的失败提示，钻石不变；
         // 测试让它付了、服务器确认后(DSCPlayerCharge)钻石加上档位的钻石和赠送
         [Fact]
         public void BuyDiamonds()
@@ -190,7 +190,7 @@ namespace Game.Tests
             Assert.True(UserManager.GetUserProfile().hasCharged);
         }
 
-        // 任务17：广告：有广告时才列出；点了不看完没有奖励，看完(测试调用 Watched)发 CSKanGuangGao，钻石到账并开始冷却
+        // 广告：有广告时才列出；点了不看完没有奖励，看完(测试调用 Watched)发 CSKanGuangGao，钻石到账并开始冷却
         [Fact]
         public void WatchAnAd()
         {
@@ -208,7 +208,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Charges + "item(Clone)/free/an_guanggao\n", screen);
         }
 
-        // 任务18：金币页的档位来自 goldStoreGolds/Diamonds，确认框发 CSBuyGolds{goldIndex}，回复后金币和钻石都变
+        // 金币页的档位来自 goldStoreGolds/Diamonds，确认框发 CSBuyGolds{goldIndex}，回复后金币和钻石都变
         [Fact]
         public void BuyGoldWithDiamonds()
         {
@@ -247,7 +247,7 @@ namespace Game.Tests
             Assert.DoesNotContain("CSBuyGolds", _received);
         }
 
-        // 任务19：战斗宝箱：解锁(CSUnLockBox)开始计时，时间到直接打开(CSOpenBox)得到表里的奖励；另一个解锁中的用钻石立即打开，
+        // 战斗宝箱：解锁(CSUnLockBox)开始计时，时间到直接打开(CSOpenBox)得到表里的奖励；另一个解锁中的用钻石立即打开，
         // 每剩 10 分钟一颗钻石
         [Fact]
         public void OpenBattleChests()

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 问题15，任务13：军团。两个游客在同一个服务器替身上先后登录(设置里退出回到封面，输入另一个账号再登录)
-    public class Job15Tests
+    // 军团。两个游客在同一个服务器替身上先后登录(设置里退出回到封面，输入另一个账号再登录)
+    public class LegionTests
     {
         const string Hub = "ui_zhujiemian(Clone)";
         const string Cover = "ui_cover(Clone)";
@@ -116,7 +116,7 @@ namespace Game.Tests
             Assert.Contains(message + text + "\"", game.Run("screen"));
         }
 
-        // 任务13：Lion 建军团(花 100 钻石)，改公告，Tiger 在推荐列表里找到、查看、加入，两人都看到两个成员，点成员问他的信息；
+        // Lion 建军团(花 100 钻石)，改公告，Tiger 在推荐列表里找到、查看、加入，两人都看到两个成员，点成员问他的信息；
         // Tiger 退出军团，刷新后列表里 Lions 只剩一人
         [Fact]
         public void TwoGuestsInALegion()
@@ -175,7 +175,7 @@ namespace Game.Tests
         [Fact]
         public void TheRulesRefuse()
         {
-            string profile = Path.Combine(Path.GetTempPath(), "job15-profile-" + Guid.NewGuid().ToString("N") + ".json");
+            string profile = Path.Combine(Path.GetTempPath(), "legion-profile-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(profile, File.ReadAllText(TestGame.RepoFile("stubs/GameServer/data/profile.json")).Replace("\"diamond\": 500", "\"diamond\": 150"));
             using (TestGame game = Start(profile))
             {

@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 问题19，任务26-31、38：段位与赛季、排行榜、分享、红包、游戏内公告、设置、退出。像 player 一样启动，服务器替身在同一进程(README 的数据文件)
-    public class Job19Tests : IDisposable
+    // 段位与赛季、排行榜、分享、红包、游戏内公告、设置、退出。像 player 一样启动，服务器替身在同一进程(README 的数据文件)
+    public class LadderRankingsSettingsTests : IDisposable
     {
         const string Hub = "ui_zhujiemian(Clone)/";
         const string Grid = Hub + "center/grids/item(Clone)/";
@@ -48,7 +48,7 @@ namespace Game.Tests
             string profile = Data("profile.json");
             if (profileFrom != null)
             {
-                profile = Path.Combine(Path.GetTempPath(), "job19-profile-" + Guid.NewGuid().ToString("N") + ".json");
+                profile = Path.Combine(Path.GetTempPath(), "ladder-profile-" + Guid.NewGuid().ToString("N") + ".json");
                 File.WriteAllText(profile, File.ReadAllText(Data("profile.json")).Replace(profileFrom, profileTo));
             }
             _notices = notices != null;
@@ -140,7 +140,7 @@ namespace Game.Tests
             WaitFor("ui_cover(Clone)/buttonEnterGame");
         }
 
-        // 任务26：上赛季的玩家登录时收到 DSCPlayerInheritLadder：赛季重置界面显示上赛季段位(白银-1)，"新赛季"显示继承的段位(青铜-1)；
+        // 上赛季的玩家登录时收到 DSCPlayerInheritLadder：赛季重置界面显示上赛季段位(白银-1)，"新赛季"显示继承的段位(青铜-1)；
         // 左上段位打开段位说明，左右翻看各段位；排行榜的"赛季奖励"按 DSCSeasonReward 与 ISeasonReward 表列出每个段位的奖励
         [Fact]
         public void LadderAndSeason()
@@ -177,7 +177,7 @@ namespace Game.Tests
             Assert.Contains(rewards + "#5/reward1/nums label \"x40\"", screen);
         }
 
-        // 任务27：排行榜每页发 CSReqRank，服务器替身按该页的字段给本次运行的玩家排名：段位页 Bob(赢了一局，1 星)在前，
+        // 排行榜每页发 CSReqRank，服务器替身按该页的字段给本次运行的玩家排名：段位页 Bob(赢了一局，1 星)在前，
         // 积分页 Bob(那局 120 分)在前；好友页在本地由好友算出，不发请求；点一行查这个玩家(CSSearchUser)；
         // 团战的"上赛季"关掉时回到团战页原来选的好友页(UIRank.cs:187)
         [Fact]
@@ -228,7 +228,7 @@ namespace Game.Tests
             Assert.DoesNotContain(Rank + "tuanzhan/scrollview_zongpaiming", screen);
         }
 
-        // 任务28：活动页显示时发 CSShareReward，显示今日与累计奖励(本次运行没人通过分享链接来：0)和带玩家 guid 的分享链接；
+        // 活动页显示时发 CSShareReward，显示今日与累计奖励(本次运行没人通过分享链接来：0)和带玩家 guid 的分享链接；
         // 复制链接与分享交给原生层(这里什么也不做)，提示已复制
         [Fact]
         public void ShareRewards()
@@ -247,7 +247,7 @@ namespace Game.Tests
             WaitForMessage("Link copied");
         }
 
-        // 任务29：对战页生存模式上的红包(模板 10 个，等于提现下限)打开说明；提现发 CSReqPickUpRedBag，再把服务器给的流水号与签名
+        // 对战页生存模式上的红包(模板 10 个，等于提现下限)打开说明；提现发 CSReqPickUpRedBag，再把服务器给的流水号与签名
         // 经 HTTP RedPacketToMoneyAction 交给它；兑现后服务器推来红包数，对战页上是 0
         [Fact]
         public void RedPackets()
@@ -308,7 +308,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务30：登录后服务器推 DSCPushNotice：面板公告用 UINotice 显示(有链接的"看一看"交给系统浏览器)，关掉时发
+        // 登录后服务器推 DSCPushNotice：面板公告用 UINotice 显示(有链接的"看一看"交给系统浏览器)，关掉时发
         // CSUpdateRecvBulletinTime；跑马灯公告用 UIRunNotice 滚过。再登录时看过的面板公告不再来，跑马灯照旧
         [Fact]
         public void NoticesInTheGame()
@@ -346,7 +346,7 @@ namespace Game.Tests
             Assert.DoesNotContain("ui_gonggao(Clone)", _game.Run("screen"));
         }
 
-        // 任务31：设置页。音乐与音效开关存进 PlayerPrefs；固定摇杆发
+        // 设置页。音乐与音效开关存进 PlayerPrefs；固定摇杆发
         // CSPlayerSetFixedRocker；帮助打开网页；未开放的按钮提示；兑换码空着被拒，填了发 CSPlayerExchangeGift(替身没有兑换码：错误)
         [Fact]
         public void Settings()
@@ -422,7 +422,7 @@ namespace Game.Tests
             WaitFor(Setting + "yuyan/yuyan label \"简体中文\"");
         }
 
-        // 任务38：设置里"退出"登出回到封面；主界面按返回键问是否退出游戏，取消留下，确定结束程序(Application.Quit)
+        // 设置里"退出"登出回到封面；主界面按返回键问是否退出游戏，取消留下，确定结束程序(Application.Quit)
         [Fact]
         public void Quitting()
         {

@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 问题18，任务21-25：部队(兵种与国王)、成就与每日任务、七日礼包、首充礼包、段位礼包。README 的模板玩家(起过名)，服务器替身在同一进程
-    public class Job18Tests
+    // 部队(兵种与国王)、成就与每日任务、七日礼包、首充礼包、段位礼包。README 的模板玩家(起过名)，服务器替身在同一进程
+    public class UnitsTasksGiftsTests
     {
         const string Hub = "ui_zhujiemian(Clone)";
         const string Gold = Hub + "/topRight/anim_topRight/ziyuan/jinbi/shu label ";
@@ -28,7 +28,7 @@ namespace Game.Tests
         // 模板玩家(changeName 1：不弹起名)加上 change 里的字段，登录到主界面
         TestGame Login(string change = "")
         {
-            string profile = Path.Combine(Path.GetTempPath(), "job18-" + Guid.NewGuid().ToString("N") + ".json");
+            string profile = Path.Combine(Path.GetTempPath(), "units-profile-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(profile, File.ReadAllText(TestGame.RepoFile("stubs/GameServer/data/profile.json"))
                 .Replace("\"guideVar\": 11,", "\"guideVar\": 11, \"changeName\": 1," + change));
             GameServer.ServerOptions options = TestGame.Options();
@@ -51,7 +51,7 @@ namespace Game.Tests
             return game.WaitFor(then);
         }
 
-        // 任务21：部队页列出国王和兵种的等级与卡片；骑士卡片够(15/10)，预览里升级(CSLevelUpUnit)：列表变成 2 级、卡片 5/20、金币少 100；
+        // 部队页列出国王和兵种的等级与卡片；骑士卡片够(15/10)，预览里升级(CSLevelUpUnit)：列表变成 2 级、卡片 5/20、金币少 100；
         // 国王-飞斧卡片够(30/30)，合成(CSBuy)后有了 1 级的它，招募界面显示它的名字，换上(CSChangeKing)它就是使用中；国王-导弹升级被拒时提示是句话；
         // 斧头兵卡片不够(5/50)，预览只有"不可合成"
         [Fact]
@@ -93,7 +93,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务22：底部"成就"有红点；每日任务有进度，完成的领奖(CSReceiveDailyTaskReward)：显示已领取、金币多 100，页签的红点消失；
+        // 底部"成就"有红点；每日任务有进度，完成的领奖(CSReceiveDailyTaskReward)：显示已领取、金币多 100，页签的红点消失；
         // 没完成的是"前往"；成就页签的说明带着目标数，完成的领掉(CSReceiveTaskReward)，钻石多 10，它的红点也消失
         [Fact]
         public void TasksAndAchievements()
@@ -122,7 +122,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务23：七日礼包按 day7Gifts 列七天：第1天已领，第2天可领，其余未到；领第2天(CSPickUpDay7Gifts)：界面关上，钻石多 20，
+        // 七日礼包按 day7Gifts 列七天：第1天已领，第2天可领，其余未到；领第2天(CSPickUpDay7Gifts)：界面关上，钻石多 20，
         // 按钮的红点消失，再打开第2天是已领，第3天仍未到
         [Fact]
         public void SevenDayGifts()
@@ -145,7 +145,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务24：首充礼包列出 firstChargeGifts 的三样；"充值"打开商城的钻石页
+        // 首充礼包列出 firstChargeGifts 的三样；"充值"打开商城的钻石页
         [Fact]
         public void FirstChargeGift()
         {
@@ -169,7 +169,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务25：段位礼包显示礼包的三样奖励、倍数和剩余时间；购买交给支付替身：没付款，什么都不加
+        // 段位礼包显示礼包的三样奖励、倍数和剩余时间；购买交给支付替身：没付款，什么都不加
         [Fact]
         public void LadderGiftIsNotPaid()
         {

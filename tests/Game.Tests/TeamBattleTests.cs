@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 任务 34 团战组队, 联网战斗 (服务器替身的帧转发): 游戏 (像 player 一样启动) 和一个直接讲协议的客人 (Job14Tests.Guest)
-    public class Job21TeamTests
+    // 团战组队, 联网战斗 (服务器替身的帧转发): 游戏 (像 player 一样启动) 和一个直接讲协议的客人 (ProfileFriendsChatTests.Guest)
+    public class TeamBattleTests
     {
         const string Fight = "ui_zhujiemian(Clone)/center/grids/item(Clone)/ui_fightmode(Clone)/center/";
         const string Invited = "ui_tanchu_zuduiyaoqing(Clone)/bottonRight/anim/";
@@ -21,7 +21,7 @@ namespace Game.Tests
         const string Team = "ui_zhujiemian(Clone)/center/clickview/ui_tuanzhan(Clone)/center/anim_center/";
 
         // 客人建队并邀请游戏的玩家, 游戏接受: 返回游戏看到的组队画面
-        static string Join(Job20Tests.Game game, Job14Tests.Guest leader)
+        static string Join(BattleFlowTests.Game game, ProfileFriendsChatTests.Guest leader)
         {
             leader.Ask<SCCreateTeam>(new CSCreateTeam { player_guid = leader.player, version = LSBattleManager.BattleVersion });
             leader.Send(new CSInviteJoinTeam { leaderGuid = leader.player, beInvitedGuid = UserManager.GetUserProfile().player_guid });
@@ -35,8 +35,8 @@ namespace Game.Tests
         [Fact]
         public void TeamUp()
         {
-            using (var game = new Job20Tests.Game())
-            using (var tiger = new Job14Tests.Guest(game.game, "Tiger"))
+            using (var game = new BattleFlowTests.Game())
+            using (var tiger = new ProfileFriendsChatTests.Guest(game.game, "Tiger"))
             {
                 // 游戏自己建队: 组队画面里只有自己, 能开始; 返回键离队
                 GlobalDefinition.ClientParmeter.teamBattleLadderLimit = 1001;
@@ -81,8 +81,8 @@ namespace Game.Tests
         [Fact]
         public void PlayOnline()
         {
-            using (var game = new Job20Tests.Game())
-            using (var tiger = new Job14Tests.Guest(game.game, "Tiger"))
+            using (var game = new BattleFlowTests.Game())
+            using (var tiger = new ProfileFriendsChatTests.Guest(game.game, "Tiger"))
             {
                 IScene scene = ProtoItemManager.getIItem<IScene>("塑料关卡-1");
                 int battleTime = scene.battleTime;
@@ -149,8 +149,8 @@ namespace Game.Tests
         public void TheRelayGivesLostFramesAgain()
         {
             using (var game = new TestGame())
-            using (var lion = new Job14Tests.Guest(game, "Lion"))
-            using (var tiger = new Job14Tests.Guest(game, "Tiger"))
+            using (var lion = new ProfileFriendsChatTests.Guest(game, "Lion"))
+            using (var tiger = new ProfileFriendsChatTests.Guest(game, "Tiger"))
             {
                 int team = lion.Ask<SCCreateTeam>(new CSCreateTeam { player_guid = lion.player }).teamId;
                 lion.Send(new CSInviteJoinTeam { leaderGuid = lion.player, beInvitedGuid = tiger.player });
@@ -158,7 +158,7 @@ namespace Game.Tests
                 tiger.Ask<SCInviteReply>(new CSInviteReply { leaderGuid = lion.player, beInvitedGuid = tiger.player, teamId = team, code = CSInviteReply.Type.Yes });
                 lion.Send(new CSReqFight { player_guid = lion.player, fight_type = CSReqFight.Type.TeamMode });
                 uint room = 0;
-                foreach (Job14Tests.Guest guest in new[] { lion, tiger })
+                foreach (ProfileFriendsChatTests.Guest guest in new[] { lion, tiger })
                 {
                     DSCStartBattle start = guest.Next<DSCStartBattle>();
                     guest.Ask<SCLoadMapDataOver>(new CSLoadMapDataOver { roomId = room = start.roomId, uid = start.uid });

@@ -12,9 +12,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // 问题14，任务8-12：自己的资料、编辑资料、别的玩家、好友、聊天。游戏像 player 一样启动(同进程的服务器替身)，
+    // 自己的资料、编辑资料、别的玩家、好友、聊天。游戏像 player 一样启动(同进程的服务器替身)，
     // 另外的游客按协议直接连服务器替身(Guest)
-    public class Job14Tests
+    public class ProfileFriendsChatTests
     {
         const string Hub = "ui_zhujiemian(Clone)";
         const string TopLeft = Hub + "/topLeft/anim_topLeft/info/";
@@ -84,7 +84,7 @@ namespace Game.Tests
             return UserManager.GetUserProfile().player_guid;
         }
 
-        // 任务8：左上角头像打开自己的资料：名字、段位、战绩、成就三页；改签名发 CSEditInfo，回复后资料里是新签名
+        // 左上角头像打开自己的资料：名字、段位、战绩、成就三页；改签名发 CSEditInfo，回复后资料里是新签名
         [Fact]
         public void OwnProfile()
         {
@@ -118,7 +118,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务9：an_bianji 打开编辑：性别、头像(UIEditHeader)、国家(UICountrySelect)、名字；an_queren 发 CSChangeName、CSEditInfo 各一次，资料显示新值
+        // an_bianji 打开编辑：性别、头像(UIEditHeader)、国家(UICountrySelect)、名字；an_queren 发 CSChangeName、CSEditInfo 各一次，资料显示新值
         [Fact]
         public void EditProfile()
         {
@@ -182,7 +182,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务10：点别的玩家(好友页搜到的)经 ButtonMsgSub 发 CSSearchUser 打开 UIPlayerInfo；点赞、关注、取消关注，数字和按钮随回复变
+        // 点别的玩家(好友页搜到的)经 ButtonMsgSub 发 CSSearchUser 打开 UIPlayerInfo；点赞、关注、取消关注，数字和按钮随回复变
         [Fact]
         public void AnotherPlayer()
         {
@@ -235,7 +235,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务11：好友页：按名字搜到另一位游客，关注即加入关注列表；对方关注回来出现在粉丝列表；推荐列出玩家；取消关注从列表去掉；
+        // 好友页：按名字搜到另一位游客，关注即加入关注列表；对方关注回来出现在粉丝列表；推荐列出玩家；取消关注从列表去掉；
         // 邀请经分享(原生层)，不提示“未开放”；好友下线时推 DSCFriendOnline
         [Fact]
         public void Friends()
@@ -278,7 +278,7 @@ namespace Game.Tests
             }
         }
 
-        // 任务12：聊天：世界频道的一句经 DSCSendChat 回到两位游客的列表；点发言人头像看他的信息(CSChatPlayerInfo)；
+        // 聊天：世界频道的一句经 DSCSendChat 回到两位游客的列表；点发言人头像看他的信息(CSChatPlayerInfo)；
         // 好友频道只到好友；付费广播扣 chatAllCost 钻石
         [Fact]
         public void Chat()
