@@ -95,91 +95,91 @@ namespace msgmodel
 			this._itemPhizs.Clear();
 			for(Int16 i = 0;i<_user.phizs.Count;i++) 
 			{
-				Phiz item = _user.phizs[i] as Phiz;
+				Phiz item = _user.phizs[i];
 				_itemPhizs.Add(item.uid,item);
 			}
 
 			this._itemUnitSkins.Clear();
 			for(Int16 i = 0;i<_user.unitSkins.Count;i++) 
 			{
-				UnitSkin item = _user.unitSkins[i] as UnitSkin;
+				UnitSkin item = _user.unitSkins[i];
 				_itemUnitSkins.Add(item.uid,item);
 			}
 
 			this._itemItems.Clear();
 			for(Int16 i = 0;i<_user.items.Count;i++) 
 			{
-				Item item = _user.items[i] as Item;
+				Item item = _user.items[i];
 				_itemItems.Add(item.uid,item);
 			}
 
 			this._itemTasks.Clear();
 			for(Int16 i = 0;i<_user.tasks.Count;i++) 
 			{
-				Task item = _user.tasks[i] as Task;
+				Task item = _user.tasks[i];
 				_itemTasks.Add(item.uid,item);
 			}
 
 			this._itemSeasons.Clear();
 			for(Int16 i = 0;i<_user.seasons.Count;i++) 
 			{
-				HistorySeason item = _user.seasons[i] as HistorySeason;
+				HistorySeason item = _user.seasons[i];
 				_itemSeasons.Add(item.uid,item);
 			}
 
 			this._itemFriends.Clear();
 			for(Int16 i = 0;i<_user.friends.Count;i++) 
 			{
-				Friend item = _user.friends[i] as Friend;
+				Friend item = _user.friends[i];
 				_itemFriends.Add(item.uid,item);
 			}
 
 			this._itemMails.Clear();
 			for(Int16 i = 0;i<_user.mails.Count;i++) 
 			{
-				Mail item = _user.mails[i] as Mail;
+				Mail item = _user.mails[i];
 				_itemMails.Add(item.uid,item);
 			}
 
 			this._itemKings.Clear();
 			for(Int16 i = 0;i<_user.kings.Count;i++) 
 			{
-				King item = _user.kings[i] as King;
+				King item = _user.kings[i];
 				_itemKings.Add(item.uid,item);
 			}
 
 			this._itemDailytasks.Clear();
 			for(Int16 i = 0;i<_user.dailytasks.Count;i++) 
 			{
-				DailyTaskData item = _user.dailytasks[i] as DailyTaskData;
+				DailyTaskData item = _user.dailytasks[i];
 				_itemDailytasks.Add(item.uid,item);
 			}
 
 			this._itemSoldiers.Clear();
 			for(Int16 i = 0;i<_user.soldiers.Count;i++) 
 			{
-				Soldier item = _user.soldiers[i] as Soldier;
+				Soldier item = _user.soldiers[i];
 				_itemSoldiers.Add(item.uid,item);
 			}
 
 			this._itemFightPlayer.Clear();
 			for(Int16 i = 0;i<_user.fightPlayer.Count;i++) 
 			{
-				LatelyFightPlayer item = _user.fightPlayer[i] as LatelyFightPlayer;
+				LatelyFightPlayer item = _user.fightPlayer[i];
 				_itemFightPlayer.Add(item.uid,item);
 			}
 
 			this._itemOpenboxs.Clear();
 			for(Int16 i = 0;i<_user.openboxs.Count;i++) 
 			{
-				BoxOpen item = _user.openboxs[i] as BoxOpen;
+				BoxOpen item = _user.openboxs[i];
 				_itemOpenboxs.Add(item.uid,item);
 			}
 
 			this._itemConfig.Clear();
 			for(Int16 i = 0;i<_user.config.Count;i++) 
 			{
-				BatConfig item = _user.config[i] as BatConfig;
+				BatConfig item = _user.config[i];
 				_itemConfig.Add(item.uid,item);
 			}
 
@@ -549,7 +549,7 @@ namespace msgmodel
             if(_itemPhizs.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.phizs.Count;i++){
-					Phiz item = user.phizs[i] as Phiz;
+					Phiz item = user.phizs[i];
 					if(item.uid == value.uid){
 						user.phizs[i] = value;
 						replaced = true;
@@ -568,7 +568,7 @@ namespace msgmodel
             if(_itemUnitSkins.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.unitSkins.Count;i++){
-					UnitSkin item = user.unitSkins[i] as UnitSkin;
+					UnitSkin item = user.unitSkins[i];
 					if(item.uid == value.uid){
 						user.unitSkins[i] = value;
 						replaced = true;
@@ -587,7 +587,7 @@ namespace msgmodel
             if(_itemItems.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.items.Count;i++){
-					Item item = user.items[i] as Item;
+					Item item = user.items[i];
 					if(item.uid == value.uid){
 						user.items[i] = value;
 						replaced = true;
@@ -606,7 +606,7 @@ namespace msgmodel
             if(_itemTasks.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.tasks.Count;i++){
-					Task item = user.tasks[i] as Task;
+					Task item = user.tasks[i];
 					if(item.uid == value.uid){
 						user.tasks[i] = value;
 						replaced = true;
@@ -625,7 +625,7 @@ namespace msgmodel
             if(_itemSeasons.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.seasons.Count;i++){
-					HistorySeason item = user.seasons[i] as HistorySeason;
+					HistorySeason item = user.seasons[i];
 					if(item.uid == value.uid){
 						user.seasons[i] = value;
 						replaced = true;
@@ -644,7 +644,7 @@ namespace msgmodel
             if(_itemFriends.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.friends.Count;i++){
-					Friend item = user.friends[i] as Friend;
+					Friend item = user.friends[i];
 					if(item.uid == value.uid){
 						user.friends[i] = value;
 						replaced = true;
@@ -663,7 +663,7 @@ namespace msgmodel
             if(_itemMails.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.mails.Count;i++){
-					Mail item = user.mails[i] as Mail;
+					Mail item = user.mails[i];
 					if(item.uid == value.uid){
 						user.mails[i] = value;
 						replaced = true;
@@ -682,7 +682,7 @@ namespace msgmodel
             if(_itemKings.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.kings.Count;i++){
-					King item = user.kings[i] as King;
+					King item = user.kings[i];
 					if(item.uid == value.uid){
 						user.kings[i] = value;
 						replaced = true;
@@ -701,7 +701,7 @@ namespace msgmodel
             if(_itemDailytasks.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.dailytasks.Count;i++){
-					DailyTaskData item = user.dailytasks[i] as DailyTaskData;
+					DailyTaskData item = user.dailytasks[i];
 					if(item.uid == value.uid){
 						user.dailytasks[i] = value;
 						replaced = true;
@@ -720,7 +720,7 @@ namespace msgmodel
             if(_itemSoldiers.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.soldiers.Count;i++){
-					Soldier item = user.soldiers[i] as Soldier;
+					Soldier item = user.soldiers[i];
 					if(item.uid == value.uid){
 						user.soldiers[i] = value;
 						replaced = true;
@@ -739,7 +739,7 @@ namespace msgmodel
             if(_itemFightPlayer.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.fightPlayer.Count;i++){
-					LatelyFightPlayer item = user.fightPlayer[i] as LatelyFightPlayer;
+					LatelyFightPlayer item = user.fightPlayer[i];
 					if(item.uid == value.uid){
 						user.fightPlayer[i] = value;
 						replaced = true;
@@ -758,7 +758,7 @@ namespace msgmodel
             if(_itemOpenboxs.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.openboxs.Count;i++){
-					BoxOpen item = user.openboxs[i] as BoxOpen;
+					BoxOpen item = user.openboxs[i];
 					if(item.uid == value.uid){
 						user.openboxs[i] = value;
 						replaced = true;
@@ -777,7 +777,7 @@ namespace msgmodel
             if(_itemConfig.ContainsKey(value.uid))
 			{
 				for(int i = 0;i<user.config.Count;i++){
-					BatConfig item = user.config[i] as BatConfig;
+					BatConfig item = user.config[i];
 					if(item.uid == value.uid){
 						user.config[i] = value;
 						replaced = true;
@@ -1594,7 +1594,7 @@ namespace msgmodel
 
                 for (int i = 0; i < user.unitSkins.Count; ++i)
                 {
-                    UnitSkin item = user.unitSkins[i] as UnitSkin;
+                    UnitSkin item = user.unitSkins[i];
                     _itemid2PUnitskin.Add(item.itemId, item);
                 }
             }
@@ -1612,7 +1612,7 @@ namespace msgmodel
 
                 for (int i = 0; i < user.kings.Count; ++i)
                 {
-                    King item = user.kings[i] as King;
+                    King item = user.kings[i];
                     _itemid2PKing.Add(item.itemId, item);
                 }
             }
@@ -1630,7 +1630,7 @@ namespace msgmodel
 
                 for (int i = 0; i < user.soldiers.Count; ++i)
                 {
-                    Soldier item = user.soldiers[i] as Soldier;
+                    Soldier item = user.soldiers[i];
 
                    
 
@@ -1651,7 +1651,7 @@ namespace msgmodel
 
                 for (int i = 0; i < user.items.Count; ++i)
                 {
-                    Item item = user.items[i] as Item;
+                    Item item = user.items[i];
                     _itemid2PItem.Add(item.itemId, item);
                 }
             }
