@@ -45,17 +45,17 @@ namespace obneto.game {
 		public const int _Obsolete_SettingBattleTime = 480;
 		public const int _Obsolete_SettingBattleCloseLeftTime = 120;
 
-		public const int _Obsolete_DebugBornHeroType = (int)-1;
+		public const int _Obsolete_DebugBornHeroType = -1;
 		public static bool DebugBornZeroPos = false;
-		public static int DebugCaptainSkillCD = (int)-1;
+		public static int DebugCaptainSkillCD = -1;
 		public static object[] DebugBornIUnitIdList = null;
 		public static string DebugBornISkinId = null;
 		public static string DebugAiId = null;
 		public const bool _Obsolete_DebugHunPostion = false;
-		public const int _Obsolete_DebugSkinType = (int)-1;
+		public const int _Obsolete_DebugSkinType = -1;
 		public static object[] DebugKingIdList = null;
 		public static string DebugSceneId = null;
-		public const int _Obsolete_DebugCaptainSkill = (int)-1;
+		public const int _Obsolete_DebugCaptainSkill = -1;
 		
 		public const int _Obsolete_SettingHeroMax = 20;
 		public const int _Obsolete_SettingHunMaxCount = 200;
