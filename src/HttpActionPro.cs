@@ -12,7 +12,7 @@ namespace obneto.game
 		{
 			String cname =  typeof(T).Name;
 			name = cname.Substring(1, cname.Length - 1) + "Action";
-			request = (T) new T();
+			request = new T();
 			param = (IDictionary<string, object>) request.getJsonObj();
 		}
 		
