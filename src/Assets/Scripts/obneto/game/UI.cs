@@ -42,8 +42,8 @@ namespace obneto.game
             Vector2 p = panel.GetWindowSize();
             screenWidth = (int)p.x;
             screenHeight = (int)p.y;
-            screenWidthHalf = (int)screenWidth / 2;
-            screenHeightHalf = (int)screenHeight / 2;
+            screenWidthHalf = screenWidth / 2;
+            screenHeightHalf = screenHeight / 2;
 
             ctrls = new List<UICtrl>();
         }
