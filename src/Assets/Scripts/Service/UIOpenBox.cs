@@ -158,13 +158,13 @@ namespace obneto.game
             if (lijidakai1Tf.gameObject.activeSelf)
             {
                 // 残り時間(単位s, 最低値:0s)
-                int restTime = (currentBox.openTime - (int)servertime) > 0 ? currentBox.openTime - (int)servertime : 0;
+                int restTime = (currentBox.openTime - servertime) > 0 ? currentBox.openTime - servertime : 0;
                 var hour = restTime / 60 / 60;
                 var minute = (restTime / 60) % 60;
                 var seconds = restTime % 60;
                 string unlockTime = string.Format("{0}:{1}:{2}", hour.GetDoubleIntNumS(), minute.GetDoubleIntNumS(), seconds.GetDoubleIntNumS());
                 lijidakai1Tf.Find("time").GetComponent<UILabel>().text =unlockTime;
-                int diamond = Mathf.CeilToInt((currentBox.openTime - (int)servertime) / 600f);         //----即時解放時のジュエル
+                int diamond = Mathf.CeilToInt((currentBox.openTime - servertime) / 600f);         //----即時解放時のジュエル
                 lijidakai1Tf.Find("an_jiesuo_goumai/zy_shu").GetComponent<UILabel>().text = diamond + "";
                 UIDataCachedInt.Get(lijidakai1Tf.Find("an_jiesuo_goumai").gameObject).intvalue = diamond;
                 UIEventListener.Get(lijidakai1Tf.Find("an_jiesuo_goumai").gameObject).onClick = ButtonOpenboxClick;
