@@ -95,7 +95,7 @@ namespace obneto.game
 					icon.GetComponent<UISprite>().spriteName = TopResoures.GetIconStr(rewardMsg, icon.GetComponent<UISprite>(), null);
 					obneto.game.model.IItem iItem = obneto.game.tcp.pro.ProtoItemManager.getIItem<obneto.game.model.IItem>(reward.rewardItem);
 					iItem.GetColorCardTF(itemTf).gameObject.SetActive(true);
-					UIDataCachedInt.Get(itemTf.gameObject).intvalue = (int)iItem.shortId;
+					UIDataCachedInt.Get(itemTf.gameObject).intvalue = iItem.shortId;
 					UIEventListener.Get(itemTf.gameObject, true).onClick = new UIEventListener.VoidDelegate(this.ButItemdesShow);
 				}
 				else if (reward.rewardType == 1 || reward.rewardType == 0)
@@ -109,7 +109,7 @@ namespace obneto.game
 					rewardMsg.id = (int)((ulong)boxList.shortId);
 					TopResoures.GetIconStr(rewardMsg, null, box);
 					whiteFrame.gameObject.SetActive(true);
-					UIDataCachedInt.Get(itemTf.gameObject).intvalue = (int)boxList.shortId;
+					UIDataCachedInt.Get(itemTf.gameObject).intvalue = boxList.shortId;
 					UIEventListener.Get(itemTf.gameObject, true).onClick = new UIEventListener.VoidDelegate(this.ButBoxdesShow);
 				}
 				itemTf.Find("shu").GetComponent<UILabel>().text = "x" + reward.rewardNum;
