@@ -397,7 +397,7 @@ namespace obneto.game
                 this.chatTF.Find("dingwei").gameObject.SetActive(false);
                 if (obj.ladder_id > 0)
                 {
-                    ILadder ladder = ProtoItemManager.getIItem<ILadder>((int)obj.ladder_id);
+                    ILadder ladder = ProtoItemManager.getIItem<ILadder>(obj.ladder_id);
                     if (ladder != null)
                     {
                         //有段位的
