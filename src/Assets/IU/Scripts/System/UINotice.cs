@@ -179,7 +179,7 @@ namespace obneto.game
 			msgmodel.UserProfile profile = UserManager.GetUserProfile ();
 			if (profile != null && profile.recvBulletinTime < notice.startTime) {
 				profile.recvBulletinTime = notice.startTime;
-				GTCPMessage gtcp = new GTCPMessage ((ProtoBuf.IProtoObject)new CSUpdateRecvBulletinTime{
+				GTCPMessage gtcp = new GTCPMessage (new CSUpdateRecvBulletinTime{
 					player_guid = profile.player_guid,
 					recv_bulletin_time = notice.startTime,
 				});
