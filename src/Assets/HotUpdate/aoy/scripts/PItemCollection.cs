@@ -33,7 +33,7 @@ namespace obneto.game
         {
             if (this.itemMap.ContainsKey(uid))
             {
-                return (AbstractPItem)this.itemMap[uid];
+                return this.itemMap[uid];
             }
             else
             {
@@ -45,7 +45,7 @@ namespace obneto.game
         {
             if (index < source.Count)
             {
-                return (AbstractPItem)source[index];
+                return source[index];
             }
             return null;
         }
