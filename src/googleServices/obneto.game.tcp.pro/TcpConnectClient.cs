@@ -582,7 +582,7 @@ namespace obneto.game.tcp.pro
 			}
 
 			_receiveBuff.ReadMove(size);
-			bool isLzo = bytes[offset] == (byte)1;
+			bool isLzo = bytes[offset] == 1;
 			offset++;
 			size--;
 
