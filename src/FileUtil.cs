@@ -167,7 +167,7 @@ namespace obneto.game
 				var error = www.error;
 				if (string.IsNullOrEmpty(error))
 				{
-					tex = www.textureNonReadable as Texture2D;
+					tex = www.textureNonReadable;
 					tex.wrapMode = TextureWrapMode.Clamp;
 					tex.filterMode = FilterMode.Bilinear;
 				}
@@ -200,7 +200,7 @@ namespace obneto.game
 			Texture2D tex = null;
 			if (string.IsNullOrEmpty(error))
 			{
-				tex = www.textureNonReadable as Texture2D ;
+				tex = www.textureNonReadable;
 				tex.wrapMode = TextureWrapMode.Clamp;
 				tex.filterMode = FilterMode.Bilinear;
 			}
