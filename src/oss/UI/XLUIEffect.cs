@@ -72,7 +72,7 @@ namespace obneto.game
 				}
 			}
 			
-			UIAtlas atlasCopy = (UIAtlas)Object.Instantiate(atlas);
+			UIAtlas atlasCopy = Object.Instantiate(atlas);
 			atlasCopy.transform.parent = transform;
 			atlasCopy.spriteMaterial = new Material(atlas.spriteMaterial);
 			atlasCopy.spriteMaterial.shader = Shader.Find("UIEffect/Transparent Colored Grayscale");
@@ -102,7 +102,7 @@ namespace obneto.game
 			UIAtlas atlasInfo;
 			if (!_atlasCopy.TryGetValue(atlas, out atlasInfo))
 			{
-				atlasInfo = (UIAtlas)Object.Instantiate(atlas);
+				atlasInfo = Object.Instantiate(atlas);
 				atlasInfo.transform.parent = transform;
 				atlasInfo.spriteMaterial = new Material(atlas.spriteMaterial);
 				atlasInfo.spriteMaterial.shader = shader;
