@@ -6,7 +6,7 @@ public static class NGUITools
 	public static T AddMissingComponent<T>(GameObject go) where T : Component
 	{
 		T comp = go.GetComponent<T>();
-		if ((Object)comp == null) comp = go.AddComponent<T>();
+		if (comp == null) comp = go.AddComponent<T>();
 		return comp;
 	}
 
