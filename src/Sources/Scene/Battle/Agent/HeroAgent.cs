@@ -782,7 +782,7 @@ namespace obneto.game.ls
                         var direction = buff.userData.direction;
                         heroData.buffJituiRot = direction.ToRotation();
                         direction.Normalize();
-                        heroData.buffJituiSpeed = direction * 2 / 15;
+                        heroData.buffJituiSpeed = direction * 2 / LSConst._1S_DeltaFrame;
                     }
                     else
                     {
@@ -2307,9 +2307,9 @@ namespace obneto.game.ls
                 var scene = LSBattleManager.iScene;
                 var step = scene.levelDownLevelStep;
                 var timestep = scene.levelDownTimeStep;
-                var oldvalue = scene.levelDownTime * 15;
+                var oldvalue = scene.levelDownTime * LSConst._1S_DeltaFrame;
                 var newvalue = Mathf.Max(1, 
-                        scene.levelDownTime + (heroData.biggerCount / step) * timestep) * 15;
+                        scene.levelDownTime + (heroData.biggerCount / step) * timestep) * LSConst._1S_DeltaFrame;
                 if (_subBiggerCountTime < 0)
                 {
                     _subBiggerCountTime = newvalue;
