@@ -42,19 +42,19 @@ namespace obneto.game.ls
 
         void UpdateVelocity()
         {
-            Body.Velocity = _direct * (_windSpeed / 15);
+            Body.Velocity = _direct * (_windSpeed / LSConst._1S_DeltaFrame);
         }
 
         protected virtual void Move()
         {
-            if (_timeBig++ >= _windIntervalBig * 15)
+            if (_timeBig++ >= _windIntervalBig * LSConst._1S_DeltaFrame)
             {
                 _timeBig = 0;
                 long angle = LSUtility.RandomRange(-411774L, 411774L);
                 _direct.Rotate(FixedMath.Trig.Cos(angle), FixedMath.Trig.Sin(angle));
                 UpdateVelocity();
             }
-            else if (_timeSmall++ >= _windIntervalSmall * 15)
+            else if (_timeSmall++ >= _windIntervalSmall * LSConst._1S_DeltaFrame)
             {
                 _timeSmall = 0;
                 long angle = _windIntervalAngel/2*205887L/180;
