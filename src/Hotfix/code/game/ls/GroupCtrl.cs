@@ -719,10 +719,10 @@ namespace obneto.game.ls
             int curFrame = LockstepManager.FrameCount;
             _killCountSerial++;
             int dif = curFrame - _lastSerialTime;
-            if ((_killCountSerialInTime == 1 && dif > LSSetting.SettingDoubleKillTime * 15) ||
-                (_killCountSerialInTime == 2 && dif > LSSetting.SettingTripleKillTime * 15) ||
-                (_killCountSerialInTime == 3 && dif > LSSetting.SettingFourKillTime * 15) ||
-                (_killCountSerialInTime >= 4 && dif > LSSetting.SettingFiveKillTime * 15))
+            if ((_killCountSerialInTime == 1 && dif > LSSetting.SettingDoubleKillTime * LSConst._1S_DeltaFrame) ||
+                (_killCountSerialInTime == 2 && dif > LSSetting.SettingTripleKillTime * LSConst._1S_DeltaFrame) ||
+                (_killCountSerialInTime == 3 && dif > LSSetting.SettingFourKillTime * LSConst._1S_DeltaFrame) ||
+                (_killCountSerialInTime >= 4 && dif > LSSetting.SettingFiveKillTime * LSConst._1S_DeltaFrame))
             {
                 _killCountSerialInTime = 0;
                 _canWushaCount = true;
