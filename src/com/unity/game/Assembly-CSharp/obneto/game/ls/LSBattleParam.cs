@@ -170,7 +170,7 @@ namespace obneto.game.ls {
 		{
 			if (_roomTime == 0)
 			{
-				_roomTime = _iScene.battleTime * 15;
+				_roomTime = _iScene.battleTime * LSConst._1S_DeltaFrame;
 			}
 		}
 
