@@ -69,7 +69,7 @@ namespace obneto.game.ls
 
         //--------------------- 交战时集火数据 ---------------------
         public const int heroCountToFight = 2;
-        public const int timeToFight = 3 * 15;
+        public const int timeToFight = 3 * LSConst._1S_DeltaFrame;
         public const long rangeToFight = 4 * FixedMath.One;
 
         //--------------------- 入侵者数据 ---------------------
@@ -260,15 +260,15 @@ namespace obneto.game.ls
             {
                 // 本地战斗剩余30秒打点
                 int leftFrame = LSBattleManager.leftFrame;
-                if (leftFrame == 30 * 15)
+                if (leftFrame == 30 * LSConst._1S_DeltaFrame)
                 {
                     TDGA.BeginEndMission("14-2-战斗剩余30秒");
                 }
-                else if (leftFrame == 60 * 15)
+                else if (leftFrame == 60 * LSConst._1S_DeltaFrame)
                 {
                     TDGA.BeginEndMission("14-2-战斗剩余60秒");
                 }
-                else if (leftFrame == 90 * 15)
+                else if (leftFrame == 90 * LSConst._1S_DeltaFrame)
                 {
                     TDGA.BeginEndMission("14-2-战斗剩余90秒");
                 }
@@ -337,7 +337,7 @@ namespace obneto.game.ls
             {
                 _manager.AutoSpawn();
             }
-            LSBattleManager.curParam.roomTime = Lockstep.LockstepManager.FrameCount + time * 15;
+            LSBattleManager.curParam.roomTime = Lockstep.LockstepManager.FrameCount + time * LSConst._1S_DeltaFrame;
             _manager.uiZhandou.StartTick();
         }
 
