@@ -119,7 +119,7 @@ namespace obneto.game.ls
             }
             var dir = distance;
             dir.Normalize();
-            _lastPos = curPos + dir * _iSkill.bulletSpeed / 15;
+            _lastPos = curPos + dir * _iSkill.bulletSpeed / LSConst._1S_DeltaFrame;
             Body.Position = _lastPos;
             if (_iSkill.bulletRot)
             {
