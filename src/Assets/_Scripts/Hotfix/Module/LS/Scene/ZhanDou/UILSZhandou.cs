@@ -373,7 +373,7 @@ namespace obneto.game.ls {
                 return;
             }
 
-            int leftTime = LSBattleManager.leftFrame / 15;
+            int leftTime = LSBattleManager.leftFrame / LSConst._1S_DeltaFrame;
             if (_lastLeftTime != leftTime) {
                 if (LSBattleManager.iScene.typeEnum != ISceneType.Survival) {
                     int loiMinute = leftTime / 60;
