@@ -253,7 +253,7 @@ namespace obneto.game.ls
                 }
 
                 // 每秒一次判断
-                _newHandTime = Lockstep.LockstepManager.FrameCount + 15;
+                _newHandTime = Lockstep.LockstepManager.FrameCount + LSConst._1S_DeltaFrame;
             }
 
             if (LSBattleManager.curType == LSBattleType.Guide)

@@ -29,7 +29,7 @@ namespace obneto.game.ls
             _iUnit = hd.iUnit;
             _iSkill = bulletParam.iSkill;
             _iUnitSkin = hd.iUnitSkin;
-            _fastMinMagnitude = _iSkill.bulletSpeed.Div(15);
+            _fastMinMagnitude = _iSkill.bulletSpeed.Div(LSConst._1S_DeltaFrame);
             _isHitPos = bulletParam.isHitPos;
             if (_isHitPos && !string.IsNullOrEmpty(_iSkill.targetEffectHongUI))
             {

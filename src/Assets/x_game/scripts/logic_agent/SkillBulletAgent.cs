@@ -52,7 +52,7 @@ namespace obneto.game.ls
             _startPos = Body.Position;
             _nextDstPos = _startPos + bulletParam.dstPosOffset;
 
-            _bulletSpeedMax = skill.bulletSpeed.Div(15);
+            _bulletSpeedMax = skill.bulletSpeed.Div(LSConst._1S_DeltaFrame);
             _bulletSpeedCur = 0;
             _bulletSpeedAcc = _bulletSpeedMax.Div(7);
             _needHideFade = true;

@@ -51,7 +51,7 @@ namespace obneto.game.ls
             temp.Normalize();
             _backPos = _startPos + (temp / 3) * 2;
 
-            _bulletSpeedCur = skill.bulletSpeed.Div(15);
+            _bulletSpeedCur = skill.bulletSpeed.Div(LSConst._1S_DeltaFrame);
             _captainAttack = bulletParam.srcGroup.captain.heroData.curAttack;
 
             _state = State.Forward;
