@@ -946,7 +946,7 @@ namespace obneto.game.ls
                 }
             }
             sumSpeed = sumSpeed.Div(heroCount);
-            long speed = FixedMath.Max(65536, sumSpeed.Mul(65536 - LSSetting.SettingHeroSpeedDecay.Mul(heroSpaceCalc)));
+            long speed = FixedMath.Max(FixedMath.One, sumSpeed.Mul(FixedMath.One - LSSetting.SettingHeroSpeedDecay.Mul(heroSpaceCalc)));
             speed = speed.Mul(buff_jiasu).Mul(buff_lastminute_jiasu);
             for (int i = 0; i < heroAgents.PeakCount; ++i)
             {
