@@ -266,7 +266,7 @@ namespace obneto.game.ls
                 for (int i = 0; i < _groupCtrl.heroAgents.PeakCount; i++)
                 {
                     if (_groupCtrl.heroAgents.arrayAllocation[i]
-                        && _groupCtrl.heroAgents[i].Body.Position.FastDistance(_moveDest) <= 65536L * 65536)
+                        && _groupCtrl.heroAgents[i].Body.Position.FastDistance(_moveDest) <= FixedMath.One * FixedMath.One)
                     {
                         HideGuideMovePos();
                         CancelTouch();
