@@ -1062,7 +1062,7 @@ namespace obneto.game.ls {
                 if (!Pools.InCameraAndFPSOK(pos, Culling.Camera)) {
                     return;
                 }
-                HeroAgent target = EnemyInRange.FindTarget(ctrlGroup.captain, ctrlGroup.captain.Body.Position, 6 * 65536);
+                HeroAgent target = EnemyInRange.FindTarget(ctrlGroup.captain, ctrlGroup.captain.Body.Position, 6 * FixedMath.One);
                 if (target == null) {
                     if (_zhouweimeiren == null) {
                         _zhouweimeiren = LSData.Local("周围没有敌人");
