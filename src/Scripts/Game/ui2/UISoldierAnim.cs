@@ -271,7 +271,7 @@ namespace obneto.game
 			GameObject bgGo = new GameObject("bgbutton");
 			Transform bgTf = bgGo.transform;
 			
-			bgGo.layer = 5;
+			bgGo.layer = (int)PhysicsLayer.UI;
 			bgTf.SetParent(this.transform,false);
             bgTf.localPosition = Vector3.zero;
             bgTf.localScale = Vector3.one;
