@@ -52,11 +52,11 @@ public class Player
 			return;
 		}
 		var root = new GameObject("UI Root");
-		root.layer = 5;
+		root.layer = (int)obneto.game.PhysicsLayer.UI;
 		root.AddComponent<UIRoot>();
 		root.AddComponent<UIPanel>();
 		var camera = new GameObject("Camera");
-		camera.layer = 5;
+		camera.layer = (int)obneto.game.PhysicsLayer.UI;
 		camera.AddComponent<Camera>().orthographicSize = UnityEngine.Screen.height / 2f; // a world unit is a pixel, as NGUI's root makes it
 		camera.transform.SetParent(root.transform, false);
 	}
