@@ -28,7 +28,7 @@ namespace obneto.game{
 
 		public override void _readyStart(Dictionary<string, object> requestParams, Dictionary<string, object> requestData)
 		{
-            string passwordMD5 = this._password;
+            string passwordMD5 = string.IsNullOrEmpty(this._password) ? this._password : FileUtils.MD5(this._password);
 			string channelId = App.channelId;
 
             Dictionary<string, object> account = new Dictionary<string, object>();

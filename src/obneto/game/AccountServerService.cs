@@ -31,7 +31,7 @@ namespace obneto.game
 				
 				Dictionary<string, object> accountDic = new Dictionary<string, object>() ;
 				accountDic.Add("username" , this._username);
-				accountDic.Add("password" , this._password);
+				accountDic.Add("password" , md5);
 				accountDic.Add("channelId" , channelIdStr);
 				requestData.Add("account" , accountDic);
 			}			

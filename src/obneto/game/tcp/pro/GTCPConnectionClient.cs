@@ -232,6 +232,7 @@ namespace obneto.game.tcp.pro
                         for (int i = 0; i < length; i++)
                         {
                             GTCPMessage msg = msgs[i];
+                            ProtoBuf.Serializer.Serialize(stream, msg.request);
                             byte[] buffer = stream.ToArray();
 
                             int bufferSize = buffer.Length + sendHead;
